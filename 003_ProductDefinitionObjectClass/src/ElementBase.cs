@@ -38,6 +38,14 @@ namespace ProductDefinitionObjectClass
         //available fields for Simple Forms
         public Dictionary<string, string> availableFieldsSF = new Dictionary<string, string>();//<id,xlabel>
 
+        /// <summary>
+        /// Values of the int ErrorState of the elements; OK (0) is a full match.
+        /// </summary>
+        public static class ErrorStates
+        {
+            public const int OK = 0;
+        }
+
         // CTOR
         protected ElementBase()
         {
@@ -252,7 +260,7 @@ namespace ProductDefinitionObjectClass
             {
                 // A leaf section-type group counts one level, so an empty one inside a section
                 // gives depth 2.
-                if (this is ElementGroup && (this as ElementGroup).grpType == ElementGroup.GroupType.Section)
+                if (this is ElementGroup && (this as ElementGroup).grpType == ElementGroup.GroupType.SECTIONS)
                 {
                     return pCurrentDepth + 1;
                 }
@@ -274,7 +282,7 @@ namespace ProductDefinitionObjectClass
                 {
                     ttempDepth = telement.GetSectionDepth(pCurrentDepth + 1);
                 }
-                else if (telement is ElementGroup && (telement as ElementGroup).grpType == ElementGroup.GroupType.Section)
+                else if (telement is ElementGroup && (telement as ElementGroup).grpType == ElementGroup.GroupType.SECTIONS)
                 {
                     ttempDepth = telement.GetSectionDepth(pCurrentDepth);
                 }

@@ -14,14 +14,20 @@ namespace ProductDefinitionObjectClass
         // group type information
         public enum GroupType
         {
-            Section,
-            TextBlock,
+            SECTIONS,
+            TEXTBLOCKS,
             Group,
             /// <summary>
             /// Mixed has the fixed value 9, so the stored number of each type must not change.
             /// </summary>
-            Mixed = 9
+            Mixed = 9,
+            /// <summary>
+            /// Start value of the 1.0 reader before a group's kind is known; never stored.
+            /// </summary>
+            UNDECIDED = -1
         }
+        public enum SelectionMax { NOLIMIT = -1, NOMAX = 0, ONE = 1 }
+        public enum SelectionLess { NOLESS = 0, ONELESS = 1 }
         private GroupType groupType;
 
         // section items

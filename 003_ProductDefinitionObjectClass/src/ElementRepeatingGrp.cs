@@ -16,16 +16,16 @@ namespace ProductDefinitionObjectClass
         public enum ditype
         {
             fieldset,
-            fieldsetarray,
-            datastruct,
-            datastructarray,
+            ARRAY_FIELDSET,
+            RECORD,
+            ARRAY_RECORD,
         }
 
         // field for the Data Input
         private string dataInputMemberId;
         private string dataInputMemberName;
         private string dataInputMemberPath;
-        private ditype dataInputMemberType = ditype.datastruct;
+        private ditype dataInputMemberType = ditype.RECORD;
         private string dataInputDefinedAs = "";
         private string dataInputDisplayName; // separate variable in case you want to change name shown in the grid without changing the actual reference
 

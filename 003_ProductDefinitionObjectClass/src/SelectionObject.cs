@@ -7,19 +7,19 @@ namespace ProductDefinitionObjectClass
     {
         public enum SelectionTypes
         {
-            TBFolder,
-            TB,
-            QFormFolder,
-            QForm,
-            ViewFolder,
-            View,
-            RTB,
-            FieldSet,
-            Field,
+            SECTIONTB_FOLDER,
+            TEXTBLOCK,
+            QFORM_FOLDER,
+            QFORM,
+            VIEW_FOLDER,
+            VIEW,
+            TEXTBLOCK_RICH,
+            FIELD_FOLDER,
+            FIELD,
             /// <summary>
-            /// Other is pinned to 99 so that adding kinds before it does not shift its value.
+            /// NOSELECTIONTYPE is pinned to 99 so that adding kinds before it does not shift its value.
             /// </summary>
-            Other = 99
+            NOSELECTIONTYPE = 99
         }
 
         private SelectionTypes myType;
