@@ -1225,9 +1225,9 @@ namespace ProductDefinitionObjectConverter
                 {
                     foreach (XmlNode FieldSetNode in FieldSetNodeList)
                     {
-                        // Top-level fieldsets are shown as folders with no selection type, so only
-                        // their fields can be picked.
-                        readFolderNode(FieldSetNode, tbcollection, SelectionObject.SelectionTypes.NOSELECTIONTYPE, SelectionObject.SelectionTypes.NOSELECTIONTYPE);
+                        // Top-level fieldsets are shown as field folders with no selection type, so
+                        // only their fields can be picked.
+                        readFolderNode(FieldSetNode, tbcollection, SelectionObject.SelectionTypes.FIELD_FOLDER, SelectionObject.SelectionTypes.NOSELECTIONTYPE);
                     }
                 }
 
@@ -1456,6 +1456,7 @@ namespace ProductDefinitionObjectConverter
             {
                 if (element.ConditionList.Count > 0)
                 {
+                    int condFound1 = EQUALMATCH, condFound2 = EQUALMATCH;
                     foreach (Condition cond in element.ConditionList)
                     {
                         if (cond.Operand1 != null)
@@ -1477,6 +1478,7 @@ namespace ProductDefinitionObjectConverter
                                         // updates its id and gid to the current fields file.
                                         cond.Operand1 = field1;
                                         cond.ErrorField1 = false;
+                                        changedDuringLoad = true;
                                         found1 = EQUALMATCH;
                                         break;
                                     case EQUALID:
@@ -1516,6 +1518,7 @@ namespace ProductDefinitionObjectConverter
                                     case EQUALNAMEPATH:
                                         cond.Operand2 = field2;
                                         cond.ErrorField2 = false;
+                                        changedDuringLoad = true;
                                         found2 = EQUALMATCH;
                                         break;
                                     case EQUALID:
@@ -1538,7 +1541,11 @@ namespace ProductDefinitionObjectConverter
                                 cond.RepairSuggestion2 = null;
                             }
                         }
+                        if (found1 != EQUALMATCH) condFound1 = found1;
+                        if (found2 != EQUALMATCH) condFound2 = found2;
                     }
+                    found1 = condFound1;
+                    found2 = condFound2;
                 }
                 else
                 {
@@ -1566,6 +1573,7 @@ namespace ProductDefinitionObjectConverter
                             pproductdefinition.QFormGid = goaltmp.Gid;
                             pproductdefinition.QFormId = goaltmp.Id;
                             pproductdefinition.ErrorState = 0;
+                            changedDuringLoad = true;
                             result = EQUALMATCH;
                             break;
                         case EQUALID:
@@ -1609,6 +1617,7 @@ namespace ProductDefinitionObjectConverter
                             psection.QFormGid = goaltmp.Gid;
                             psection.QFormId = goaltmp.Id;
                             psection.ErrorState = 0;
+                            changedDuringLoad = true;
                             result = EQUALMATCH;
                             break;
                         case EQUALID:
@@ -1650,6 +1659,7 @@ namespace ProductDefinitionObjectConverter
                             pview.ViewGid = goaltmp.Gid;
                             pview.ViewId = goaltmp.Id;
                             pview.ErrorState = 0;
+                            changedDuringLoad = true;
                             result = EQUALMATCH;
                             break;
                         case EQUALID:
@@ -1677,6 +1687,7 @@ namespace ProductDefinitionObjectConverter
                                 {
                                     pview.ViewPath = goaltmp.Path;
                                     pview.ErrorState = 0;
+                                    changedDuringLoad = true;
                                     result = EQUALMATCH;
                                     break;
                                 }
@@ -1728,6 +1739,7 @@ namespace ProductDefinitionObjectConverter
                             // and a rich text block share one search type.
                             ptbref.Rich = goaltmp.SelectionType == SelectionObject.SelectionTypes.TEXTBLOCK_RICH;
                             ptbref.ErrorState = 0;
+                            changedDuringLoad = true;
                             result = EQUALMATCH;
                             break;
                         case EQUALID:
@@ -1749,6 +1761,7 @@ namespace ProductDefinitionObjectConverter
                                 {
                                     ptbref.TextblockReferencePath = goaltmp.Path;
                                     ptbref.ErrorState = 0;
+                                    changedDuringLoad = true;
                                     ptbref.Rich = goaltmp.SelectionType == SelectionObject.SelectionTypes.TEXTBLOCK_RICH;
                                     result = EQUALMATCH;
                                     break;
@@ -2557,7 +2570,7 @@ namespace ProductDefinitionObjectConverter
             
             // only write the structures which are actually used, accessed through
             // recursive accesses to the root
-            if (hStructuresWithID[myRootId].AmUsed)
+            if (databackboneIsUsed())
             {
                 writeBackboneStructures(pWriter);
                 pWriter.WriteStartElement(ROOT_NODE);
@@ -4527,6 +4540,7 @@ namespace ProductDefinitionObjectConverter
                     pgroup.DefaultSelect = readDefaultSelect(myNodeProperties);
                     pgroup.GroupID = readItemID(myNodeProperties);
                     pgroup.AnswerField = readAnswerField(myNodeProperties);
+                    pgroup.AnswerFieldId = getFieldId(pgroup.AnswerField);
                 }
 
                 readConditions(pNode, pgroup);
