@@ -22,9 +22,22 @@ namespace FormObjectClass
             myReferencedByElements = new List<ElementBase>();
         }
     
+        /// <summary>
+        /// Like moveElement, but inserts a deep copy (a serialise and deserialise round trip) of the
+        /// source with all its children; copied questions whose ID is already in the form get a new
+        /// one. Returns the copy.
+        /// </summary>
         public static ElementBase copyElement(ElementBase pSourceElement, ElementBase pTargetElement, int pIndex)
         {
-            return null;
+            System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            System.IO.MemoryStream stream = new System.IO.MemoryStream();
+            formatter.Serialize(stream, pSourceElement);
+            stream.Position = 0;
+            ElementBase copy = (ElementBase)formatter.Deserialize(stream);
+            copy.AssignParent(pTargetElement);
+            copy.RestoreIDUniqueness(new Dictionary<string, ElementQuestion>());
+            pTargetElement.insertChild(copy, pIndex);
+            return copy;
         }
     
         /// <summary>
@@ -281,12 +294,12 @@ namespace FormObjectClass
                         if (elementQuestion != null &&
                             elementQuestion.QuestionID != null &&
                             elementQuestion.QuestionID != "" &&
-                            elementQuestion.QuestionType != ElementQuestion.QuestionTypes.DateQuestion &&
-                            elementQuestion.QuestionType != ElementQuestion.QuestionTypes.TimeQuestion &&
-                            elementQuestion.QuestionType != ElementQuestion.QuestionTypes.TextBlockQuestion &&
-                            elementQuestion.QuestionType != ElementQuestion.QuestionTypes.AdvancedTextQuestion &&
-                            (elementQuestion.QuestionType != ElementQuestion.QuestionTypes.ChoiceQuestion || elementQuestion.Answers != null) &&
-                            (elementQuestion.QuestionType != ElementQuestion.QuestionTypes.ChoiceQuestion || !elementQuestion.Order))
+                            elementQuestion.QuestionType != ElementQuestion.QuestionTypes.Date &&
+                            elementQuestion.QuestionType != ElementQuestion.QuestionTypes.Time &&
+                            elementQuestion.QuestionType != ElementQuestion.QuestionTypes.View &&
+                            elementQuestion.QuestionType != ElementQuestion.QuestionTypes.TextBlock &&
+                            (elementQuestion.QuestionType != ElementQuestion.QuestionTypes.MULTIPLECHOICE || elementQuestion.Answers != null) &&
+                            (elementQuestion.QuestionType != ElementQuestion.QuestionTypes.MULTIPLECHOICE || !elementQuestion.Order))
                         {
                             // Dictionary.Add throws on a duplicate ID; the catch then turns the
                             // whole call into false with the list partly filled.

@@ -5,6 +5,7 @@ namespace FormObjectClass
     /// One comparison used by a group condition, either against a question's answer or between two
     /// fields.
     /// </summary>
+    [Serializable]
     public class Condition
     {
         public const string C_TOGGLE_TRUE = "true";
@@ -267,13 +268,13 @@ namespace FormObjectClass
             else if (questionValue != null)
             {
                 // A QuestionValue that is not an ElementQuestion throws here.
-                if ((questionValue as ElementQuestion).QuestionType == ElementQuestion.QuestionTypes.NumberQuestion)
+                if ((questionValue as ElementQuestion).QuestionType == ElementQuestion.QuestionTypes.Number)
                 {
                     displaytext += " " + numberValue.ToString();
                 }
                 // A number question also falls through to the IN or quoted text branch below,
                 // since only the checkbox test is chained with else.
-                if ((questionValue as ElementQuestion).QuestionType == ElementQuestion.QuestionTypes.CheckboxQuestion)
+                if ((questionValue as ElementQuestion).QuestionType == ElementQuestion.QuestionTypes.YesNoQuestion)
                 {
                     string bstr=null;
                     // Checkbox values are stored as the strings "true" and "false" and shown with

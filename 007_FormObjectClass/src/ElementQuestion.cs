@@ -10,13 +10,13 @@ namespace FormObjectClass
 		/// Values are fixed numbers, so a stored or serialized question keeps its type only while
 		/// each number stays the same; reordering or renumbering breaks existing forms.
 		/// </summary>
-		public enum QuestionTypes : int { TextQuestion = 1, TextBlockQuestion = 2, DateQuestion = 3, ChoiceQuestion = 4, CheckboxQuestion = 5, NumberQuestion = 6, TimeQuestion = 7, AdvancedTextQuestion = 8 };
+		public enum QuestionTypes : int { RmOpen = 1, View = 2, Date = 3, MULTIPLECHOICE = 4, YesNoQuestion = 5, Number = 6, Time = 7, TextBlock = 8 };
 		/// <summary>
 		/// The same enum tags both the default answer and each validation bound's operand, so a
 		/// value added here applies to both. None = 0 is the default for an unset field.
 		/// </summary>
 		public enum DefaultAnswerTypes : int  { None = 0, Text = 1, Field = 2, Date = 3, External = 4, Boolean = 5, List = 6, TextWithFields = 7, Number = 8, Time = 9, TB = 10 };
-		public enum AnswerValidationTypes : int { None = 0, Required = 1, Bounds = 2 };
+		public enum AnswerValidationTypes : int { NoValidation = 0, REQUIRED = 1, ValueRangeValidation = 2 };
 		
         #region members
         private string questionID;
@@ -29,7 +29,7 @@ namespace FormObjectClass
 		private int maxTextLength;
         private int integralDigits;
         private int decimalDigits;
-		private QuestionTypes questionType = QuestionTypes.TextQuestion;
+		private QuestionTypes questionType = QuestionTypes.RmOpen;
 		
         private DefaultAnswerTypes defaultAnswerType = DefaultAnswerTypes.None;
         private StringWithFields defaultAnswerText;
@@ -65,7 +65,7 @@ namespace FormObjectClass
         /// The bound fields below only hold data. Nothing in this class checks that the operand
         /// type matches the question type, or that the lower bound is below the upper.
         /// </summary>
-        private AnswerValidationTypes validationType = AnswerValidationTypes.None;
+        private AnswerValidationTypes validationType = AnswerValidationTypes.NoValidation;
         private bool lowerBoundInclusive;
         private bool lowerBoundPresent;
         /// <summary>

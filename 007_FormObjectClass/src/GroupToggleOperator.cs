@@ -1,10 +1,12 @@
+using System;
 namespace FormObjectClass
 {
     /// <summary>
     /// The numeric order is used by xmlrepr2type. MAX must stay last, because it is both the loop
     /// bound and the "unknown" result.
     /// </summary>
-    public enum GroupToggleOperatorTypes { NOT_EQUAL, EQUAL, LESS, GREATER, LESS_EQUAL, GREATER_EQUAL, IN, CONTAINS, MAX };
+    public enum GroupToggleOperatorTypes { NOT_EQUAL, EQUAL, r_lt, r_gt, r_leq, r_geq, IN, CONTAINS, MAX };
+    [Serializable]
     public class GroupToggleOperator
     {
         private GroupToggleOperatorTypes _optype;
@@ -35,10 +37,10 @@ namespace FormObjectClass
             {
                 case GroupToggleOperatorTypes.EQUAL: return "=";
                 case GroupToggleOperatorTypes.NOT_EQUAL: return "<>";
-                case GroupToggleOperatorTypes.LESS: return "<";
-                case GroupToggleOperatorTypes.GREATER: return ">";
-                case GroupToggleOperatorTypes.LESS_EQUAL: return "<=";
-                case GroupToggleOperatorTypes.GREATER_EQUAL: return ">=";
+                case GroupToggleOperatorTypes.r_lt: return "<";
+                case GroupToggleOperatorTypes.r_gt: return ">";
+                case GroupToggleOperatorTypes.r_leq: return "<=";
+                case GroupToggleOperatorTypes.r_geq: return ">=";
                 case GroupToggleOperatorTypes.IN: return "IN";
                 case GroupToggleOperatorTypes.CONTAINS: return "CONTAINS";
                 default: return "";

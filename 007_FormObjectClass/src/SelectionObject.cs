@@ -12,9 +12,10 @@ namespace FormObjectClass
 
         /// <summary>
         /// The numbers are explicit and 2 is not used, so a numeric value from outside may not map
-        /// to a named member.
+        /// to a named member. They are also image indexes: an object's image is its value and its
+        /// selected image the next one, so each object type keeps a free number after it.
         /// </summary>
-        public enum SelectionTypes { TBFolder = 0, TB = 1, RTB = 3, Other = 99 };
+        public enum SelectionTypes { FolderTBTextOnly = 0, FolderTBObjectNormal = 1, RichText = 3, ParameterizedRichText = 5, NotHandled = 99 };
  
         public SelectionObject(SelectionTypes pType, string pId, string pName, string pPath)
         {
