@@ -3,6 +3,7 @@ using System.Text;
 using System.Xml;
 using System.Windows.Forms;
 using FormObjectClass;
+using View = FormObjectClass.View;
 
 namespace FormObjectConverter
 {

@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Globalization;
 using System.IO;
 using FormObjectClass;
+using View = FormObjectClass.View;
 using System.Threading;
 using System.Xml.Xsl;
 
@@ -772,7 +773,7 @@ namespace FormObjectConverter
 
                         // A rich text-block selection lifts a 1.7 text-block question to 1.11, the
                         // current question minor.
-                        if (question.SelObj != null && question.SelObj.SelectionType == SelectionObject.SelectionTypes.FolderTBObjectRich)
+                        if (question.SelObj != null && question.SelObj.SelectionType == SelectionObject.SelectionTypes.RichText)
                         {
                             vnumber = setmaxhvnumber(vnumber, 11);
                         }
@@ -794,11 +795,11 @@ namespace FormObjectConverter
                         //Q-Form uses elements of version 1.11 but ignores them (-> hide properties).
                         //That means that the Online Updater should not call any case out in case of incomplete QForm objects.
                     else if (question.ValidationType != ElementQuestion.AnswerValidationTypes.NoValidation
-                    && !(isSmartForm && question.ValidationType == ElementQuestion.AnswerValidationTypes.Mandatory && (question.ErrorMessage == null || string.IsNullOrEmpty(question.ErrorMessage.ToString().Trim()))))
+                    && !(isSmartForm && question.ValidationType == ElementQuestion.AnswerValidationTypes.REQUIRED && (question.ErrorMessage == null || string.IsNullOrEmpty(question.ErrorMessage.ToString().Trim()))))
                     {
                         vnumber = setmaxhvnumber(vnumber, 5);
                     }
-                    else if (question.QuestionType == ElementQuestion.QuestionTypes.ListOfValues)
+                    else if (question.QuestionType == ElementQuestion.QuestionTypes.MULTIPLECHOICE)
                     {
                         // For list questions, multiselect needs 1.4 and any answer that contains
                         // fields needs 1.5. The loop stops at the first such answer.
@@ -987,8 +988,8 @@ namespace FormObjectConverter
                     richtext = rich.Value;
                     if (richtext.Equals("true"))
                     {
-                        objectindex = SelectionObject.SelectionTypes.FolderTBObjectRich;
-                        objecttag = SelectionObject.SelectionTypes.FolderTBObjectRich;
+                        objectindex = SelectionObject.SelectionTypes.RichText;
+                        objecttag = SelectionObject.SelectionTypes.RichText;
                     }
                 }
                 // The selected-image index is one past the normal one, so each object type needs a
@@ -1777,7 +1778,7 @@ namespace FormObjectConverter
             // whitespace-only message is omitted.
             if (question.ValidationType != ElementQuestion.AnswerValidationTypes.NoValidation)
             {
-                if (question.ValidationType == ElementQuestion.AnswerValidationTypes.Mandatory)
+                if (question.ValidationType == ElementQuestion.AnswerValidationTypes.REQUIRED)
                 {
                     writeAttribute(pWriter, ATTRIBUTE_TYPE_REQUIRED);
                 }
@@ -1936,7 +1937,7 @@ namespace FormObjectConverter
                 {
                     // Saving changes the question: a yes/no question without a default gets an
                     // explicit default of false.
-                    if (question.DefaultAnswerType == ElementQuestion.DefaultAnswerTypes.NoDefault)
+                    if (question.DefaultAnswerType == ElementQuestion.DefaultAnswerTypes.None)
                     {
                         question.DefaultAnswerType = ElementQuestion.DefaultAnswerTypes.Boolean;
                         question.DefaultAnswerBoolean = false;
@@ -1944,7 +1945,7 @@ namespace FormObjectConverter
                 }
 
                 // default
-                if (question.DefaultAnswerType != ElementQuestion.DefaultAnswerTypes.NoDefault)
+                if (question.DefaultAnswerType != ElementQuestion.DefaultAnswerTypes.None)
                 {
                     if (question.DefaultAnswerType == ElementQuestion.DefaultAnswerTypes.Text)
                     {
@@ -2103,7 +2104,7 @@ namespace FormObjectConverter
             {
                 writeExpressionNumber(pWriter, tcond.NumberValue);
             }
-            else if (tcond.GroupToggleOperator.OpType == GroupToggleOperatorTypes.GroupToggleOpIsOneOf)
+            else if (tcond.GroupToggleOperator.OpType == GroupToggleOperatorTypes.IN)
             {
                 pWriter.WriteStartElement(EXPRESSION);
                 pWriter.WriteAttributeString(EXPRESSION_TYPE, EXPRESSION_TYPE_LIST);
@@ -3278,7 +3279,7 @@ namespace FormObjectConverter
                 // required flag
                 if (hasAttribute(pNode, ATTRIBUTE_TYPE_REQUIRED))
                 {
-                    pElement.ValidationType = ElementQuestion.AnswerValidationTypes.Mandatory;
+                    pElement.ValidationType = ElementQuestion.AnswerValidationTypes.REQUIRED;
                 }
 
                 // lowerbound operand
@@ -3408,7 +3409,7 @@ namespace FormObjectConverter
                         case "1.4":
                         case "1.3":
                         case "1.2":
-                            pElement.ValidationType = ElementQuestion.AnswerValidationTypes.Mandatory;
+                            pElement.ValidationType = ElementQuestion.AnswerValidationTypes.REQUIRED;
                             break;
                     }
                 }
@@ -3437,7 +3438,7 @@ namespace FormObjectConverter
                     // choice objects
                     if (hasAttribute(pNode, ATTRIBUTE_TYPE_VALUES) || hasAttribute(pNode, ATTRIBUTE_TYPE_VALUES_FIELD))
                     {
-                        pElement.QuestionType = ElementQuestion.QuestionTypes.ListOfValues;
+                        pElement.QuestionType = ElementQuestion.QuestionTypes.MULTIPLECHOICE;
                     }
                     else if (getAnswerType(pNode) == ANSWER_TYPE_BOOLEAN)
                     {
@@ -3595,7 +3596,7 @@ namespace FormObjectConverter
                             {
                                 // A default of an unknown type is ignored rather than failing the
                                 // question.
-                                pElement.DefaultAnswerType = ElementQuestion.DefaultAnswerTypes.NoDefault;
+                                pElement.DefaultAnswerType = ElementQuestion.DefaultAnswerTypes.None;
                             }
                         }
                     }
