@@ -42,7 +42,7 @@ namespace FormObjectConverter
 
 
                 bool remoteResource = false;
-                string dirSeperator = @"\";
+                string dirSeperator = Path.DirectorySeparatorChar.ToString();
                 //
                 //If we have a remote resource we need to handle things different
                 //
@@ -53,7 +53,7 @@ namespace FormObjectConverter
                 }
                 else
                 {
-                    dirSeperator = @"\";
+                    dirSeperator = Path.DirectorySeparatorChar.ToString();
                     remoteResource = false;
                 }
 
@@ -63,7 +63,7 @@ namespace FormObjectConverter
                 //
                 string xsltDir = pResourcesFolder + ( pResourcesFolder.EndsWith( dirSeperator ) ? "xslt" + dirSeperator : dirSeperator + "xslt" + dirSeperator );
                 // The custom stylesheet is always named interact.xsl inside an "xslt" subfolder;
-                // the separator check avoids a doubled or missing separator, e.g. "C:\res" and
+                // the separator check (the platform's own, "/" for a web path) avoids a doubled or missing separator, e.g. "C:\res" and
                 // "C:\res\" both give "C:\res\xslt\interact.xsl".
                 string xsltFile = xsltDir + "interact.xsl";
 
@@ -106,8 +106,8 @@ namespace FormObjectConverter
                 myArgs_xml2xforms = new XsltArgumentList();
                 // Date and time are fixed once, when the object is built, so every transformation
                 // with this instance sees the same "today" and "now" values.
-                myArgs_xml2xforms.AddParam( "today", "", DateTime.Today.ToString( C_DATE_FORMAT ) );
-                myArgs_xml2xforms.AddParam( "now", "", DateTime.Now.ToString( C_TIME_FORMAT ) );
+                myArgs_xml2xforms.AddParam( "today", "", DateTime.Today.ToString( C_DATE_FORMAT, System.Globalization.CultureInfo.InvariantCulture ) );
+                myArgs_xml2xforms.AddParam( "now", "", DateTime.Now.ToString( C_TIME_FORMAT, System.Globalization.CultureInfo.InvariantCulture ) );
 
                 // The metaxml parameter is only added when meta information is given, so the
                 // stylesheet sees its own default otherwise.

@@ -1556,7 +1556,7 @@ namespace FormObjectConverter
             pWriter.WriteAttributeString(EXPRESSION_TYPE, EXPRESSION_TYPE_DATE);
             // Dates are written in the same fixed "yyyy-MM-dd" format that readExpressionAsDate
             // expects.
-            pWriter.WriteValue(pDate.ToString(C_DATE_FORMAT));
+            pWriter.WriteValue(pDate.ToString(C_DATE_FORMAT, CultureInfo.InvariantCulture));
             pWriter.WriteEndElement();
         }
 
@@ -1564,7 +1564,7 @@ namespace FormObjectConverter
         {
             pWriter.WriteStartElement(EXPRESSION);
             pWriter.WriteAttributeString(EXPRESSION_TYPE, EXPRESSION_TYPE_TIME);
-            pWriter.WriteValue(time.ToString(C_TIME_FORMAT));
+            pWriter.WriteValue(time.ToString(C_TIME_FORMAT, CultureInfo.InvariantCulture));
             pWriter.WriteEndElement();
         }
 
@@ -2533,7 +2533,7 @@ namespace FormObjectConverter
                     // The date must match "yyyy-MM-dd" exactly after trimming, for example
                     // "2001-02-03". With any other shape, resultDate stays default and false is
                     // returned.
-                    return DateTime.TryParseExact(pExpressionNode.InnerText.Trim(), C_DATE_FORMAT, System.Globalization.CultureInfo.CurrentCulture, DateTimeStyles.None, out resultDate);
+                    return DateTime.TryParseExact(pExpressionNode.InnerText.Trim(), C_DATE_FORMAT, System.Globalization.CultureInfo.InvariantCulture, DateTimeStyles.None, out resultDate);
                 }
                 catch (System.Exception)
                 {
@@ -2566,7 +2566,7 @@ namespace FormObjectConverter
                 {
                     // The time uses a 24-hour "HH:mm" format, so "14:05" parses and "2:05 PM" does
                     // not.
-                    return DateTime.TryParseExact(pExpressionNode.InnerText.Trim(), C_TIME_FORMAT, System.Globalization.CultureInfo.CurrentCulture, DateTimeStyles.None, out resultTime);
+                    return DateTime.TryParseExact(pExpressionNode.InnerText.Trim(), C_TIME_FORMAT, System.Globalization.CultureInfo.InvariantCulture, DateTimeStyles.None, out resultTime);
                 }
                 catch (System.Exception)
                 {
@@ -3081,7 +3081,7 @@ namespace FormObjectConverter
             }
             catch (Exception exception)
             {
-                string message = Properties.Resources.MSG_ERROR_PARSING_FIELD + exception.Message;
+                string message = Properties.Resources.MSG_ERROR_PARSING_FIELD + ": " + exception.Message;
                 Log(message);
                 MessageBox.Show(message, MessageBoxTitle);
                 resultfield = null;
@@ -3679,7 +3679,7 @@ namespace FormObjectConverter
             }
             catch (Exception exception)
             {
-                string message = Properties.Resources.MSG_ERROR_PARSING_QUESTION + exception.Message;
+                string message = Properties.Resources.MSG_ERROR_PARSING_QUESTION + ": " + exception.Message;
                 Log(message);
                 MessageBox.Show(message, MessageBoxTitle);
                 return false;
@@ -4065,7 +4065,7 @@ namespace FormObjectConverter
             }
             catch (Exception exception)
             {
-                string message = Properties.Resources.MSG_ERROR_PARSING_GROUP + exception.Message;
+                string message = string.Format(Properties.Resources.MSG_ERROR_PARSING_GROUP, pElement.Name) + ": " + exception.Message;
                 Log(message);
                 MessageBox.Show(message, MessageBoxTitle);
                 return false;

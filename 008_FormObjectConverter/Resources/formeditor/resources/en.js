@@ -1,0 +1,2 @@
+// Texts of the form preview's common.js, English.
+var formTexts = { noParagraphs: 'No paragraphs selected.' };
