@@ -260,13 +260,12 @@ public class ConverterTests
     {
         var html = new MemoryStream();
 
-        converter.TransformXMLtoHTML(Encoding.UTF8.GetBytes("<textblock name=\"Intro\"><paragraph>Dear client,</paragraph><image src=\"logo.png\"/></textblock>"), @"C:\res\formeditor\", html);
+        converter.TransformXMLtoHTML(Encoding.UTF8.GetBytes("<tbk name=\"Intro\"><paragraph>Dear client,</paragraph><image src=\"logo.png\"/></tbk>"), @"C:\res\formeditor", html);
 
         string page = Encoding.UTF8.GetString(html.ToArray());
         Assert.Contains("<title>Intro</title>", page);
         Assert.Contains("<div class=\"paragraph\">Dear client,</div>", page);
-        Assert.Contains("<img src=\"logo.png\"", page);
-        Assert.Contains("href=\"C:/res/formeditor/\"", page);
+        Assert.Contains("src=\"C:/res/formeditor/logo.png\"", page);
     }
 
     [Fact]
