@@ -24,7 +24,7 @@ namespace ProductDefinitionEditorGui
             // These instances exist only so their runtime type names can serve as clipboard format
             // keys; their contents are never read.
             ProductDefinitionObjectClass.ElementTBReference eTBR = new ProductDefinitionObjectClass.ElementTBReference(string.Empty);
-            ProductDefinitionObjectClass.ElementRepeatingGrp eRpG = new ProductDefinitionObjectClass.ElementRepeatingGrp(string.Empty, string.Empty, string.Empty, ProductDefinitionObjectClass.ElementRepeatingGrp.ditype.SIMPLESCALARMEMBER);
+            ProductDefinitionObjectClass.ElementRepeatingGrp eRpG = new ProductDefinitionObjectClass.ElementRepeatingGrp(string.Empty, string.Empty, string.Empty, ProductDefinitionObjectClass.ElementRepeatingGrp.ditype.fieldset);
             ProductDefinitionObjectClass.ElementSection eSec = new ProductDefinitionObjectClass.ElementSection(string.Empty);
             ProductDefinitionObjectClass.ElementGroup eGrp = new ProductDefinitionObjectClass.ElementGroup(string.Empty);
             ProductDefinitionObjectClass.ElementView eView = new ProductDefinitionObjectClass.ElementView(string.Empty);
@@ -207,7 +207,7 @@ namespace ProductDefinitionEditorGui
                     // A group accepts only the content of its kind. A section holder takes
                     // sections, and a textblock holder takes views or textblock references.
                     ProductDefinitionObjectClass.ElementGroup eGroup = (pElement as ElementGroup);
-                    if (eGroup.grpType == ElementGroup.GroupType.SectionHolder)
+                    if (eGroup.grpType == ElementGroup.GroupType.SECTIONS)
                     {
                         // Any other clipboard kind is refused here, even if an earlier check
                         // allowed it.
@@ -228,7 +228,7 @@ namespace ProductDefinitionEditorGui
                             }
                         }
                     }
-                    else if ((eGroup.grpType == ElementGroup.GroupType.TextblockHolder) && ((!bView && !bTBR) || (bView && !mainMenuItemAddView.Enabled) || (bTBR && !mainMenuItemAddTBReference.Enabled)))
+                    else if ((eGroup.grpType == ElementGroup.GroupType.TEXTBLOCKS) && ((!bView && !bTBR) || (bView && !mainMenuItemAddView.Enabled) || (bTBR && !mainMenuItemAddTBReference.Enabled)))
                     {
                         enableButtonsPaste = false;
                         return;
@@ -296,15 +296,15 @@ namespace ProductDefinitionEditorGui
             if (mySelectedElement is ElementGroup)
             {
                 ProductDefinitionObjectClass.ElementGroup group = (mySelectedElement as ProductDefinitionObjectClass.ElementGroup);
-                enableButtonsNewSection = (TreeViewHelperMethods.getcurrentsectionlevel(mySelectedTreeNode) < 5) && (group.grpType == ElementGroup.GroupType.SectionHolder);
+                enableButtonsNewSection = (TreeViewHelperMethods.getcurrentsectionlevel(mySelectedTreeNode) < 5) && (group.grpType == ElementGroup.GroupType.SECTIONS);
                 enableButtonsNewGroup = false;
                 enableButtonsNewGroupSection = false;
                 enableButtonsNewGroupTextblock = false;
                 // A view can only be added to an empty textblock holder. A reference can only be
                 // added while the holder has no view, so a view and references never share a
                 // group.
-                enableButtonsNewView = (group.grpType == ElementGroup.GroupType.TextblockHolder) && group.Children == null;
-                enableButtonsNewTBReference = (group.grpType == ElementGroup.GroupType.TextblockHolder) && !group.ContainsView();
+                enableButtonsNewView = (group.grpType == ElementGroup.GroupType.TEXTBLOCKS) && group.Children == null;
+                enableButtonsNewTBReference = (group.grpType == ElementGroup.GroupType.TEXTBLOCKS) && !group.ContainsView();
                 enableButtonsProperties = true;
                 enableButtonsDelete = true;
                 enableButtonsMove = true;
@@ -460,13 +460,13 @@ namespace ProductDefinitionEditorGui
                 return null;
             if (selnode.Tag is ProductDefinitionObjectClass.ElementRepeatingGrp)
             {
-                if (((selnode.Tag as ProductDefinitionObjectClass.ElementRepeatingGrp).DataInputMemberType == ProductDefinitionObjectClass.ElementRepeatingGrp.ditype.VECTORMEMBER) 
-                    || ((selnode.Tag as ProductDefinitionObjectClass.ElementRepeatingGrp).DataInputMemberType == ProductDefinitionObjectClass.ElementRepeatingGrp.ditype.OBJECTMEMBER))
+                if (((selnode.Tag as ProductDefinitionObjectClass.ElementRepeatingGrp).DataInputMemberType == ProductDefinitionObjectClass.ElementRepeatingGrp.ditype.ARRAY_FIELDSET) 
+                    || ((selnode.Tag as ProductDefinitionObjectClass.ElementRepeatingGrp).DataInputMemberType == ProductDefinitionObjectClass.ElementRepeatingGrp.ditype.ARRAY_RECORD))
                 {
                     // Other member kinds are passed over and never stop the walk.
                     if (!isCond)
                         return selnode;
-                    if ((selnode.Tag as ProductDefinitionObjectClass.ElementRepeatingGrp).DataInputMemberType != ProductDefinitionObjectClass.ElementRepeatingGrp.ditype.VECTORMEMBER)
+                    if ((selnode.Tag as ProductDefinitionObjectClass.ElementRepeatingGrp).DataInputMemberType != ProductDefinitionObjectClass.ElementRepeatingGrp.ditype.ARRAY_FIELDSET)
                     {
                         string id = myConverter.GetIdDsFromRoot((selnode.Tag as ProductDefinitionObjectClass.ElementRepeatingGrp).DataInputFullName, 0, false);
                         myConverter.getFieldsFromDBNode(id, (selnode.Tag as ProductDefinitionObjectClass.ElementRepeatingGrp).DataInputFullName + ".", ref fields, !isCond);
@@ -484,14 +484,14 @@ namespace ProductDefinitionEditorGui
                 node = selnode.Parent;
                 if (node.Tag is ProductDefinitionObjectClass.ElementRepeatingGrp)
                 {
-                    if ((node.Tag as ProductDefinitionObjectClass.ElementRepeatingGrp).DataInputMemberType == ProductDefinitionObjectClass.ElementRepeatingGrp.ditype.VECTORMEMBER 
-                        || (node.Tag as ProductDefinitionObjectClass.ElementRepeatingGrp).DataInputMemberType == ProductDefinitionObjectClass.ElementRepeatingGrp.ditype.OBJECTMEMBER)
+                    if ((node.Tag as ProductDefinitionObjectClass.ElementRepeatingGrp).DataInputMemberType == ProductDefinitionObjectClass.ElementRepeatingGrp.ditype.ARRAY_FIELDSET 
+                        || (node.Tag as ProductDefinitionObjectClass.ElementRepeatingGrp).DataInputMemberType == ProductDefinitionObjectClass.ElementRepeatingGrp.ditype.ARRAY_RECORD)
                     {
                         if (!isCond)
                             bRpg = true;
                         else
                         {
-                            if ((node.Tag as ProductDefinitionObjectClass.ElementRepeatingGrp).DataInputMemberType != ProductDefinitionObjectClass.ElementRepeatingGrp.ditype.VECTORMEMBER)
+                            if ((node.Tag as ProductDefinitionObjectClass.ElementRepeatingGrp).DataInputMemberType != ProductDefinitionObjectClass.ElementRepeatingGrp.ditype.ARRAY_FIELDSET)
                             {
                                 string id = myConverter.GetIdDsFromRoot((node.Tag as ProductDefinitionObjectClass.ElementRepeatingGrp).DataInputFullName, 0, false);
                                 myConverter.getFieldsFromDBNode(id, (node.Tag as ProductDefinitionObjectClass.ElementRepeatingGrp).DataInputFullName + ".", ref fields, !isCond);
@@ -532,7 +532,7 @@ namespace ProductDefinitionEditorGui
                         ProductDefinitionObjectClass.ElementRepeatingGrp elem = parentnode.Tag as ProductDefinitionObjectClass.ElementRepeatingGrp;
                         fsPath = elem.DataInputFullName;
                         int forTypescalar = 0;
-                        if (elem.DataInputMemberType == ProductDefinitionObjectClass.ElementRepeatingGrp.ditype.VECTORMEMBER)
+                        if (elem.DataInputMemberType == ProductDefinitionObjectClass.ElementRepeatingGrp.ditype.ARRAY_FIELDSET)
                         {
                             // For a vector member the path loses its last segment. For example,
                             // "a.b.c" gives "a.b", and a path without dots is kept whole.
@@ -605,7 +605,7 @@ namespace ProductDefinitionEditorGui
                     eRpg = searchFieldsFromNode.Tag as ProductDefinitionObjectClass.ElementRepeatingGrp;
                     if (eRpg != null)
                     {
-                        if (eRpg.DataInputMemberType != ProductDefinitionObjectClass.ElementRepeatingGrp.ditype.VECTORMEMBER)
+                        if (eRpg.DataInputMemberType != ProductDefinitionObjectClass.ElementRepeatingGrp.ditype.ARRAY_FIELDSET)
                         {
                             string id = myConverter.GetIdDsFromRoot(eRpg.DataInputFullName, 0, false);
                             myConverter.getFieldsFromDBNode(id, eRpg.DataInputFullName + ".", ref fields, !isCond);

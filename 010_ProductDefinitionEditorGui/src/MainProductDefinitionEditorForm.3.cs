@@ -47,7 +47,7 @@ namespace ProductDefinitionEditorGui {
                 if (myIsNewProject) {
                     collectAvailableFields(mySelectedTreeNode, true);
                 }
-                DialogueGroup myGroupDialogue = new DialogueGroup(amReadOnly, ElementGroup.GroupType.Section, this);
+                DialogueGroup myGroupDialogue = new DialogueGroup(amReadOnly, ElementGroup.GroupType.SECTIONS, this);
                 myGroupDialogue.Text = Properties.Resources.TITLE_SECTION + " " + myGroupDialogue.Text;
                 DialogOrchestrator.ShowDialog("group", myGroupDialogue, delegate(MainProductDefinitionEditorForm mainform, DialogResult dialogresult) {
                                                                        if (dialogresult == DialogResult.OK) {
@@ -56,7 +56,7 @@ namespace ProductDefinitionEditorGui {
                                                                            myGroupDialogue.getResults(field, ref setdirty);
                                                                            enableButtonsMove = true;
                                                                            AmDirty = true;
-                                                                           field.grpType = ElementGroup.GroupType.Section;
+                                                                           field.grpType = ElementGroup.GroupType.SECTIONS;
                                                                            TreeNode newnode = TreeViewHelperMethods.createGroupItem(field.GroupTitle, field.grpType);
                                                                            newnode.Tag = field;
                                                                            // The element model and the tree nodes are changed
@@ -118,7 +118,7 @@ namespace ProductDefinitionEditorGui {
                 if (myIsNewProject) {
                     collectAvailableFields(mySelectedTreeNode, true);
                 }
-                var myGroupDialogue = new DialogueGroup(amReadOnly, ElementGroup.GroupType.TextBlock, this);
+                var myGroupDialogue = new DialogueGroup(amReadOnly, ElementGroup.GroupType.TEXTBLOCKS, this);
                 myGroupDialogue.Text = Properties.Resources.TITLE_TEXTBLOCK + " " + myGroupDialogue.Text;
                 DialogOrchestrator.ShowDialog("group", myGroupDialogue, delegate(MainProductDefinitionEditorForm mainform, DialogResult dialogresult) {
                                                                        if (dialogresult == DialogResult.OK) {
@@ -127,7 +127,7 @@ namespace ProductDefinitionEditorGui {
                                                                            myGroupDialogue.getResults(field, ref setdirty);
                                                                            enableButtonsMove = true;
                                                                            AmDirty = true;
-                                                                           field.grpType = ElementGroup.GroupType.TextBlock;
+                                                                           field.grpType = ElementGroup.GroupType.TEXTBLOCKS;
                                                                            TreeNode newnode = TreeViewHelperMethods.createGroupItem(field.GroupTitle, field.grpType);
                                                                            newnode.Tag = field;
                                                                            if (positionIndex == -1) {
@@ -184,7 +184,7 @@ namespace ProductDefinitionEditorGui {
             // walk, the view and product-definition source checks and the section-depth check
             // further down are never reached for it.
             if (targetGroup != null && TreeViewHelperMethods.itemIsGroupElement(ptargetNode)) {
-                if (targetGroup.grpType == ElementGroup.GroupType.TextBlock) {
+                if (targetGroup.grpType == ElementGroup.GroupType.TEXTBLOCKS) {
                     if (TreeViewHelperMethods.itemIsTBReferenceElement(psourceNode)) {
                         // A text-block reference may enter a text-block group only while that
                         // group holds no view.
@@ -195,7 +195,7 @@ namespace ProductDefinitionEditorGui {
                     return TreeViewHelperMethods.itemIsViewElement(psourceNode) && ((targetGroup.Children == null) || (targetGroup.Children.Length == 0));
                 }
                 // A section group accepts section sources only.
-                if ((targetGroup.grpType == ElementGroup.GroupType.Section) && !TreeViewHelperMethods.itemIsSectionElement(psourceNode)) {
+                if ((targetGroup.grpType == ElementGroup.GroupType.SECTIONS) && !TreeViewHelperMethods.itemIsSectionElement(psourceNode)) {
                     // lets target be a section group
                     return false;
                 }
@@ -252,7 +252,7 @@ namespace ProductDefinitionEditorGui {
             }
             // dealing with depth of section
             ElementGroup sourceGroup = psourceNode.Tag as ElementGroup;
-            if (TreeViewHelperMethods.itemIsSectionElement(psourceNode) || (TreeViewHelperMethods.itemIsGroupElement(psourceNode) && (sourceGroup.grpType == ElementGroup.GroupType.Section))) {
+            if (TreeViewHelperMethods.itemIsSectionElement(psourceNode) || (TreeViewHelperMethods.itemIsGroupElement(psourceNode) && (sourceGroup.grpType == ElementGroup.GroupType.SECTIONS))) {
                 Int32 sectionLevel = TreeViewHelperMethods.getcurrentsectionlevel(ptargetNode);
                 var sourceElement = psourceNode.Tag as ElementBase;
                 // Sections may nest at most 5 levels. A target at level 3 takes a source with
@@ -350,7 +350,7 @@ namespace ProductDefinitionEditorGui {
                 // These instances exist only to supply type names for the clipboard format probes.
                 var tbr = new ElementTBReference(string.Empty);
                 var er = new ElementSection(string.Empty);
-                var rpe = new ElementRepeatingGrp("", "", "", ElementRepeatingGrp.ditype.missing);
+                var rpe = new ElementRepeatingGrp("", "", "", ElementRepeatingGrp.ditype.fieldset);
                 var ege = new ElementGroup(string.Empty);
                 var ev = new ElementView(string.Empty);
                 // Probe order is text-block reference, section, group, view, repeating group. The

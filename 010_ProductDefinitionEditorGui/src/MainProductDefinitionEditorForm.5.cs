@@ -35,13 +35,15 @@ namespace ProductDefinitionEditorGui
 
         public enum CallingContext
         {
-            FatClient
+            Plugin
             ,XBAP
         }
 
         #endregion
 
         #region Delegates
+
+        public delegate void FormErrorEventHandler(object sender, int errorCode, string errorMessage);
 
         public delegate void FormLogEventHandler(object sender, string message);
 

@@ -64,9 +64,9 @@ namespace ProductDefinitionEditorGui
             DialogueGroup oDialog = new DialogueGroup(amReadOnly, oElement.grpType, this);
             string extratext = "";
             // The dialog title is prefixed by the group type. Other types keep the plain title.
-            if (oElement.grpType == ElementGroup.GroupType.TextBlockGroup)
+            if (oElement.grpType == ElementGroup.GroupType.TEXTBLOCKS)
                 extratext = Resources.TITLE_TEXTBLOCK;
-            if (oElement.grpType == ElementGroup.GroupType.SectionGroup)
+            if (oElement.grpType == ElementGroup.GroupType.SECTIONS)
                 extratext = Resources.TITLE_SECTION;
 
             if (!String.IsNullOrEmpty(extratext))
@@ -271,11 +271,6 @@ namespace ProductDefinitionEditorGui
 			DoMoveNode(mySelectedTreeNode, mySelectedTreeNode.Parent, mySelectedTreeNode.Index + 2);
 		}
 
-		private enum movingPosition
-		{
-			BeforeParent,
-			AfterParent };
-
 		/// <summary>
 		/// Moves the selected node one level out. Which ancestor receives it depends on the element
 		/// kind. When no ancestor qualifies, nothing moves, but the buttons and properties are
@@ -368,7 +363,7 @@ namespace ProductDefinitionEditorGui
                 ElementGroup agrp = (mySelectedTreeNode.Tag as ElementGroup);
                 node = TreeViewHelperMethods.getPrevSection(mySelectedTreeNode.PrevNode, pRepeatinGrpPresent);
                 // Check that group didn't move to section at level 6
-                if ((node != null) && (agrp.grpType==ElementGroup.GroupType.SectionGroup) && (TreeViewHelperMethods.getcurrentsectionlevel(node) >= 5))
+                if ((node != null) && (agrp.grpType==ElementGroup.GroupType.SECTIONS) && (TreeViewHelperMethods.getcurrentsectionlevel(node) >= 5))
                     node = null;
             }
             if (TreeViewHelperMethods.itemIsRepeatingGrpElement(mySelectedTreeNode))

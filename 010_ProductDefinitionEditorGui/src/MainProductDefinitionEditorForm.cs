@@ -723,7 +723,7 @@ namespace ProductDefinitionEditorGui
                             newParent = TreeViewHelperMethods.getPrevSection(mySelectedTreeNode.PrevNode, hasDataInput);
                             // Only standard groups follow the level limit; other group types may
                             // go under a parent at any level.
-                            if (newParent != null && myElementGroup.grpType == ElementGroup.GroupType.StandardGroup && TreeViewHelperMethods.getcurrentsectionlevel(newParent) >= 5)
+                            if (newParent != null && myElementGroup.grpType == ElementGroup.GroupType.SECTIONS && TreeViewHelperMethods.getcurrentsectionlevel(newParent) >= 5)
                             {
                                 newParent = null;
                             }

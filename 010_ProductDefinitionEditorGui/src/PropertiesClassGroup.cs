@@ -80,7 +80,7 @@ namespace ProductDefinitionEditorGui
                 if(myGroupElement.MaxItems==-1 && nrDefaultSelected > 1) {
                     if (mod == 1 || mod == 2) {
                         string warningMessage = Properties.Resources.WARNING_selection_section;
-                        if (myGroupElement.grpType == ElementGroup.GroupType.TextBlock) {
+                        if (myGroupElement.grpType == ElementGroup.GroupType.TEXTBLOCKS) {
                             warningMessage = Properties.Resources.WARNING_selection_tb;
                         }
                         if (MessageBox.Show(warningMessage, Properties.Resources.CONTENT_WIZARD, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes) {

@@ -424,16 +424,16 @@ namespace ProductDefinitionEditorGui
             {
                 if (value.GetType() == typeof(globalizedFileValues))
                 {
-                    // The selection type stays ErrorState for component types that are neither a
+                    // The selection type stays NOSELECTIONTYPE for component types that are neither a
                     // reference nor a view class.
-                    SelectionObject.SelectionTypes lSelectionType = SelectionObject.SelectionTypes.ErrorState;
+                    SelectionObject.SelectionTypes lSelectionType = SelectionObject.SelectionTypes.NOSELECTIONTYPE;
                     if (context.PropertyDescriptor.ComponentType.Equals(typeof(PropertiesClassTBReferenceOptional)) || context.PropertyDescriptor.ComponentType.Equals(typeof(PropertiesClassTBReferenceMandatory)))
                     {
-                        lSelectionType = SelectionObject.SelectionTypes.QField;
+                        lSelectionType = SelectionObject.SelectionTypes.TEXTBLOCK;
                     }
                     else if (context.PropertyDescriptor.ComponentType.Equals(typeof(PropertiesClassView)))
                     {
-                        lSelectionType = SelectionObject.SelectionTypes.View;
+                        lSelectionType = SelectionObject.SelectionTypes.VIEW;
                     }
                     globalizedFileValues lFileValues = (globalizedFileValues)value;
                     // fileGid stays empty in the result, so a confirmed selection clears the

@@ -50,13 +50,13 @@ namespace ProductDefinitionEditorGui
             string diTypeString;
             switch (type)
             {
-                case (ElementRepeatingGrp.ditype.Structure):
+                case (ElementRepeatingGrp.ditype.RECORD):
                     diTypeString = ProductDefinitionEditorGui.Properties.Resources.DI_DataStructure.Replace("$1", dispname);
                     break;
-                case (ElementRepeatingGrp.ditype.StructureArray):
+                case (ElementRepeatingGrp.ditype.ARRAY_RECORD):
                     diTypeString = ProductDefinitionEditorGui.Properties.Resources.DI_DataStructureArray.Replace("$1", dispname);
                     break;
-                case (ElementRepeatingGrp.ditype.FieldsetArray):
+                case (ElementRepeatingGrp.ditype.ARRAY_FIELDSET):
                     diTypeString = ProductDefinitionEditorGui.Properties.Resources.DI_FieldsetArray.Replace("$1", dispname);
                     break;
                 default:
@@ -406,7 +406,7 @@ namespace ProductDefinitionEditorGui
 
                 // Only section groups count here. Text block groups are treated like any other
                 // node and searched inside.
-                if (itemIsGroupElement(tmpNode) && (tmpNode.Tag as ElementGroup).grpType == ElementGroup.GroupType.SectionGroup)
+                if (itemIsGroupElement(tmpNode) && (tmpNode.Tag as ElementGroup).grpType == ElementGroup.GroupType.SECTIONS)
                     return tmpNode;
 
                 TreeNode tmpNodeTmp = null;
@@ -433,7 +433,7 @@ namespace ProductDefinitionEditorGui
                     return tmpNode;
 
                 // A text block group counts only if it contains no view.
-                if (itemIsGroupElement(tmpNode) && (tmpNode.Tag as ElementGroup).grpType == ElementGroup.GroupType.TextBlockGroup
+                if (itemIsGroupElement(tmpNode) && (tmpNode.Tag as ElementGroup).grpType == ElementGroup.GroupType.TEXTBLOCKS
                     && !(tmpNode.Tag as ElementGroup).ContainsView())
                     return tmpNode;
 
@@ -545,7 +545,7 @@ namespace ProductDefinitionEditorGui
                     return tmp_s;
                 if (itemIsSectionElement(tmp_s))
                     return tmp_s;
-                if (itemIsGroupElement(tmp_s) && (tmp_s.Tag as ElementGroup).grpType == ElementGroup.GroupType.SectionGroup)
+                if (itemIsGroupElement(tmp_s) && (tmp_s.Tag as ElementGroup).grpType == ElementGroup.GroupType.SECTIONS)
                     return tmp_s;
                 if (itemIsProductDefinitionElement(tmp_s))
                     return tmp_s;
@@ -688,7 +688,7 @@ namespace ProductDefinitionEditorGui
         public static TreeNode createGroupItem(string name, ElementGroup.GroupType grpType)
         {
             // Section groups and text block groups get different images, 4 and 2.
-            int imgindex = (grpType == ElementGroup.GroupType.SectionGroup) ? 4 : 2;
+            int imgindex = (grpType == ElementGroup.GroupType.SECTIONS) ? 4 : 2;
             return new TreeNode(name, imgindex, imgindex);
         }
 
@@ -709,17 +709,17 @@ namespace ProductDefinitionEditorGui
             int index;
             switch (type)
             {
-                case (ElementRepeatingGrp.ditype.Structure):
+                case (ElementRepeatingGrp.ditype.RECORD):
                     index = 7;
                     break;
                 // Structure arrays and fieldset arrays share image 10.
-                case (ElementRepeatingGrp.ditype.StructureArray):
+                case (ElementRepeatingGrp.ditype.ARRAY_RECORD):
                     index = 10;
                     break;
-                case (ElementRepeatingGrp.ditype.Array):
+                case (ElementRepeatingGrp.ditype.fieldset):
                     index = 9;
                     break;
-                case (ElementRepeatingGrp.ditype.FieldsetArray):
+                case (ElementRepeatingGrp.ditype.ARRAY_FIELDSET):
                     index = 10;
                     break;
                 default:
@@ -840,25 +840,25 @@ namespace ProductDefinitionEditorGui
 
         public static void setOperatorHumanReadableRepresentation(GroupToggleOperator groupToggleOperator, conditiontypes condType)
         {
-            if (condType == conditiontypes.StringComparison)
+            if (condType == conditiontypes.text)
             {
-                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.IS))
+                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.EQUAL))
                 {
                     groupToggleOperator.HumanReadableRepresentation = ProductDefinitionEditorGui.Properties.Resources.GRP_OP_TXT_EQUAL;
                 }
-                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.IS_NOT))
+                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.NOT_EQUAL))
                 {
                     groupToggleOperator.HumanReadableRepresentation = ProductDefinitionEditorGui.Properties.Resources.GRP_OP_TXT_NOT_EQUAL;
                 }
             }
 
-            if (condType == conditiontypes.NumericComparison)
+            if (condType == conditiontypes.number)
             {
-                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.IS))
+                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.EQUAL))
                 {
                     groupToggleOperator.HumanReadableRepresentation = ProductDefinitionEditorGui.Properties.Resources.GRP_OP_NUM_EQUAL;
                 }
-                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.IS_NOT))
+                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.NOT_EQUAL))
                 {
                     groupToggleOperator.HumanReadableRepresentation = ProductDefinitionEditorGui.Properties.Resources.GRP_OP_NUM_NOT_EQUAL;
                 }
@@ -866,7 +866,7 @@ namespace ProductDefinitionEditorGui
                 {
                     groupToggleOperator.HumanReadableRepresentation = ProductDefinitionEditorGui.Properties.Resources.GRP_OP_NUM_LESS;
                 }
-                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.LESS_OR_EQUAL))
+                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.LESS_EQUAL))
                 {
                     groupToggleOperator.HumanReadableRepresentation = ProductDefinitionEditorGui.Properties.Resources.GRP_OP_NUM_LESS_EQUAL;
                 }
@@ -874,20 +874,20 @@ namespace ProductDefinitionEditorGui
                 {
                     groupToggleOperator.HumanReadableRepresentation = ProductDefinitionEditorGui.Properties.Resources.GRP_OP_NUM_GREATER;
                 }
-                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.GREATER_OR_EQUAL))
+                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.GREATER_EQUAL))
                 {
                     groupToggleOperator.HumanReadableRepresentation = ProductDefinitionEditorGui.Properties.Resources.GRP_OP_NUM_GREATER_EQUAL;
                 }
             }
 
 
-            if (condType == conditiontypes.DateTimeComparison)
+            if (condType == conditiontypes.date)
             {
-                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.IS))
+                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.EQUAL))
                 {
                     groupToggleOperator.HumanReadableRepresentation = ProductDefinitionEditorGui.Properties.Resources.GRP_OP_DATE_EQUAL;
                 }
-                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.IS_NOT))
+                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.NOT_EQUAL))
                 {
                     groupToggleOperator.HumanReadableRepresentation = ProductDefinitionEditorGui.Properties.Resources.GRP_OP_DATE_NOT_EQUAL;
                 }
@@ -895,7 +895,7 @@ namespace ProductDefinitionEditorGui
                 {
                     groupToggleOperator.HumanReadableRepresentation = ProductDefinitionEditorGui.Properties.Resources.GRP_OP_DATE_LESS;
                 }
-                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.LESS_OR_EQUAL))
+                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.LESS_EQUAL))
                 {
                     groupToggleOperator.HumanReadableRepresentation = ProductDefinitionEditorGui.Properties.Resources.GRP_OP_DATE_LESS_EQUAL;
                 }
@@ -903,19 +903,19 @@ namespace ProductDefinitionEditorGui
                 {
                     groupToggleOperator.HumanReadableRepresentation = ProductDefinitionEditorGui.Properties.Resources.GRP_OP_DATE_GREATER;
                 }
-                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.GREATER_OR_EQUAL))
+                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.GREATER_EQUAL))
                 {
                     groupToggleOperator.HumanReadableRepresentation = ProductDefinitionEditorGui.Properties.Resources.GRP_OP_DATE_GREATER_EQUAL;
                 }
             }
 
-            if (condType == conditiontypes.TimeComparison)
+            if (condType == conditiontypes.time)
             {
-                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.IS))
+                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.EQUAL))
                 {
                     groupToggleOperator.HumanReadableRepresentation = ProductDefinitionEditorGui.Properties.Resources.GRP_OP_TIME_EQUAL;
                 }
-                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.IS_NOT))
+                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.NOT_EQUAL))
                 {
                     groupToggleOperator.HumanReadableRepresentation = ProductDefinitionEditorGui.Properties.Resources.GRP_OP_TIME_NOT_EQUAL;
                 }
@@ -923,7 +923,7 @@ namespace ProductDefinitionEditorGui
                 {
                     groupToggleOperator.HumanReadableRepresentation = ProductDefinitionEditorGui.Properties.Resources.GRP_OP_TIME_LESS;
                 }
-                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.LESS_OR_EQUAL))
+                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.LESS_EQUAL))
                 {
                     groupToggleOperator.HumanReadableRepresentation = ProductDefinitionEditorGui.Properties.Resources.GRP_OP_TIME_LESS_EQUAL;
                 }
@@ -931,7 +931,7 @@ namespace ProductDefinitionEditorGui
                 {
                     groupToggleOperator.HumanReadableRepresentation = ProductDefinitionEditorGui.Properties.Resources.GRP_OP_TIME_GREATER;
                 }
-                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.GREATER_OR_EQUAL))
+                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.GREATER_EQUAL))
                 {
                     groupToggleOperator.HumanReadableRepresentation = ProductDefinitionEditorGui.Properties.Resources.GRP_OP_TIME_GREATER_EQUAL;
                 }

@@ -103,15 +103,15 @@ namespace ProductDefinitionEditorGui.Dialogues
                 // fields have always to leave in times. for that, they don't have an own case in the switch
                 switch ((node.Tag as ElementRepeatingGrp).DataInputMemberType)
                 {
-                    case ElementRepeatingGrp.ditype.DATA_STRUCTURE:
+                    case ElementRepeatingGrp.ditype.RECORD:
                         di = 0;
                         break;
 
-                    case ElementRepeatingGrp.ditype.DATA_STRUCTURE_ARRAY:
+                    case ElementRepeatingGrp.ditype.ARRAY_RECORD:
                         di = 1;
                         break;
 
-                    case ElementRepeatingGrp.ditype.FIELDSET:
+                    case ElementRepeatingGrp.ditype.ARRAY_FIELDSET:
                         di = 3;
                         break;
 
@@ -134,13 +134,13 @@ namespace ProductDefinitionEditorGui.Dialogues
                 // fields have always to leave in times. for that, they don't have an own case in the switch
                 switch ((node.Tag as ElementRepeatingGrp).DataInputMemberType)
                 {
-                    case ElementRepeatingGrp.ditype.DATA_STRUCTURE:
+                    case ElementRepeatingGrp.ditype.RECORD:
                         return ProductDefinitionEditorGui.Properties.Resources.DI_DataStructure.Replace("$1", node.Text);
 
-                    case ElementRepeatingGrp.ditype.DATA_STRUCTURE_ARRAY:
+                    case ElementRepeatingGrp.ditype.ARRAY_RECORD:
                         return ProductDefinitionEditorGui.Properties.Resources.DI_DataStructureArray.Replace("$1", node.Text);
 
-                    case ElementRepeatingGrp.ditype.FIELDSET:
+                    case ElementRepeatingGrp.ditype.ARRAY_FIELDSET:
                         return ProductDefinitionEditorGui.Properties.Resources.DI_FieldsetArray.Replace("$1", node.Text);
 
                     default:

@@ -228,12 +228,12 @@ namespace ProductDefinitionEditorGui.Dialogues
                         if (nrselectedchildren > 1)
                         {
                             string msgText = Resources.WARNING_selection_section;
-                            if (groupType == ElementGroup.GroupType.grp_textblockarea)
+                            if (groupType == ElementGroup.GroupType.TEXTBLOCKS)
                                 msgText = Resources.WARNING_selection_tb;
 
                             if (warnonly)
                             {
-                                if (MessageBox.Show(this, Resources.WARNING_selection_section, 
+                                if (MessageBox.Show(this, msgText, 
                                     Resources.CONTENT_WIZARD, 
                                     MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.No)
                                 {

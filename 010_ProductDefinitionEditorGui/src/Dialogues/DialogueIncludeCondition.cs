@@ -21,32 +21,32 @@ namespace ProductDefinitionEditorGui.Dialogues
             // Text conditions offer only equality. Number, date and time share the same six
             // operators in the same order, each with its own labels.
             this.txtcollection = new GroupToggleOperator[2];
-            this.txtcollection[0] = new GroupToggleOperator(GroupToggleOperatorTypes.OpEqual, Properties.Resources.GRP_OP_TXT_EQUAL);
-            this.txtcollection[1] = new GroupToggleOperator(GroupToggleOperatorTypes.OpNotEqual, Properties.Resources.GRP_OP_TXT_NOT_EQUAL);
+            this.txtcollection[0] = new GroupToggleOperator(GroupToggleOperatorTypes.EQUAL, Properties.Resources.GRP_OP_TXT_EQUAL);
+            this.txtcollection[1] = new GroupToggleOperator(GroupToggleOperatorTypes.NOT_EQUAL, Properties.Resources.GRP_OP_TXT_NOT_EQUAL);
 
             this.numcollection = new GroupToggleOperator[6];
-            this.numcollection[0] = new GroupToggleOperator(GroupToggleOperatorTypes.OpEqual, Properties.Resources.GRP_OP_NUM_EQUAL);
-            this.numcollection[1] = new GroupToggleOperator(GroupToggleOperatorTypes.OpNotEqual, Properties.Resources.GRP_OP_NUM_NOT_EQUAL);
-            this.numcollection[2] = new GroupToggleOperator(GroupToggleOperatorTypes.OpLess, Properties.Resources.GRP_OP_NUM_LESS);
-            this.numcollection[3] = new GroupToggleOperator(GroupToggleOperatorTypes.OpLessEqual, Properties.Resources.GRP_OP_NUM_LESS_EQUAL);
-            this.numcollection[4] = new GroupToggleOperator(GroupToggleOperatorTypes.OpGreater, Properties.Resources.GRP_OP_NUM_GREATER);
-            this.numcollection[5] = new GroupToggleOperator(GroupToggleOperatorTypes.OpGreaterEqual, Properties.Resources.GRP_OP_NUM_GREATER_EQUAL);
+            this.numcollection[0] = new GroupToggleOperator(GroupToggleOperatorTypes.EQUAL, Properties.Resources.GRP_OP_NUM_EQUAL);
+            this.numcollection[1] = new GroupToggleOperator(GroupToggleOperatorTypes.NOT_EQUAL, Properties.Resources.GRP_OP_NUM_NOT_EQUAL);
+            this.numcollection[2] = new GroupToggleOperator(GroupToggleOperatorTypes.LESS, Properties.Resources.GRP_OP_NUM_LESS);
+            this.numcollection[3] = new GroupToggleOperator(GroupToggleOperatorTypes.LESS_EQUAL, Properties.Resources.GRP_OP_NUM_LESS_EQUAL);
+            this.numcollection[4] = new GroupToggleOperator(GroupToggleOperatorTypes.GREATER, Properties.Resources.GRP_OP_NUM_GREATER);
+            this.numcollection[5] = new GroupToggleOperator(GroupToggleOperatorTypes.GREATER_EQUAL, Properties.Resources.GRP_OP_NUM_GREATER_EQUAL);
 
             this.datecollection = new GroupToggleOperator[6];
-            this.datecollection[0] = new GroupToggleOperator(GroupToggleOperatorTypes.OpEqual, Properties.Resources.GRP_OP_DATE_EQUAL);
-            this.datecollection[1] = new GroupToggleOperator(GroupToggleOperatorTypes.OpNotEqual, Properties.Resources.GRP_OP_DATE_NOT_EQUAL);
-            this.datecollection[2] = new GroupToggleOperator(GroupToggleOperatorTypes.OpLess, Properties.Resources.GRP_OP_DATE_LESS);
-            this.datecollection[3] = new GroupToggleOperator(GroupToggleOperatorTypes.OpLessEqual, Properties.Resources.GRP_OP_DATE_LESS_EQUAL);
-            this.datecollection[4] = new GroupToggleOperator(GroupToggleOperatorTypes.OpGreater, Properties.Resources.GRP_OP_DATE_GREATER);
-            this.datecollection[5] = new GroupToggleOperator(GroupToggleOperatorTypes.OpGreaterEqual, Properties.Resources.GRP_OP_DATE_GREATER_EQUAL);
+            this.datecollection[0] = new GroupToggleOperator(GroupToggleOperatorTypes.EQUAL, Properties.Resources.GRP_OP_DATE_EQUAL);
+            this.datecollection[1] = new GroupToggleOperator(GroupToggleOperatorTypes.NOT_EQUAL, Properties.Resources.GRP_OP_DATE_NOT_EQUAL);
+            this.datecollection[2] = new GroupToggleOperator(GroupToggleOperatorTypes.LESS, Properties.Resources.GRP_OP_DATE_LESS);
+            this.datecollection[3] = new GroupToggleOperator(GroupToggleOperatorTypes.LESS_EQUAL, Properties.Resources.GRP_OP_DATE_LESS_EQUAL);
+            this.datecollection[4] = new GroupToggleOperator(GroupToggleOperatorTypes.GREATER, Properties.Resources.GRP_OP_DATE_GREATER);
+            this.datecollection[5] = new GroupToggleOperator(GroupToggleOperatorTypes.GREATER_EQUAL, Properties.Resources.GRP_OP_DATE_GREATER_EQUAL);
 
             this.timecollection = new GroupToggleOperator[6];
-            this.timecollection[0] = new GroupToggleOperator(GroupToggleOperatorTypes.OpEqual, Properties.Resources.GRP_OP_TIME_EQUAL);
-            this.timecollection[1] = new GroupToggleOperator(GroupToggleOperatorTypes.OpNotEqual, Properties.Resources.GRP_OP_TIME_NOT_EQUAL);
-            this.timecollection[2] = new GroupToggleOperator(GroupToggleOperatorTypes.OpLess, Properties.Resources.GRP_OP_TIME_LESS);
-            this.timecollection[3] = new GroupToggleOperator(GroupToggleOperatorTypes.OpLessEqual, Properties.Resources.GRP_OP_TIME_LESS_EQUAL);
-            this.timecollection[4] = new GroupToggleOperator(GroupToggleOperatorTypes.OpGreater, Properties.Resources.GRP_OP_TIME_GREATER);
-            this.timecollection[5] = new GroupToggleOperator(GroupToggleOperatorTypes.OpGreaterEqual, Properties.Resources.GRP_OP_TIME_GREATER_EQUAL);
+            this.timecollection[0] = new GroupToggleOperator(GroupToggleOperatorTypes.EQUAL, Properties.Resources.GRP_OP_TIME_EQUAL);
+            this.timecollection[1] = new GroupToggleOperator(GroupToggleOperatorTypes.NOT_EQUAL, Properties.Resources.GRP_OP_TIME_NOT_EQUAL);
+            this.timecollection[2] = new GroupToggleOperator(GroupToggleOperatorTypes.LESS, Properties.Resources.GRP_OP_TIME_LESS);
+            this.timecollection[3] = new GroupToggleOperator(GroupToggleOperatorTypes.LESS_EQUAL, Properties.Resources.GRP_OP_TIME_LESS_EQUAL);
+            this.timecollection[4] = new GroupToggleOperator(GroupToggleOperatorTypes.GREATER, Properties.Resources.GRP_OP_TIME_GREATER);
+            this.timecollection[5] = new GroupToggleOperator(GroupToggleOperatorTypes.GREATER_EQUAL, Properties.Resources.GRP_OP_TIME_GREATER_EQUAL);
 
             // The order matters. The type handler runs first while ComboBoxValue_Field is still at
             // -1, replacing the designer's operator strings with txtcollection and hiding every
@@ -293,8 +293,8 @@ namespace ProductDefinitionEditorGui.Dialogues
                     // with none, LastIndexOf returns -1 and the Substring on the next line throws.
                     String myKey = pair.Key.ToString().Substring(pair.Key.ToString().LastIndexOf('.') + 1);
                     String folderKey = pair.Key.ToString().Substring(0, pair.Key.ToString().LastIndexOf('.'));
-                    SelectionObject s = new SelectionObject(SelectionObject.SelectionTypes.SelectField, "", pair.Value.ToString(), myKey, folderKey);
-                    if (s.SelectionType == SelectionObject.SelectionTypes.SelectField)
+                    SelectionObject s = new SelectionObject(SelectionObject.SelectionTypes.FIELD, "", pair.Value.ToString(), myKey, folderKey);
+                    if (s.SelectionType == SelectionObject.SelectionTypes.FIELD)
                     {
                         // The same instance goes into both lists, so both combos keep matching
                         // indexes.
@@ -312,7 +312,7 @@ namespace ProductDefinitionEditorGui.Dialogues
                         // Any non-null Tag must be a SelectionObject. Another type gives null
                         // here, and the next line throws NullReferenceException.
                         SelectionObject s = node.Tag as SelectionObject;
-                        if (s.SelectionType == SelectionObject.SelectionTypes.SelectField)
+                        if (s.SelectionType == SelectionObject.SelectionTypes.FIELD)
                         {
                             ComboBoxFieldOperand1.Items.Add(s);
                             this.comboBoxFieldOperand2.Items.Add(s);

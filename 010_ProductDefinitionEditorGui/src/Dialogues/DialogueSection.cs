@@ -670,10 +670,10 @@ namespace ProductDefinitionEditorGui.Dialogues
 
       if (this.myElement != null)
       {
-        selectQForm = new SelectionObject(SelectionObject.SelectionTypes.QUESTION_FORM, myElement.QFormGid, myElement.QFormId, myElement.QForm, myElement.QFormPath);
+        selectQForm = new SelectionObject(SelectionObject.SelectionTypes.QFORM, myElement.QFormGid, myElement.QFormId, myElement.QForm, myElement.QFormPath);
       }
 
-      MakeSelection SelectQForms = new MakeSelection(SelectionObject.SelectionTypes.QUESTION_FORM, selectQForm, mainForm);
+      MakeSelection SelectQForms = new MakeSelection(SelectionObject.SelectionTypes.QFORM, selectQForm, mainForm);
 
       if (SelectQForms.ShowDialog(this) == DialogResult.OK)
       {

@@ -184,7 +184,7 @@ namespace ProductDefinitionEditorGui.Dialogues
 
             if (myElement != null)
             {
-                mymatch_tofind = new SelectionObject(SelectionObject.SelectionTypes.FILE, myElement.TextblockReferenceGid, myElement.TextblockReferenceId,
+                mymatch_tofind = new SelectionObject(SelectionObject.SelectionTypes.TEXTBLOCK, myElement.TextblockReferenceGid, myElement.TextblockReferenceId,
                     myElement.TextblockReference, myElement.TextblockReferencePath);
             }
 
@@ -259,7 +259,7 @@ namespace ProductDefinitionEditorGui.Dialogues
                 // during the walk.
                 SelectionObject selectedSo = treeViewSelect.SelectedNode.Tag as SelectionObject;
 
-                if (so.SelectionType == SelectionObject.SelectionTypes.FILE || so.SelectionType == SelectionObject.SelectionTypes.RICH_TEXT)
+                if (so.SelectionType == SelectionObject.SelectionTypes.TEXTBLOCK || so.SelectionType == SelectionObject.SelectionTypes.TEXTBLOCK_RICH)
                     tn.NodeFont = bold;
                 else
                     tn.NodeFont = regular;
@@ -332,7 +332,7 @@ namespace ProductDefinitionEditorGui.Dialogues
                 int optRow = 0;
                 // Compound simple type items use row 1 when resolving the data input id;
                 // everything else uses row 0.
-                if (myNode.DataInputMemberType == ElementRepeatingGrp.ditype.COMPOUNDSIMPLETYPE_ITEM)
+                if (myNode.DataInputMemberType == ElementRepeatingGrp.ditype.ARRAY_FIELDSET)
                 {
                     optRow = 1;
                 }  
@@ -372,7 +372,7 @@ namespace ProductDefinitionEditorGui.Dialogues
 
             TreeNode selectedNode = treeViewSelect.SelectedNode;
             SelectionObject so = treeViewSelect.SelectedNode.Tag as SelectionObject;
-            if (so.SelectionType == SelectionObject.SelectionTypes.FILE || so.SelectionType == SelectionObject.SelectionTypes.RICH_TEXT)
+            if (so.SelectionType == SelectionObject.SelectionTypes.TEXTBLOCK || so.SelectionType == SelectionObject.SelectionTypes.TEXTBLOCK_RICH)
             {
                 // Counts are keyed by this dialog's cloned node, so they last only while this
                 // dialog is open.
@@ -655,15 +655,15 @@ namespace ProductDefinitionEditorGui.Dialogues
             if (treeViewSelect.SelectedNode != null)
             {
                 SelectionObject so = treeViewSelect.SelectedNode.Tag as SelectionObject;
-                if (so.SelectionType == SelectionObject.SelectionTypes.FILE ||
-                           so.SelectionType == SelectionObject.SelectionTypes.RICH_TEXT)
+                if (so.SelectionType == SelectionObject.SelectionTypes.TEXTBLOCK ||
+                           so.SelectionType == SelectionObject.SelectionTypes.TEXTBLOCK_RICH)
                 {
                     tbTreeViewSelectIdx = treeViewSelect.SelectedNode.Index;
                     tbreference = so.Name as string;
                     tbrefid = so.Id;
                     tbrefpath = so.Path;
                     tbrefgid = so.Gid;
-                    tbrich = so.SelectionType == SelectionObject.SelectionTypes.RICH_TEXT;
+                    tbrich = so.SelectionType == SelectionObject.SelectionTypes.TEXTBLOCK_RICH;
                     // Rich blocks can be made editable only when the main form allows it.
                     checkBoxEditable.Enabled = !tbrich || mainForm.canRichTextBlocksBeEditable();
                     if (panelTBReference.Enabled && !checkBoxEditable.Enabled)
@@ -705,8 +705,8 @@ namespace ProductDefinitionEditorGui.Dialogues
                 }
 
                 SelectionObject so = e.Node.Tag as SelectionObject;
-                if (so.SelectionType == SelectionObject.SelectionTypes.FILE ||
-                    so.SelectionType == SelectionObject.SelectionTypes.RICH_TEXT)
+                if (so.SelectionType == SelectionObject.SelectionTypes.TEXTBLOCK ||
+                    so.SelectionType == SelectionObject.SelectionTypes.TEXTBLOCK_RICH)
                 {
                     if (checkBoxTBPreview.Checked)
                     {
@@ -763,8 +763,8 @@ namespace ProductDefinitionEditorGui.Dialogues
                 if (treeViewSelect.SelectedNode != null)
                 {
                     SelectionObject so = treeViewSelect.SelectedNode.Tag as SelectionObject;
-                    if (so.SelectionType == SelectionObject.SelectionTypes.FILE ||
-                        so.SelectionType == SelectionObject.SelectionTypes.RICH_TEXT)
+                    if (so.SelectionType == SelectionObject.SelectionTypes.TEXTBLOCK ||
+                        so.SelectionType == SelectionObject.SelectionTypes.TEXTBLOCK_RICH)
                     {
                         uint tbId = 0U;
                         try

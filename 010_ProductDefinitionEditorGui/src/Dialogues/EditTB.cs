@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using ProductDefinitionObjectClass;
-using Util;
 
 
 namespace ProductDefinitionEditorGui.Dialogues
@@ -72,7 +71,7 @@ namespace ProductDefinitionEditorGui.Dialogues
                         // Only references in the Ok state are listed. updateTBs removes every
                         // reference, so references in any other state are dropped from the section
                         // when updateTBs runs.
-                        if (eltbr.ErrorState == ElementBase.ErrorStates.Ok)
+                        if (eltbr.ErrorState == ElementBase.ErrorStates.OK)
                         {
                             // The list holds copies, so removing or reordering here leaves the
                             // section's elements untouched until updateTBs.

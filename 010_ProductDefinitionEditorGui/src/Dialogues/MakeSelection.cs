@@ -29,7 +29,7 @@ namespace ProductDefinitionEditorGui.Dialogues
 
             // The preview is only for text blocks. The disabled checkbox also makes AfterSelect
             // skip all preview work.
-            if(number == SelectionObject.SelectionTypes.QUICKFORM || number == SelectionObject.SelectionTypes.VIEW)
+            if(number == SelectionObject.SelectionTypes.QFORM || number == SelectionObject.SelectionTypes.VIEW)
             {
                 checkBoxTBPreview.Visible = false;
                 checkBoxTBPreview.Enabled = false;
@@ -53,7 +53,7 @@ namespace ProductDefinitionEditorGui.Dialogues
         /// </summary>
         private SelectionObject.SelectionTypes objectSelectionType(SelectionObject.SelectionTypes orgType)
         {
-            if (orgType == SelectionObject.SelectionTypes.RICH_TEXTBLOCK)
+            if (orgType == SelectionObject.SelectionTypes.TEXTBLOCK_RICH)
             {
                 orgType = SelectionObject.SelectionTypes.TEXTBLOCK;
             }
@@ -71,7 +71,7 @@ namespace ProductDefinitionEditorGui.Dialogues
                 mainForm.RefreshTextblockCollection();
                 treenodecollection = mainForm.myTBCollection;
             }
-            else if (number == SelectionObject.SelectionTypes.QUICKFORM)
+            else if (number == SelectionObject.SelectionTypes.QFORM)
             {
                 mainForm.RefreshQFormCollection();
                 treenodecollection = mainForm.myQFormCollection;
@@ -203,7 +203,7 @@ namespace ProductDefinitionEditorGui.Dialogues
 
         public bool getRich()
         {
-            return ((treeViewSelect.SelectedNode.Tag as SelectionObject).SelectionType == SelectionObject.SelectionTypes.RICH_TEXTBLOCK);
+            return ((treeViewSelect.SelectedNode.Tag as SelectionObject).SelectionType == SelectionObject.SelectionTypes.TEXTBLOCK_RICH);
         }
 
         /// <summary>
@@ -221,7 +221,7 @@ namespace ProductDefinitionEditorGui.Dialogues
                     if (this.checkBoxTBPreview.Enabled && this.checkBoxTBPreview.Checked)
                     {
                         if(so.SelectionType == SelectionObject.SelectionTypes.TEXTBLOCK ||
-                           so.SelectionType == SelectionObject.SelectionTypes.RICH_TEXTBLOCK)
+                           so.SelectionType == SelectionObject.SelectionTypes.TEXTBLOCK_RICH)
                         {
                             uint myNumber = 0;
                             try

@@ -8,6 +8,7 @@ namespace ProductDefinitionEditorGui.Dialogues.Component
     internal static class NativeMethods
     {
         internal const int SM_CXVSCROLL = 2;
+        internal const int CB_GETCOMBOBOXINFO = 0x164;
         internal const int WM_MOUSEMOVE = 0x200;
         internal const int WM_MOUSEWHEEL = 0x20A;
         internal const int WM_KEYDOWN = 0x100;
