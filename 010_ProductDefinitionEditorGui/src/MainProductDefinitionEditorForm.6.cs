@@ -153,6 +153,10 @@ namespace ProductDefinitionEditorGui
             mainMenuItemShowDataInput.Checked = RegistrySettings.Read("ContentWizardEditorDataInput", true);
             placeWindow(editorRects);
 
+            // The section's bulk text-block editor sits in the tree's context menu.
+            contextMenuStrip1.Items.AddRange(new ToolStripItem[] { toolStripSeparator6, toolStripMenuItem1 });
+            toolStripMenuItem1.Click += toolStripMenuItem1_Click;
+            contextMenuStrip1.Opening += (s, e) => toolStripSeparator6.Visible = toolStripMenuItem1.Visible = mySelectedElement is ElementSection;
             DialogOrchestrator.RegisterMainForm(this);
             TreeViewHelperMethods.initializeTreeView(treeView1, myProductDefinitionElement);
             ReadOnly = readOnly;
@@ -1012,6 +1016,30 @@ namespace ProductDefinitionEditorGui
                 updatePropertiesDialog();
             }
             Cursor = Cursors.Default;
+        }
+
+        /// <summary>
+        /// Edits the selected section's text-block references in one list (EditTB).
+        /// </summary>
+        private void toolStripMenuItem1_Click(object sender, EventArgs e)
+        {
+            if (!(mySelectedElement is ElementSection))
+            {
+                return;
+            }
+            EditTB editTB = new EditTB(this);
+            DialogOrchestrator.ShowDialog("edittb", editTB, (mainform, result) =>
+            {
+                if (result == DialogResult.OK && !amReadOnly)
+                {
+                    editTB.updateTBs();
+                    AmDirty = true;
+                    TreeViewHelperMethods.updateTreeviewStateIndexes(treeView1);
+                    updateButtons();
+                }
+                editTB.Dispose();
+                return null;
+            });
         }
 
         private void mainMenuItemExit_Click(object sender, EventArgs e)

@@ -749,6 +749,15 @@ namespace ProductDefinitionEditorGui
                 }
                 
                 aDatabyte = this.myConverter.ProductDefinitionObject2XMLByteArray(myProductDefinitionElement, this.myDataInputXml);
+                // Nothing could be written: the host is told through the error event and the
+                // changes stay unsaved.
+                if (aDatabyte == null)
+                {
+                    AmDirty = true;
+                    if (FormErrorEvent != null)
+                        FormErrorEvent(this, 1, Resources.ERROR_CW_Save);
+                    return false;
+                }
 
                 string AUsedQForms=string.Empty;
                 string AUsedTBs = string.Empty;

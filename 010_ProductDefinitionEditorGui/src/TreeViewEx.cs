@@ -111,6 +111,13 @@ public class TreeViewEx : TreeView
 
 	protected override void WndProc(ref Message message)
 	{
+		// The user32 paint calls exist only on Windows; elsewhere (Mono) the tree paints itself
+		// as a plain TreeView.
+		if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+		{
+			base.WndProc(ref message);
+			return;
+		}
 		switch(message.Msg)
 		{
 			case 0x000F:	// WM_PAINT	

@@ -27,13 +27,14 @@ namespace ProductDefinitionEditorGui.Dialogues
                 if (selnode.Nodes.Count == 1 && selnode.Nodes[0].Tag == null)
                 {
                     // A single untagged child is a placeholder. It is replaced by the structure
-                    // the converter reads, and the same call supplies the fieldset list.
+                    // the converter reads, and the same call supplies the fieldset list. The
+                    // members get this node's full name as path, as when the tree expands.
                     selnode.Nodes.Clear();
                     if (myData.DataInputMemberId != null)
                     {
                         myData.AvailableFieldsetList = myConverter.readDataInputStructure(
                             myData.DataInputMemberId,
-                            selnode.Nodes, myData.DataInputPath);
+                            selnode.Nodes, myData.DataInputFullName + ".");
                     }
                 }
 

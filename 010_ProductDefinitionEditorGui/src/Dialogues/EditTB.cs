@@ -23,6 +23,7 @@ namespace ProductDefinitionEditorGui.Dialogues
         {
             this.mainForm = _mainForm;
             InitializeComponent();
+            this.FormClosed += EditTB_FormClosed;
             // Each pane gets its own temp base name, from which an .html path and a directory path
             // are derived. The two previews therefore never write over each other.
             mySFHtmlFile = System.IO.Path.GetTempFileName();
