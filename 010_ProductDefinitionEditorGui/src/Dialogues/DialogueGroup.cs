@@ -439,7 +439,9 @@ namespace ProductDefinitionEditorGui.Dialogues
             // tabPageGeneral
             // 
             this.tabPageGeneral.Controls.Add(this.panelgroup);
-            this.errorProviderGrp.SetIconAlignment(this.tabPageGeneral, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPageGeneral.IconAlignment"))));
+            // Mono's ErrorProvider would add its icon window to the TabControl, which only takes tab pages.
+            if (System.Environment.OSVersion.Platform == System.PlatformID.Win32NT)
+                this.errorProviderGrp.SetIconAlignment(this.tabPageGeneral, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPageGeneral.IconAlignment"))));
             resources.ApplyResources(this.tabPageGeneral, "tabPageGeneral");
             this.tabPageGeneral.Name = "tabPageGeneral";
             this.tabPageGeneral.UseVisualStyleBackColor = true;
@@ -535,7 +537,8 @@ namespace ProductDefinitionEditorGui.Dialogues
             // tabPageCondition
             // 
             this.tabPageCondition.Controls.Add(this.panelConditions);
-            this.errorProviderGrp.SetIconAlignment(this.tabPageCondition, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPageCondition.IconAlignment"))));
+            if (System.Environment.OSVersion.Platform == System.PlatformID.Win32NT)
+                this.errorProviderGrp.SetIconAlignment(this.tabPageCondition, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPageCondition.IconAlignment"))));
             resources.ApplyResources(this.tabPageCondition, "tabPageCondition");
             this.tabPageCondition.Name = "tabPageCondition";
             this.tabPageCondition.UseVisualStyleBackColor = true;
