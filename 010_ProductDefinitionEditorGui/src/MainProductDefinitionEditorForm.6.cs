@@ -290,7 +290,8 @@ namespace ProductDefinitionEditorGui
             {
                 return true;
             }
-            while (found.Parent != null)
+            // The top folders hang under the converter's unnamed holder node.
+            while (found.Parent != null && !myTBCollection.Contains(found))
             {
                 found = found.Parent;
             }
@@ -627,12 +628,13 @@ namespace ProductDefinitionEditorGui
             string message = Resources.REPAIR_finished;
             if (log.Length > 0)
             {
-                message += Environment.NewLine + Resources.REPAIR_SeeList + Environment.NewLine + log;
+                message += Environment.NewLine + Resources.REPAIR_SeeList.Replace("$1", Environment.NewLine + log);
                 Log(log);
             }
-            if (nodes.Exists(hasError))
+            List<TreeNode> left = nodes.FindAll(hasError);
+            if (left.Count > 0)
             {
-                message += Environment.NewLine + Resources.REPAIR_NotRepaired;
+                message += Environment.NewLine + Resources.REPAIR_NotRepaired.Replace("$1", string.Join(", ", left.ConvertAll(n => n.Text).ToArray()));
             }
             TreeViewHelperMethods.updateTreeviewStateIndexes(treeView1);
             updateButtons();

@@ -28,7 +28,7 @@ namespace ProductDefinitionEditorGui.Tests
             return form;
         }
 
-        private TreeView Tree { get { return form.mySelectedTreeNode.TreeView; } }
+        private TreeView Tree { get { return (TreeView)Field("treeView1"); } }
 
         private TreeNode Node(string text)
         {
@@ -144,6 +144,132 @@ namespace ProductDefinitionEditorGui.Tests
             Assert.False(((ToolStripButton)Field("toolStripMenuItemMoveRight")).Enabled);
             Call("DoMoveRight");
             Assert.Equal("S1,X", Names(root));
+        }
+
+        private const string Fields = "<fields><folder name='Main'><status-fieldset name='State'><object name='Code' id='f1' path='State'/></status-fieldset>"
+            + "<status-fieldset name='ItemState'><object name='Code' id='f2' path='ItemState'/></status-fieldset></folder></fields>";
+
+        private const string DataInput = "<ds:backbone xmlns:ds='urn:RecordInterface' version='1.1'>"
+            + "<ds:structure name='Contract' id='s1'><ds:member name='State' type='FIELDSET' fieldset-type='State'/>"
+            + "<ds:member name='Items' type='ARRAY'><ds:element type='RECORD' record-id='s2'/></ds:member></ds:structure>"
+            + "<ds:structure name='Item' id='s2'><ds:member name='ItemState' type='FIELDSET' fieldset-type='ItemState'/></ds:structure>"
+            + "<ds:root-node structure-id='s1'/></ds:backbone>";
+
+        [Fact]
+        public void Checks_AnswerFieldsFollowTheRepeatingGroup_TextBlocksTheirDocument_OneDefaultInASingleChoiceGroup()
+        {
+            converter.ReadFieldSelection(Bytes(Fields));
+            string rootId;
+            TreeNodeCollection data = converter.ReadDataInput(Bytes(DataInput), "", "", out rootId);
+            var inItems = new ElementSection("InItems") { AnswerField = "Items.ItemState.Code" };
+            var items = new ElementRepeatingGrp("Items", "", "s2", ElementRepeatingGrp.ditype.ARRAY_RECORD);
+            items.appendChild(inItems);
+            var choice = new ElementGroup("Choice") { grpType = ElementGroup.GroupType.TEXTBLOCKS, MaxItems = 1 };
+            var first = new ElementTBReference("First") { Mandatory = false, DefaultSelect = true };
+            var second = new ElementTBReference("Second") { Mandatory = false, DefaultSelect = true };
+            choice.appendChild(first);
+            choice.appendChild(second);
+            var tbs = new TreeNode().Nodes;
+            tbs.Add(new TreeNode("Own") { Tag = new SelectionObject(SelectionObject.SelectionTypes.SECTIONTB_FOLDER, "", "", "Own", "") });
+            tbs[0].Nodes.Add(new TreeNode("Mine") { Tag = new SelectionObject(SelectionObject.SelectionTypes.TEXTBLOCK, "", "t1", "Mine", "Own") });
+            tbs.Add(new TreeNode("Other") { Tag = new SelectionObject(SelectionObject.SelectionTypes.SECTIONTB_FOLDER, "", "", "Other", "") });
+            tbs[1].Nodes.Add(new TreeNode("Theirs") { Tag = new SelectionObject(SelectionObject.SelectionTypes.TEXTBLOCK, "", "t2", "Theirs", "Other") });
+            ElementProductDefinition root = Root(items, new ElementSection("Top"), choice);
+            Open(root, newProject: true, hasDBB: true, tbs: tbs);
+            form.initializeDataInput("Contract", rootId, ref data);
+
+            // Its answer field exists only inside the repeating group, so the section cannot move out.
+            Select("InItems");
+            var moveLeft = (ToolStripButton)Field("toolStripMenuItemMoveLeft");
+            Assert.False(moveLeft.Enabled);
+            Assert.True(form.CheckFieldsOnMove(Node("InItems").Parent, inItems.AnswerField));
+            Assert.False(form.CheckFieldsOnMove(Tree.Nodes[0], inItems.AnswerField));
+            Assert.True(form.CheckFieldsOnMove(Tree.Nodes[0], "State.Code"));
+            inItems.AnswerField = "";
+            Select("Top");
+            Select("InItems");
+            Assert.True(moveLeft.Enabled);
+            // The whole tree: an answer field that the place does not offer is marked.
+            ((ElementSection)root.Children[1]).AnswerField = "Items.ItemState.Code";
+            Assert.False(form.CheckFields(Tree.Nodes, true));
+            Assert.True(root.Children[1].HasAnswerFieldErrors);
+
+            // In a new project a text block only stands where its document is in context.
+            var mine = new TreeNode("Mine") { Tag = new ElementTBReference("Mine") { TextblockReferenceId = "t1" } };
+            var theirs = new TreeNode("Theirs") { Tag = new ElementTBReference("Theirs") { TextblockReferenceId = "t2" } };
+            Assert.True(form.CheckTB(mine, true, Tree.Nodes[0], true, false));
+            Assert.False(form.CheckTB(theirs, true, Tree.Nodes[0], true, false));
+            Assert.True(form.CheckTB(theirs, true, Tree.Nodes[0], false, false));
+
+            // A group that allows one item keeps one default selection: the element just placed.
+            form.CheckDefaultSelectTB(second);
+            Assert.False(first.DefaultSelect);
+            Assert.True(second.DefaultSelect);
+        }
+
+        [Fact]
+        public void NextError_GoesRoundTheErrors_AndRepairTakesTheSuggestion()
+        {
+            var broken = new ElementTBReference("Old") { TextblockReferenceId = "t0", TextblockReferencePath = "P", ErrorState = 4,
+                RepairSuggestion = new SelectionObject(SelectionObject.SelectionTypes.TEXTBLOCK_RICH, "g9", "t9", "New", "Q") };
+            var badCondition = new ElementSection("Cond") { UseCondition = true };
+            ElementProductDefinition root = Root(Section("A", broken), new ElementSection("Fine"), badCondition);
+            Open(root);
+
+            form.LocateNextError();
+            Assert.Same(broken, form.mySelectedElement);
+            form.LocateNextError();
+            Assert.Same(badCondition, form.mySelectedElement);
+            form.LocateNextError();
+            Assert.Same(broken, form.mySelectedElement);
+
+            string log = "";
+            Assert.True(form.DoRepair(Node("Old"), true, ref log));
+            Assert.Equal(new object[] { "New", "t9", "g9", "Q", true, 0 },
+                new object[] { broken.TextblockReference, broken.TextblockReferenceId, broken.TextblockReferenceGid, broken.TextblockReferencePath, broken.Rich, broken.ErrorState });
+            Assert.NotEmpty(log);
+            Assert.True(form.AmDirty);
+            // A condition error without suggestions cannot be repaired; next error stays on it.
+            Assert.False(form.DoRepair(Node("Cond"), true, ref log));
+            form.LocateNextError();
+            form.LocateNextError();
+            Assert.Same(badCondition, form.mySelectedElement);
+        }
+
+        [Fact]
+        public void Delete_AsksFirst_ThenRemovesNodeAndElement()
+        {
+            ElementProductDefinition root = Root(new ElementSection("A"), new ElementSection("B"));
+            Open(root);
+            Select("B");
+            Assert.Single(Answering(DialogResult.No, () => Call("DoDelete")));
+            Assert.Equal("A,B", Names(root));
+            Assert.Single(Answering(DialogResult.Yes, () => Call("DoDelete")));
+            Assert.Equal("A", Names(root));
+            Assert.Equal("A", Texts(Tree.Nodes[0]));
+            Assert.True(form.AmDirty);
+        }
+
+        [Fact]
+        public void Save_RaisesFormSaveEventWithTheDefinitionAndTheUsedLists()
+        {
+            var section = new ElementSection("Intro") { QForm = "F1", QFormId = "q1" };
+            section.appendChild(new ElementTBReference("Greeting") { TextblockReferenceId = "t1" });
+            var group = new ElementGroup("G") { grpType = ElementGroup.GroupType.TEXTBLOCKS };
+            group.appendChild(new ElementView("Summary") { ViewId = "v1" });
+            ElementProductDefinition root = Root(section, group);
+            Open(root);
+            form.AmDirty = true;
+            byte[] saved = null;
+            string[] lists = null;
+            form.FormSaveEvent += (sender, bytes, forms, textBlocks, views, fields, error) => { saved = bytes; lists = new[] { forms, textBlocks, views }; };
+
+            Assert.True((bool)Call("DoSave", true, false));
+            Assert.Equal(new[] { "q1", "t1", "v1" }, lists);
+            Assert.False(form.AmDirty);
+            ElementProductDefinition back = converter.XMLByteArray2ProductDefinitionObject(saved, "pd", false);
+            Assert.Equal("Intro,G", Names(back));
+            Assert.Equal("Greeting", Names(back.Children[0]));
         }
     }
 }
