@@ -29,7 +29,6 @@ namespace ProductDefinitionEditorGui
         internal TreeNode mySelectedTreeNode;
         internal ElementBase mySelectedElement;
         internal bool amReadOnly;
-        private bool amDirty;
 
         internal TreeNodeCollection myTBCollection;
         internal TreeNodeCollection myQFormCollection;
@@ -68,20 +67,9 @@ namespace ProductDefinitionEditorGui
         public event GetViewFilterCollectionHandler GetViewFilterCollectionEvent;
 
         /// <summary>
-        /// Unsaved changes; the title shows a star while set.
+        /// Unsaved changes: closing asks to save them.
         /// </summary>
-        public bool AmDirty
-        {
-            get { return amDirty; }
-            set
-            {
-                amDirty = value;
-                if (myProductDefinitionElement != null)
-                {
-                    Text = myProductDefinitionElement.ProductDefinitionTitle + (value ? " *" : "");
-                }
-            }
-        }
+        public bool AmDirty { get; set; }
 
         public bool HasDBB()
         {
@@ -335,8 +323,8 @@ namespace ProductDefinitionEditorGui
         /// <summary>
         /// Whether a field ("path.fieldset.field" for answer fields, "Path.Name" for condition
         /// operands) is available below targetNode: from its nearest repeating group or the root
-        /// of the data input. An empty field always is. Answer fields need a data input, and
-        /// condition fields are only checked this way in new projects.
+        /// of the data input. An empty field always is. Answer fields are checked only against a
+        /// data structure, and condition fields only this way in new projects.
         /// </summary>
         internal bool CheckFieldsOnMove(TreeNode targetNode, string field, bool isCond = false)
         {
@@ -344,7 +332,7 @@ namespace ProductDefinitionEditorGui
             {
                 return true;
             }
-            if ((isCond && !myIsNewProject) || (!isCond && !hasDBB))
+            if ((isCond && !myIsNewProject) || (!isCond && !hasDataInput()))
             {
                 return true;
             }
@@ -396,13 +384,13 @@ namespace ProductDefinitionEditorGui
 
         /// <summary>
         /// Marks each repeating group whose data-input member is no longer in the data structure
-        /// (ErrorState 1). Without a data input nothing can be checked.
+        /// (ErrorState 1). Without a data structure nothing can be checked.
         /// </summary>
         internal bool CheckDataInputNode(TreeNode node)
         {
             bool ok = true;
             ElementRepeatingGrp rpg = node.Tag as ElementRepeatingGrp;
-            if (rpg != null && hasDBB)
+            if (rpg != null && hasDataInput())
             {
                 rpg.ErrorState = dataInputMemberExists(rpg) ? ElementBase.ErrorStates.OK : 1;
                 ok = rpg.ErrorState == ElementBase.ErrorStates.OK;
@@ -412,6 +400,14 @@ namespace ProductDefinitionEditorGui
                 ok &= CheckDataInputNode(child);
             }
             return ok;
+        }
+
+        /// <summary>
+        /// Whether the host has a data structure and the converter has read it.
+        /// </summary>
+        private bool hasDataInput()
+        {
+            return hasDBB && !string.IsNullOrEmpty(myConverter.GetRootId);
         }
 
         private bool dataInputMemberExists(ElementRepeatingGrp rpg)
