@@ -624,13 +624,12 @@ namespace ProductDefinitionEditorGui
             string message = Resources.REPAIR_finished;
             if (log.Length > 0)
             {
-                message += Environment.NewLine + Resources.REPAIR_SeeList.Replace("$1", Environment.NewLine + log);
+                message += Environment.NewLine + Resources.REPAIR_SeeList + Environment.NewLine + log;
                 Log(log);
             }
-            List<TreeNode> left = nodes.FindAll(hasError);
-            if (left.Count > 0)
+            if (nodes.Exists(hasError))
             {
-                message += Environment.NewLine + Resources.REPAIR_NotRepaired.Replace("$1", string.Join(", ", left.ConvertAll(n => n.Text).ToArray()));
+                message += Environment.NewLine + Resources.REPAIR_NotRepaired;
             }
             TreeViewHelperMethods.updateTreeviewStateIndexes(treeView1);
             updateButtons();
