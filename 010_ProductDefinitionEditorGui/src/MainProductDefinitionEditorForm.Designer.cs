@@ -108,7 +108,7 @@ namespace ProductDefinitionEditorGui
         private System.Windows.Forms.ToolStripMenuItem mainMenuItemViewHelp;
 
         /// <summary>
-        /// Releases the designer components and the preview file.
+        /// Releases the designer components (the preview files go when the window closes).
         /// </summary>
         protected override void Dispose(bool disposing)
         {

@@ -18,12 +18,12 @@ namespace ProductDefinitionEditorGui.Tests
 
         private static byte[] Bytes(string xml) { return Encoding.UTF8.GetBytes(xml); }
 
-        private MainProductDefinitionEditorForm Open(ElementProductDefinition root, bool newProject = false, bool hasDBB = false, TreeNodeCollection tbs = null)
+        private MainProductDefinitionEditorForm Open(ElementProductDefinition root, bool newProject = false, bool hasDBB = false, TreeNodeCollection tbs = null, byte[] dataInput = null)
         {
             var pdo = new ProductDefinitionObject(1, "pd", "", "1") { prodDefObject = root };
             var empty = new TreeNode().Nodes;
             form = new MainProductDefinitionEditorForm(MainProductDefinitionEditorForm.CallingContext.Plugin, null, pdo, "", "en", false, "",
-                tbs ?? empty, new TreeNode().Nodes, new TreeNode().Nodes, new TreeNode().Nodes, "", converter, null, newProject, hasDBB, null);
+                tbs ?? empty, new TreeNode().Nodes, new TreeNode().Nodes, new TreeNode().Nodes, "", converter, null, newProject, hasDBB, dataInput);
             form.Show();
             return form;
         }
@@ -270,6 +270,27 @@ namespace ProductDefinitionEditorGui.Tests
             ElementProductDefinition back = converter.XMLByteArray2ProductDefinitionObject(saved, "pd", false);
             Assert.Equal("Intro,G", Names(back));
             Assert.Equal("Greeting", Names(back.Children[0]));
+        }
+
+        [Fact]
+        public void Save_WritesTheDataInputMembersTheDefinitionUses()
+        {
+            converter.ReadFieldSelection(Bytes(Fields));
+            string rootId;
+            TreeNodeCollection data = converter.ReadDataInput(Bytes(DataInput), "", "", out rootId);
+            var items = new ElementRepeatingGrp("Items", "", "s2", ElementRepeatingGrp.ditype.ARRAY_RECORD);
+            items.appendChild(new ElementSection("InItems") { AnswerField = "Items.ItemState.Code" });
+            Open(Root(items), hasDBB: true, dataInput: Bytes(DataInput));
+            form.initializeDataInput("Contract", rootId, ref data);
+            string xml = null;
+            form.FormSaveEvent += (sender, bytes, forms, textBlocks, views, fields, error) => { xml = Encoding.UTF8.GetString(bytes); };
+
+            Assert.True((bool)Call("DoSave", true, false));
+            // Only the members the definition uses are written: the array it repeats over and the answer field's fieldset.
+            var doc = new System.Xml.XmlDocument();
+            doc.LoadXml(xml);
+            Assert.Equal(new[] { "Items", "ItemState" },
+                doc.SelectNodes("/ContentWizard/backbone/structure/member/@name").Cast<System.Xml.XmlNode>().Select(n => n.Value));
         }
     }
 }
