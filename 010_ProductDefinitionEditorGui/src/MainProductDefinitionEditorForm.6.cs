@@ -21,8 +21,6 @@ namespace ProductDefinitionEditorGui
         #region State
 
         internal CallingContext callingContext;
-        private Interface myCallBackObject;
-        internal ProductDefinitionObject myProductDefinitionObject;
         internal ElementProductDefinition myProductDefinitionElement;
         internal XMLConverter myConverter;
 
@@ -114,8 +112,6 @@ namespace ProductDefinitionEditorGui
             // F3, F4 and Ctrl+S reach the window whichever control has the focus.
             KeyPreview = true;
             callingContext = context;
-            myCallBackObject = callBackObject;
-            myProductDefinitionObject = productDefinitionObject;
             myProductDefinitionElement = productDefinitionObject.prodDefObject;
             myResourcesFolder = resourcesFolder;
             myLanguageId = language;
