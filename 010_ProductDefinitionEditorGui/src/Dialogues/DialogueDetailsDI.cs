@@ -27,13 +27,14 @@ namespace ProductDefinitionEditorGui.Dialogues
                 if (selnode.Nodes.Count == 1 && selnode.Nodes[0].Tag == null)
                 {
                     // A single untagged child is a placeholder. It is replaced by the structure
-                    // the converter reads, and the same call supplies the fieldset list.
+                    // the converter reads, and the same call supplies the fieldset list. The
+                    // members get this node's full name as path, as when the tree expands.
                     selnode.Nodes.Clear();
                     if (myData.DataInputMemberId != null)
                     {
                         myData.AvailableFieldsetList = myConverter.readDataInputStructure(
                             myData.DataInputMemberId,
-                            selnode.Nodes, myData.DataInputPath);
+                            selnode.Nodes, myData.DataInputFullName + ".");
                     }
                 }
 
@@ -103,15 +104,15 @@ namespace ProductDefinitionEditorGui.Dialogues
                 // fields have always to leave in times. for that, they don't have an own case in the switch
                 switch ((node.Tag as ElementRepeatingGrp).DataInputMemberType)
                 {
-                    case ElementRepeatingGrp.ditype.DATA_STRUCTURE:
+                    case ElementRepeatingGrp.ditype.RECORD:
                         di = 0;
                         break;
 
-                    case ElementRepeatingGrp.ditype.DATA_STRUCTURE_ARRAY:
+                    case ElementRepeatingGrp.ditype.ARRAY_RECORD:
                         di = 1;
                         break;
 
-                    case ElementRepeatingGrp.ditype.FIELDSET:
+                    case ElementRepeatingGrp.ditype.ARRAY_FIELDSET:
                         di = 3;
                         break;
 
@@ -134,13 +135,13 @@ namespace ProductDefinitionEditorGui.Dialogues
                 // fields have always to leave in times. for that, they don't have an own case in the switch
                 switch ((node.Tag as ElementRepeatingGrp).DataInputMemberType)
                 {
-                    case ElementRepeatingGrp.ditype.DATA_STRUCTURE:
+                    case ElementRepeatingGrp.ditype.RECORD:
                         return ProductDefinitionEditorGui.Properties.Resources.DI_DataStructure.Replace("$1", node.Text);
 
-                    case ElementRepeatingGrp.ditype.DATA_STRUCTURE_ARRAY:
+                    case ElementRepeatingGrp.ditype.ARRAY_RECORD:
                         return ProductDefinitionEditorGui.Properties.Resources.DI_DataStructureArray.Replace("$1", node.Text);
 
-                    case ElementRepeatingGrp.ditype.FIELDSET:
+                    case ElementRepeatingGrp.ditype.ARRAY_FIELDSET:
                         return ProductDefinitionEditorGui.Properties.Resources.DI_FieldsetArray.Replace("$1", node.Text);
 
                     default:
