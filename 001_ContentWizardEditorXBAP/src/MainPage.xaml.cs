@@ -26,6 +26,9 @@ namespace ContentWizardEditorXBAP
 		private void Page_Loaded(object sender, RoutedEventArgs e)
 		{
             var form = CreateForm();
+            // No form means the editor could not open; the failure is already logged.
+            if (form == null)
+                return;
             // A form must be non-top-level before it can become the child of a WindowsFormsHost.
             form.TopLevel = false;
             form.WindowState = FormWindowState.Normal;
@@ -98,8 +101,9 @@ namespace ContentWizardEditorXBAP
             // first.
             _converter = CreateConverter(language, _comInterface);
             var factory = new EditorFormFactory();
-            var form = factory.CreateForm(_comInterface, _converter, pdi, cmpvers, language, isReadonly);
-            form.Hide();
+            MainProductDefinitionEditorForm form = factory.CreateForm(_comInterface, _converter, pdi, cmpvers, language, isReadonly);
+            if (form != null)
+                form.Hide();
 
             return form;
         }

@@ -12,7 +12,7 @@ namespace ProductDefinitionEditorControl
         {            
             try
             {
-                ZipFile zip = ZipFile.Read(stream);
+                ZipFile zip = ZipFile.Read(new MemoryStream(stream));
                 if (zip != null)
                 {
                     zip.ExtractExistingFile = ExtractExistingFileAction.OverwriteSilently;

@@ -412,7 +412,7 @@ namespace ProductDefinitionEditorControl
                         DotNetZip.ExtractAll(htmlDir,tbPreview);
                         // The package is expected to hold preview.html at its root; if extraction
                         // failed or the file is absent, htmlFile becomes empty.
-                        htmlFile = htmlDir + "\\preview.html";
+                        htmlFile = Path.Combine(htmlDir, "preview.html");
                         if (!File.Exists(htmlFile))
                             htmlFile = "";
                     }
