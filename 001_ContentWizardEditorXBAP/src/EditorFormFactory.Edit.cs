@@ -67,6 +67,7 @@ namespace ContentWizardEditorXBAP
                 MainProductDefinitionEditorForm form = p.myProductDefinitionEditor;
                 form.FormClosed += p.onFormClosedEvent;
                 form.FormSaveEvent += p.onFormSaveEvent;
+                form.FormErrorEvent += p.onFormErrorEvent;
                 form.GetTextblockCollectionEvent += p.onGetTextblocksCollection;
                 form.GetQFormCollectionEvent += p.onGetQFormsCollection;
                 form.GetViewCollectionEvent += p.onGetViewCollection;

@@ -75,6 +75,8 @@ namespace ContentWizardEditorXBAP
             /// </summary>
             private delegate void OnFormClosedEvent(object sender, FormClosedEventArgs e);
 
+            private delegate void OnFormErrorEvent(object sender, int errorcode, string errormessage);
+
             private delegate void OnFormSaveEvent(object sender, byte[] pbytearray, string usedformslist,
                                                   string usedtextblockslist, string usedviewslist, string usedfieldslist,
                                                   string errormessage);
@@ -102,6 +104,7 @@ namespace ContentWizardEditorXBAP
 
             private readonly OnGetTextBlockPreview _onGetTextBlockPreview;
             private readonly OnFormClosedEvent _onFormClosedEvent;
+            private readonly OnFormErrorEvent _onFormErrorEvent;
             private readonly OnFormSaveEvent _onFormSaveEvent;
             private readonly OnGetTextblocksCollection _onGetTextblocksCollection;
             private readonly OnGetQFormsCollection _onGetQFormsCollection;
@@ -135,6 +138,12 @@ namespace ContentWizardEditorXBAP
                     (OnFormClosedEvent)
                     Delegate.CreateDelegate(typeof (OnFormClosedEvent), _editorControl,
                                             _editorControl.GetType().GetMethod("onFormClosedEvent",
+                                                            BindingFlags.Instance | BindingFlags.NonPublic));
+
+                _onFormErrorEvent =
+                    (OnFormErrorEvent)
+                    Delegate.CreateDelegate(typeof (OnFormErrorEvent), _editorControl,
+                                            _editorControl.GetType().GetMethod("onFormErrorEvent",
                                                             BindingFlags.Instance | BindingFlags.NonPublic));
 
                 _onFormSaveEvent =
@@ -252,6 +261,11 @@ namespace ContentWizardEditorXBAP
             public void onFormClosedEvent(object sender, FormClosedEventArgs e)
             {
                 _onFormClosedEvent.Invoke(sender, e);
+            }
+
+            public void onFormErrorEvent(object sender, int errorcode, string errormessage)
+            {
+                _onFormErrorEvent.Invoke(sender, errorcode, errormessage);
             }
 
             public void onFormSaveEvent(object sender, byte[] pbytearray, string usedformslist, string usedtextblockslist,

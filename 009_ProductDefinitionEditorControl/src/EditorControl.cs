@@ -173,6 +173,7 @@ namespace ProductDefinitionEditorControl
                     //subscribe to gui events
                     myProductDefinitionEditor.FormClosed += new FormClosedEventHandler(onFormClosedEvent);
                     myProductDefinitionEditor.FormSaveEvent += new PdeGui.FormSaveEventHandler(onFormSaveEvent);
+                    myProductDefinitionEditor.FormErrorEvent += new PdeGui.FormErrorEventHandler(onFormErrorEvent);
 
                     myProductDefinitionEditor.GetTextblockCollectionEvent += new PdeGui.GetTextblockCollectionHandler(onGetTextblocksCollection);
                     myProductDefinitionEditor.GetQFormCollectionEvent += new PdeGui.GetQFormCollectionHandler(onGetQFormsCollection);
