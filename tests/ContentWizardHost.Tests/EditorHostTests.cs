@@ -50,7 +50,8 @@ namespace ContentWizardHost.Tests
                              tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
 
                 File.Delete(Path.Combine(myFolder, "productdefinition.xml"));
-                form.MainMenuStrip.Items.Find("mainMenuItemSave", true)[0].PerformClick();
+                ((MenuStrip)form.Controls.Find("mainMenuStrip", true)[0]).Items.OfType<ToolStripMenuItem>()
+                    .SelectMany(menu => menu.DropDownItems.Cast<ToolStripItem>()).First(i => i.Name == "mainMenuItemSave").PerformClick();
                 Assert.Contains("Greeting", File.ReadAllText(Path.Combine(myFolder, "productdefinition.xml")));
                 Assert.Contains("textblocks=101;103;104;105;102", File.ReadAllLines(Path.Combine(myFolder, "used.txt")));
             }
