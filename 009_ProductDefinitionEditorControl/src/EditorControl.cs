@@ -173,6 +173,7 @@ namespace ProductDefinitionEditorControl
                     //subscribe to gui events
                     myProductDefinitionEditor.FormClosed += new FormClosedEventHandler(onFormClosedEvent);
                     myProductDefinitionEditor.FormSaveEvent += new PdeGui.FormSaveEventHandler(onFormSaveEvent);
+                    myProductDefinitionEditor.FormErrorEvent += new PdeGui.FormErrorEventHandler(onFormErrorEvent);
 
                     myProductDefinitionEditor.GetTextblockCollectionEvent += new PdeGui.GetTextblockCollectionHandler(onGetTextblocksCollection);
                     myProductDefinitionEditor.GetQFormCollectionEvent += new PdeGui.GetQFormCollectionHandler(onGetQFormsCollection);
@@ -412,7 +413,7 @@ namespace ProductDefinitionEditorControl
                         DotNetZip.ExtractAll(htmlDir,tbPreview);
                         // The package is expected to hold preview.html at its root; if extraction
                         // failed or the file is absent, htmlFile becomes empty.
-                        htmlFile = htmlDir + "\\preview.html";
+                        htmlFile = Path.Combine(htmlDir, "preview.html");
                         if (!File.Exists(htmlFile))
                             htmlFile = "";
                     }
