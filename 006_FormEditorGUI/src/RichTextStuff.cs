@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using System.Runtime.InteropServices.ComTypes;
 
 namespace FormEditorGUI
 {
@@ -41,6 +42,13 @@ namespace FormEditorGUI
         RECO_COPY = 2,
         RECO_CUT = 3,
         RECO_DRAG = 4
+    }
+
+    /// <summary>
+    /// The native clipboard format number, a WORD (CF_* or a registered format).
+    /// </summary>
+    public enum CLIPFORMAT : ushort
+    {
     }
 
     /// <summary>

@@ -207,6 +207,9 @@ namespace FormEditorGUI
             rtbInternal.Clear();
             rtbInternal.Rtf = rtfHere;
             string text = rtbInternal.Text;
+            // Without the OLE interface (Mono) each field stands in the plain text as a placeholder.
+            if (!reo.Available)
+                text = ExtRichTextBox.RichEditOle.ReplacePlaceholders(pOnlySelectedContent ? SelectedText : Text, marker);
 
             StringWithFields result;
 

@@ -183,28 +183,28 @@ namespace FormEditorGUI
             TreeNode node;
             switch (qtype)
             {
-                case ElementQuestion.QuestionTypes.date:
+                case ElementQuestion.QuestionTypes.Date:
                     node = new TreeNode(createQuestionName(name), 4, 4);
                     break;
-                case ElementQuestion.QuestionTypes.number:
+                case ElementQuestion.QuestionTypes.Number:
                     node = new TreeNode(createQuestionName(name), 5, 5);
                     break;
-                case ElementQuestion.QuestionTypes.text:
+                case ElementQuestion.QuestionTypes.RmOpen:
                     node = new TreeNode(createQuestionName(name), 6, 6);
                     break;
-                case ElementQuestion.QuestionTypes.boolean:
+                case ElementQuestion.QuestionTypes.YesNoQuestion:
                     node = new TreeNode(createQuestionName(name), 7, 7);
                     break;
-                case ElementQuestion.QuestionTypes.time:
+                case ElementQuestion.QuestionTypes.Time:
                     node = new TreeNode(createQuestionName(name), 11, 11);
                     break;
-                case ElementQuestion.QuestionTypes.textoption:
+                case ElementQuestion.QuestionTypes.View:
                     node = new TreeNode(createQuestionName(name), 8, 8);
                     break;
-                case ElementQuestion.QuestionTypes.location:
+                case ElementQuestion.QuestionTypes.TextBlock:
                     node = new TreeNode(createQuestionName(name), 9, 9);
                     break;
-                case ElementQuestion.QuestionTypes.choice:
+                case ElementQuestion.QuestionTypes.MULTIPLECHOICE:
                     node = new TreeNode(createQuestionName(name), 10, 10);
                     break;
                 // Question types not listed above get the generic image 1.
@@ -455,13 +455,13 @@ namespace FormEditorGUI
             // the toggle kind has labels for in and contains.
             if (condType.Equals("toggle"))
             {
-                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.r_eq))
+                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.EQUAL))
                     groupToggleOperator.HumanReadableRepresentation = FormEditorGUI.Properties.Resources.GRP_TOGGLE_EQUAL;
-                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.r_neq))
+                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.NOT_EQUAL))
                     groupToggleOperator.HumanReadableRepresentation = FormEditorGUI.Properties.Resources.GRP_TOGGLE_NOT_EQUAL;
-                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.r_in))
+                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.IN))
                     groupToggleOperator.HumanReadableRepresentation = FormEditorGUI.Properties.Resources.GRP_TOGGLE_IN;
-                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.r_contains))
+                if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.CONTAINS))
                     groupToggleOperator.HumanReadableRepresentation = FormEditorGUI.Properties.Resources.GRP_TOGGLE_CONTAINS;
                 if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.r_lt))
                     groupToggleOperator.HumanReadableRepresentation = FormEditorGUI.Properties.Resources.GRP_TOGGLE_LESS;
@@ -477,16 +477,16 @@ namespace FormEditorGUI
                 // Text conditions have labels only for equal and not equal.
                 if (condType.Equals("text"))
                 {
-                    if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.r_eq))
+                    if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.EQUAL))
                         groupToggleOperator.HumanReadableRepresentation = FormEditorGUI.Properties.Resources.GRP_OP_TXT_EQUAL;
-                    if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.r_neq))
+                    if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.NOT_EQUAL))
                         groupToggleOperator.HumanReadableRepresentation = FormEditorGUI.Properties.Resources.GRP_OP_TXT_NOT_EQUAL;
                 }
                 if (condType.Equals("number"))
                 {
-                    if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.r_eq))
+                    if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.EQUAL))
                         groupToggleOperator.HumanReadableRepresentation = FormEditorGUI.Properties.Resources.GRP_OP_NUM_EQUAL;
-                    if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.r_neq))
+                    if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.NOT_EQUAL))
                         groupToggleOperator.HumanReadableRepresentation = FormEditorGUI.Properties.Resources.GRP_OP_NUM_NOT_EQUAL;
                     if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.r_lt))
                         groupToggleOperator.HumanReadableRepresentation = FormEditorGUI.Properties.Resources.GRP_OP_NUM_LESS;
@@ -500,9 +500,9 @@ namespace FormEditorGUI
 
                 if (condType.Equals("date"))
                 {
-                    if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.r_eq))
+                    if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.EQUAL))
                         groupToggleOperator.HumanReadableRepresentation = FormEditorGUI.Properties.Resources.GRP_OP_DATE_EQUAL;
-                    if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.r_neq))
+                    if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.NOT_EQUAL))
                         groupToggleOperator.HumanReadableRepresentation = FormEditorGUI.Properties.Resources.GRP_OP_DATE_NOT_EQUAL;
                     if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.r_lt))
                         groupToggleOperator.HumanReadableRepresentation = FormEditorGUI.Properties.Resources.GRP_OP_DATE_LESS;
@@ -516,9 +516,9 @@ namespace FormEditorGUI
                 }
                 if (condType.Equals("time"))
                 {
-                    if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.r_eq))
+                    if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.EQUAL))
                         groupToggleOperator.HumanReadableRepresentation = FormEditorGUI.Properties.Resources.GRP_OP_TIME_EQUAL;
-                    if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.r_neq))
+                    if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.NOT_EQUAL))
                         groupToggleOperator.HumanReadableRepresentation = FormEditorGUI.Properties.Resources.GRP_OP_TIME_NOT_EQUAL;
                     if (groupToggleOperator.OpType.Equals(GroupToggleOperatorTypes.r_lt))
                         groupToggleOperator.HumanReadableRepresentation = FormEditorGUI.Properties.Resources.GRP_OP_TIME_LESS;

@@ -34,10 +34,10 @@ namespace FormEditorGUI.Dialogs
             this.buttonOK = new System.Windows.Forms.Button();
             this.buttonHelp = new System.Windows.Forms.Button();
             this.panelContent = new System.Windows.Forms.Panel();
-            this.showCondition1 = new FormEditorGui.Dialogs.Component.ShowCondition();
+            this.showCondition1 = new FormEditorGUI.Dialogs.Component.ShowCondition();
             this.labelInclude = new System.Windows.Forms.Label();
             this.panelToggleContent = new System.Windows.Forms.Panel();
-            this.toggleCondition1 = new FormEditorGui.Dialogs.Component.ToggleCondition();
+            this.toggleCondition1 = new FormEditorGUI.Dialogs.Component.ToggleCondition();
             this.labelToggleGroup = new System.Windows.Forms.Label();
             this.checkBoxExpanded = new System.Windows.Forms.CheckBox();
             this.checkBoxExpandable = new System.Windows.Forms.CheckBox();
@@ -196,7 +196,7 @@ namespace FormEditorGUI.Dialogs
         private System.Windows.Forms.CheckBox checkBoxExpanded;
         private System.Windows.Forms.CheckBox checkBoxExpandable;
         private System.Windows.Forms.Label labelInclude;
-        private FormEditorGui.Dialogs.Component.ToggleCondition toggleCondition1;
-        private FormEditorGui.Dialogs.Component.ShowCondition showCondition1;
+        private FormEditorGUI.Dialogs.Component.ToggleCondition toggleCondition1;
+        private FormEditorGUI.Dialogs.Component.ShowCondition showCondition1;
     }
 }

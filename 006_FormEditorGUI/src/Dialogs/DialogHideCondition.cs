@@ -40,26 +40,26 @@ namespace FormEditorGUI.Dialogs
             numcollection = new GroupToggleOperator[6];
             numcollection[0] = new GroupToggleOperator(GroupToggleOperatorTypes.EQUAL, Resources.GRP_OP_NUM_EQUAL);
             numcollection[1] = new GroupToggleOperator(GroupToggleOperatorTypes.NOT_EQUAL, Resources.GRP_OP_NUM_NOT_EQUAL);
-            numcollection[2] = new GroupToggleOperator(GroupToggleOperatorTypes.LESS_THAN, Resources.GRP_OP_NUM_LESS);
-            numcollection[3] = new GroupToggleOperator(GroupToggleOperatorTypes.LESS_THAN_EQUAL, Resources.GRP_OP_NUM_LESS_EQUAL);
-            numcollection[4] = new GroupToggleOperator(GroupToggleOperatorTypes.GREATER_THAN, Resources.GRP_OP_NUM_GREATER);
-            numcollection[5] = new GroupToggleOperator(GroupToggleOperatorTypes.GREATER_THAN_EQUAL, Resources.GRP_OP_NUM_GREATER_EQUAL);
+            numcollection[2] = new GroupToggleOperator(GroupToggleOperatorTypes.r_lt, Resources.GRP_OP_NUM_LESS);
+            numcollection[3] = new GroupToggleOperator(GroupToggleOperatorTypes.r_leq, Resources.GRP_OP_NUM_LESS_EQUAL);
+            numcollection[4] = new GroupToggleOperator(GroupToggleOperatorTypes.r_gt, Resources.GRP_OP_NUM_GREATER);
+            numcollection[5] = new GroupToggleOperator(GroupToggleOperatorTypes.r_geq, Resources.GRP_OP_NUM_GREATER_EQUAL);
 
             datecollection = new GroupToggleOperator[6];
             datecollection[0] = new GroupToggleOperator(GroupToggleOperatorTypes.EQUAL, Resources.GRP_OP_DATE_EQUAL);
             datecollection[1] = new GroupToggleOperator(GroupToggleOperatorTypes.NOT_EQUAL, Resources.GRP_OP_DATE_NOT_EQUAL);
-            datecollection[2] = new GroupToggleOperator(GroupToggleOperatorTypes.LESS_THAN, Resources.GRP_OP_DATE_LESS);
-            datecollection[3] = new GroupToggleOperator(GroupToggleOperatorTypes.LESS_THAN_EQUAL, Resources.GRP_OP_DATE_LESS_EQUAL);
-            datecollection[4] = new GroupToggleOperator(GroupToggleOperatorTypes.GREATER_THAN, Resources.GRP_OP_DATE_GREATER);
-            datecollection[5] = new GroupToggleOperator(GroupToggleOperatorTypes.GREATER_THAN_EQUAL, Resources.GRP_OP_DATE_GREATER_EQUAL);
+            datecollection[2] = new GroupToggleOperator(GroupToggleOperatorTypes.r_lt, Resources.GRP_OP_DATE_LESS);
+            datecollection[3] = new GroupToggleOperator(GroupToggleOperatorTypes.r_leq, Resources.GRP_OP_DATE_LESS_EQUAL);
+            datecollection[4] = new GroupToggleOperator(GroupToggleOperatorTypes.r_gt, Resources.GRP_OP_DATE_GREATER);
+            datecollection[5] = new GroupToggleOperator(GroupToggleOperatorTypes.r_geq, Resources.GRP_OP_DATE_GREATER_EQUAL);
 
             timecollection = new GroupToggleOperator[6];
             timecollection[0] = new GroupToggleOperator(GroupToggleOperatorTypes.EQUAL, Resources.GRP_OP_TIME_EQUAL);
             timecollection[1] = new GroupToggleOperator(GroupToggleOperatorTypes.NOT_EQUAL, Resources.GRP_OP_TIME_NOT_EQUAL);
-            timecollection[2] = new GroupToggleOperator(GroupToggleOperatorTypes.LESS_THAN, Resources.GRP_OP_TIME_LESS);
-            timecollection[3] = new GroupToggleOperator(GroupToggleOperatorTypes.LESS_THAN_EQUAL, Resources.GRP_OP_TIME_LESS_EQUAL);
-            timecollection[4] = new GroupToggleOperator(GroupToggleOperatorTypes.GREATER_THAN, Resources.GRP_OP_TIME_GREATER);
-            timecollection[5] = new GroupToggleOperator(GroupToggleOperatorTypes.GREATER_THAN_EQUAL, Resources.GRP_OP_TIME_GREATER_EQUAL);
+            timecollection[2] = new GroupToggleOperator(GroupToggleOperatorTypes.r_lt, Resources.GRP_OP_TIME_LESS);
+            timecollection[3] = new GroupToggleOperator(GroupToggleOperatorTypes.r_leq, Resources.GRP_OP_TIME_LESS_EQUAL);
+            timecollection[4] = new GroupToggleOperator(GroupToggleOperatorTypes.r_gt, Resources.GRP_OP_TIME_GREATER);
+            timecollection[5] = new GroupToggleOperator(GroupToggleOperatorTypes.r_geq, Resources.GRP_OP_TIME_GREATER_EQUAL);
 
             // Setting the type first fills the operator list while ComboBoxValue_Field is still at
             // -1, which hides both the value controls and the second field list. Setting

@@ -119,7 +119,7 @@ namespace FormEditorGUI.Dialogs
         /// Must run before LoadQuestion. loadAnswer selects fields by item, so an empty combo box
         /// cannot show the stored answer.
         /// </summary>
-        void IQuestionDialog.Initialize(Dictionary<string, FieldSet> pFieldSets, Dictionary<string, View> pViews)
+        void IQuestionDialog.Initialize(Dictionary<string, FieldSet> pFieldSets, Dictionary<string, FormObjectClass.View> pViews)
         {
             DialogHelper.AddFieldsToComboBox(comboBoxAnswerField, pFieldSets, false);
             DialogHelper.AddFieldsToComboBox(comboBoxDefaultAnswerField, pFieldSets, true);
@@ -171,7 +171,7 @@ namespace FormEditorGUI.Dialogs
                 case ElementQuestion.DefaultAnswerTypes.None:
                     radioButtonDefaultAnswerNone.Checked = true;
                     break;
-                case ElementQuestion.DefaultAnswerTypes.Textblock:
+                case ElementQuestion.DefaultAnswerTypes.TB:
                     radioButtonDefaultAnswerTextblock.Checked = true;
                     setSelectedNode(treeViewDefaultTextBlockAnswer.Nodes, pElement.SelObj);
                     break;
@@ -192,7 +192,7 @@ namespace FormEditorGUI.Dialogs
                 // would be null or stale.
                 pElement.QuestionText = savedQuestionText;
                 pElement.Text_Block = true;
-                pElement.QuestionType = ElementQuestion.QuestionTypes.TEXT_REF;
+                pElement.QuestionType = ElementQuestion.QuestionTypes.TextBlock;
                 pElement.QuestionID = textBoxQuestionID.Text.Trim();
                 pElement.GeneratedID = generatedID;
                 // When other elements reference this question, renaming it pushes the new ID to
@@ -209,7 +209,7 @@ namespace FormEditorGUI.Dialogs
                 if (radioButtonDefaultAnswerTextblock.Checked)
                 {
                     // Use a textblock.
-                    pElement.DefaultAnswerType = ElementQuestion.DefaultAnswerTypes.Textblock;
+                    pElement.DefaultAnswerType = ElementQuestion.DefaultAnswerTypes.TB;
                     if (treeViewDefaultTextBlockAnswer.SelectedNode != null &&
                       treeViewDefaultTextBlockAnswer.SelectedNode.Tag is SelectionObject)
                         pElement.SelObj = treeViewDefaultTextBlockAnswer.SelectedNode.Tag as SelectionObject;

@@ -1,4 +1,3 @@
-using FormEditorGUI.Designer;
 
 namespace FormEditorGUI.Dialogs
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using FormObjectClass;
-using FormEditorGUI.Designer;
 using System.ComponentModel;
 using FormEditorGUI.Dialogs;
 using FormEditorGUI.Dialogs.Component;
@@ -160,7 +159,7 @@ namespace FormEditorGUI.Dialogs
         {
             try
             {
-                pElement.QuestionType = ElementQuestion.QuestionTypes.Boolean;
+                pElement.QuestionType = ElementQuestion.QuestionTypes.YesNoQuestion;
                 // The saved texts are captured in FormClosing, so this must be called after the
                 // dialog has closed; before that they are null.
                 pElement.QuestionText = savedQuestionText;

@@ -298,9 +298,9 @@ namespace FormEditorGUI.Dialogs
                 else
                     textWithFieldsBox_HelpText.BuildContentsFromStringWithFields(new StringWithFields());
 
-                if (pElement.ValidationType == ElementQuestion.AnswerValidationTypes.None)
+                if (pElement.ValidationType == ElementQuestion.AnswerValidationTypes.NoValidation)
                     radioButtonAnswerValidation_none.Checked = true;
-                if (pElement.ValidationType == ElementQuestion.AnswerValidationTypes.Required)
+                if (pElement.ValidationType == ElementQuestion.AnswerValidationTypes.REQUIRED)
                 {
                     radioButtonAnswerValidation_required.Checked = true;
                     textWithFieldsBoxAnswerValidation_errorMessage.BuildContentsFromStringWithFields(pElement.ErrorMessage);
@@ -426,7 +426,7 @@ namespace FormEditorGUI.Dialogs
         void IQuestionDialog.GetResults(ElementQuestion pElement)
         {
             // Set values in pElement
-            pElement.QuestionType = ElementQuestion.QuestionTypes.Choice;
+            pElement.QuestionType = ElementQuestion.QuestionTypes.MULTIPLECHOICE;
             // GetResults reads the text snapshots taken in DialogQuestionTypeChoice_FormClosing,
             // not the live text boxes. It only gets the right values after the dialog has closed;
             // before that these three fields are still null.
@@ -504,11 +504,11 @@ namespace FormEditorGUI.Dialogs
 
             if (radioButtonAnswerValidation_required.Checked)
             {
-                pElement.ValidationType = ElementQuestion.AnswerValidationTypes.Required;
+                pElement.ValidationType = ElementQuestion.AnswerValidationTypes.REQUIRED;
                 pElement.ErrorMessage = savedAnswerValidation_errorMessage;
             }
             else
-                pElement.ValidationType = ElementQuestion.AnswerValidationTypes.None;
+                pElement.ValidationType = ElementQuestion.AnswerValidationTypes.NoValidation;
 
             // A box checked for the wrong mode is stored as false. Radio buttons apply to single
             // select only, and order applies to multiselect only.
@@ -521,7 +521,7 @@ namespace FormEditorGUI.Dialogs
             if ((amReferenced) && (pElement.Multiselect) && (!checkBoxAllowMultipleAnswers.Checked))
             {
                 GroupToggleOperator toggleOperator =
-                    new GroupToggleOperator(GroupToggleOperatorTypes.EqualTo, FormEditorGUI.Properties.Resources.GRP_TOGGLE_EQUAL);
+                    new GroupToggleOperator(GroupToggleOperatorTypes.EQUAL, FormEditorGUI.Properties.Resources.GRP_TOGGLE_EQUAL);
                 myForm.changeToggle(myPreviousQuestionID, false, toggleOperator);
                 MessageBox.Show(
                     FormEditorGUI.Properties.Resources.MSG_QUESTIONDIALOG_WarningContainsToEqual,
@@ -531,7 +531,7 @@ namespace FormEditorGUI.Dialogs
             if ((amReferenced) && (!pElement.Multiselect) && (checkBoxAllowMultipleAnswers.Checked))
             {
                 GroupToggleOperator toggleOperator =
-                    new GroupToggleOperator(GroupToggleOperatorTypes.Contains, FormEditorGUI.Properties.Resources.GRP_TOGGLE_CONTAINS);
+                    new GroupToggleOperator(GroupToggleOperatorTypes.CONTAINS, FormEditorGUI.Properties.Resources.GRP_TOGGLE_CONTAINS);
                 myForm.changeToggle(myPreviousQuestionID, true, toggleOperator);
                 MessageBox.Show(
                     FormEditorGUI.Properties.Resources.MSG_QUESTIONDIALOG_WarningEqualToContains,

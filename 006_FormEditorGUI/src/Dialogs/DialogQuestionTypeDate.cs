@@ -127,11 +127,11 @@ namespace FormEditorGUI.Dialogs
             ShowHideValidationElements();
         }
 
-        public void SetAvailableViews( Dictionary<string, View> pViews ) { }
+        public void SetAvailableViews( Dictionary<string, FormObjectClass.View> pViews ) { }
 
         # region IQuestionDialog
 
-        void IQuestionDialog.Initialize( Dictionary<string, FieldSet> pFieldSets, Dictionary<string, View> pViews )
+        void IQuestionDialog.Initialize( Dictionary<string, FieldSet> pFieldSets, Dictionary<string, FormObjectClass.View> pViews )
         {
             DialogHelper.AddFieldsToComboBox( comboBoxAnswerField, pFieldSets, false );
             DialogHelper.AddFieldsToComboBox( comboBoxDefaultAnswerField, pFieldSets, true );
@@ -185,20 +185,20 @@ namespace FormEditorGUI.Dialogs
                 amReferenced = pElement.IsReferenced();
 
                 // Choose validation type
-                if ( pElement.ValidationType == ElementQuestion.AnswerValidationTypes.None )
+                if ( pElement.ValidationType == ElementQuestion.AnswerValidationTypes.NoValidation )
                 {
                     radioButtonAnswerValidation_none.Checked = true;
                 }
                 // Only Required and Bounds carry an error message; for None the message box is not
                 // loaded.
-                if ( pElement.ValidationType == ElementQuestion.AnswerValidationTypes.Required )
+                if ( pElement.ValidationType == ElementQuestion.AnswerValidationTypes.REQUIRED )
                 {
                     radioButtonAnswerValidation_required.Checked = true;
 
                     // Load error message
                     textWithFieldsBoxAnswerValidation_errorMessage.BuildContentsFromStringWithFields( pElement.ErrorMessage );
                 }
-                if ( pElement.ValidationType == ElementQuestion.AnswerValidationTypes.Bounds )
+                if ( pElement.ValidationType == ElementQuestion.AnswerValidationTypes.ValueRangeValidation )
                 {
                     radioButtonAnswerValidation_bounds.Checked = true;
 
@@ -295,7 +295,7 @@ namespace FormEditorGUI.Dialogs
                     radioButtonDefaultAnswerDate.Checked = true;
                     dateTimePicker1.Value = pElement.DefaultAnswerDate;
                     break;
-                case ElementQuestion.DefaultAnswerTypes.Today:
+                case ElementQuestion.DefaultAnswerTypes.External:
                     radioButtonDefaultAnswerToday.Checked = true;
                     break;
                 case ElementQuestion.DefaultAnswerTypes.Field:
@@ -339,7 +339,7 @@ namespace FormEditorGUI.Dialogs
                 }
                 if ( radioButtonDefaultAnswerToday.Checked )
                 {
-                    pElement.DefaultAnswerType = ElementQuestion.DefaultAnswerTypes.Today;
+                    pElement.DefaultAnswerType = ElementQuestion.DefaultAnswerTypes.External;
                     // Only the Today choice writes DefaultAnswerExternal; the other choices leave
                     // it as it was.
                     pElement.DefaultAnswerExternal = C_TODAY;
@@ -358,16 +358,16 @@ namespace FormEditorGUI.Dialogs
                 // Get validation type
                 if ( radioButtonAnswerValidation_none.Checked )
                 {
-                    pElement.ValidationType = ElementQuestion.AnswerValidationTypes.None;
+                    pElement.ValidationType = ElementQuestion.AnswerValidationTypes.NoValidation;
                 }
                 if ( radioButtonAnswerValidation_required.Checked )
                 {
-                    pElement.ValidationType = ElementQuestion.AnswerValidationTypes.Required;
+                    pElement.ValidationType = ElementQuestion.AnswerValidationTypes.REQUIRED;
                     pElement.ErrorMessage = savedAnswerValidation_errorMessage;
                 }
                 if ( radioButtonAnswerValidation_bounds.Checked )
                 {
-                    pElement.ValidationType = ElementQuestion.AnswerValidationTypes.Bounds;
+                    pElement.ValidationType = ElementQuestion.AnswerValidationTypes.ValueRangeValidation;
 
                     // Set inclusive operators
                     pElement.LowerBoundPresent = ( comboBoxAnswerValidation_operator_lower.SelectedIndex != 0 );

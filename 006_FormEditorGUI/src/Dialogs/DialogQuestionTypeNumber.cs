@@ -125,7 +125,7 @@ namespace FormEditorGUI.Dialogs {
             ShowHideValidationElements();
         }
 
-        void IQuestionDialog.Initialize(Dictionary<string, FieldSet> pFieldSets, Dictionary<string, View> pViews) {
+        void IQuestionDialog.Initialize(Dictionary<string, FieldSet> pFieldSets, Dictionary<string, FormObjectClass.View> pViews) {
             DialogHelper.AddFieldsToComboBox(comboBoxAnswerField, pFieldSets, false);
             DialogHelper.AddFieldsToComboBox(comboBoxDefaultAnswerField, pFieldSets, true);
             DialogHelper.AddFieldsToComboBox(comboBoxAnswerValidation_selectField_lower, pFieldSets, true);
@@ -164,13 +164,13 @@ namespace FormEditorGUI.Dialogs {
                 // Only a referenced question has its old ID renamed in references when the ID
                 // changes.
                 amReferenced = pElement.IsReferenced();
-                if (pElement.ValidationType == ElementQuestion.AnswerValidationTypes.NONE)
+                if (pElement.ValidationType == ElementQuestion.AnswerValidationTypes.NoValidation)
                     radioButtonAnswerValidation_none.Checked = true;
                 if(pElement.ValidationType == ElementQuestion.AnswerValidationTypes.REQUIRED) {
                     radioButtonAnswerValidation_required.Checked = true;
                     textWithFieldsBoxAnswerValidation_errorMessage.BuildContentsFromStringWithFields(pElement.ErrorMessage);
                 }
-                if(pElement.ValidationType == ElementQuestion.AnswerValidationTypes.BOUNDS) {
+                if(pElement.ValidationType == ElementQuestion.AnswerValidationTypes.ValueRangeValidation) {
                     radioButtonAnswerValidation_bounds.Checked = true;
                     textWithFieldsBoxAnswerValidation_errorMessage.BuildContentsFromStringWithFields(pElement.ErrorMessage);
                     // Maps back to operator items: 0 when the bound is absent, 1 when inclusive, 2
@@ -188,7 +188,7 @@ namespace FormEditorGUI.Dialogs {
                     else
                         this.comboBoxAnswerValidation_operator_upper.SelectedIndex = 2;
 
-                    if(pElement.LowerBoundOperandType == ElementQuestion.DefaultAnswerTypes.FIELD) {
+                    if(pElement.LowerBoundOperandType == ElementQuestion.DefaultAnswerTypes.Field) {
                         this.comboBoxAnswerValidation_fieldOrSpecifiedValue_lower.SelectedIndex = (int)AnswerValidationOperandType.Field;
                         // Field lists come from IQuestionDialog.Initialize. If it has not run,
                         // SelectedItem finds no matching item and nothing is selected.
@@ -197,7 +197,7 @@ namespace FormEditorGUI.Dialogs {
                         this.comboBoxAnswerValidation_fieldOrSpecifiedValue_lower.SelectedIndex = (int)AnswerValidationOperandType.Number;
                         this.lowerBoundNumber.Value = pElement.LowerBoundOperandNumber;
                     }
-                    if(pElement.UpperBoundOperandType == ElementQuestion.DefaultAnswerTypes.FIELD) {
+                    if(pElement.UpperBoundOperandType == ElementQuestion.DefaultAnswerTypes.Field) {
                         this.comboBoxAnswerValidation_fieldOrSpecifiedValue_upper.SelectedIndex = (int)AnswerValidationOperandType.Field;
                         this.comboBoxAnswerValidation_selectField_upper.SelectedItem = pElement.UpperBoundOperandField;
                     } else {
@@ -221,13 +221,13 @@ namespace FormEditorGUI.Dialogs {
                 lastSelectedAnswerIndex = comboBoxAnswerField.SelectedIndex;
             }
             switch (pElement.DefaultAnswerType) {
-                case ElementQuestion.DefaultAnswerTypes.NONE: radioButtonDefaultAnswerNone.Checked = true;
+                case ElementQuestion.DefaultAnswerTypes.None: radioButtonDefaultAnswerNone.Checked = true;
                     break;
-                case ElementQuestion.DefaultAnswerTypes.NUMBER:
+                case ElementQuestion.DefaultAnswerTypes.Number:
                     radioButtonDefaultAnswerNumber.Checked = true;
                     myDefaultAnswerNumber.Value = pElement.DefaultAnswerNumber;
                     break;
-                case ElementQuestion.DefaultAnswerTypes.FIELD:
+                case ElementQuestion.DefaultAnswerTypes.Field:
                     radioButtonDefaultAnswerField.Checked = true;
                     comboBoxDefaultAnswerField.SelectedItem = pElement.DefaultAnswerField;
                     break;
@@ -258,20 +258,20 @@ namespace FormEditorGUI.Dialogs {
         public void GetResults(ElementQuestion pElement) {
             try {
                 pElement.QuestionText = savedQuestionText;
-                pElement.QuestionType = ElementQuestion.QuestionTypes.NUMBER;
+                pElement.QuestionType = ElementQuestion.QuestionTypes.Number;
                 pElement.QuestionID = textBoxQuestionID.Text.Trim();
                 pElement.GeneratedID = generatedID;
                 updateReferencedID(previousName, pElement.QuestionID);
                 // This is null when no answer field is selected.
                 pElement.Answer = comboBoxAnswerField.SelectedItem as Field;
                 if (radioButtonDefaultAnswerNone.Checked)
-                    pElement.DefaultAnswerType = ElementQuestion.DefaultAnswerTypes.NONE;
+                    pElement.DefaultAnswerType = ElementQuestion.DefaultAnswerTypes.None;
                 if (radioButtonDefaultAnswerNumber.Checked) {
-                    pElement.DefaultAnswerType = ElementQuestion.DefaultAnswerTypes.NUMBER;
+                    pElement.DefaultAnswerType = ElementQuestion.DefaultAnswerTypes.Number;
                     pElement.DefaultAnswerNumber = myDefaultAnswerNumber.Value;
                 }
                 if (radioButtonDefaultAnswerField.Checked) {
-                    pElement.DefaultAnswerType = ElementQuestion.DefaultAnswerTypes.FIELD;
+                    pElement.DefaultAnswerType = ElementQuestion.DefaultAnswerTypes.Field;
                     pElement.DefaultAnswerField = comboBoxDefaultAnswerField.SelectedItem as Field;
                 }
 
@@ -279,14 +279,14 @@ namespace FormEditorGUI.Dialogs {
                 pElement.DecimalDigits = Int32.Parse(maskedTextBoxDecimalDigits.Text.Trim());
                 pElement.Helptext = savedHelpText;
                 if (radioButtonAnswerValidation_none.Checked) {
-                    pElement.ValidationType = ElementQuestion.AnswerValidationTypes.NONE;
+                    pElement.ValidationType = ElementQuestion.AnswerValidationTypes.NoValidation;
                 }
                 if (radioButtonAnswerValidation_required.Checked) {
                     pElement.ValidationType = ElementQuestion.AnswerValidationTypes.REQUIRED;
                     pElement.ErrorMessage = savedAnswerValidation_errorMessage;
                 }
                 if (radioButtonAnswerValidation_bounds.Checked) {
-                    pElement.ValidationType = ElementQuestion.AnswerValidationTypes.BOUNDS;
+                    pElement.ValidationType = ElementQuestion.AnswerValidationTypes.ValueRangeValidation;
                     // Operator index 0 means no bound. Index 2 means exclusive, so indexes 0 and 1
                     // both store Inclusive as true.
                     pElement.LowerBoundPresent = (comboBoxAnswerValidation_operator_lower.SelectedIndex != 0);
@@ -297,23 +297,23 @@ namespace FormEditorGUI.Dialogs {
                     // Only the operand kind that is chosen gets written. The stored value of the
                     // other kind is left as it was.
                     if (comboBoxAnswerValidation_operator_lower.SelectedIndex == 0)
-                        pElement.LowerBoundOperandType = ElementQuestion.DefaultAnswerTypes.NONE;
+                        pElement.LowerBoundOperandType = ElementQuestion.DefaultAnswerTypes.None;
                     else if (comboBoxAnswerValidation_fieldOrSpecifiedValue_lower.SelectedIndex == (int)AnswerValidationOperandType.Field) {
-                        pElement.LowerBoundOperandType = ElementQuestion.DefaultAnswerTypes.FIELD;
+                        pElement.LowerBoundOperandType = ElementQuestion.DefaultAnswerTypes.Field;
                         pElement.LowerBoundOperandField = comboBoxAnswerValidation_selectField_lower.SelectedItem as Field;
                     }
                     else { 
-                        pElement.LowerBoundOperandType = ElementQuestion.DefaultAnswerTypes.NUMBER;
+                        pElement.LowerBoundOperandType = ElementQuestion.DefaultAnswerTypes.Number;
                         pElement.LowerBoundOperandNumber = lowerBoundNumber.Value;
                     }
                     if (comboBoxAnswerValidation_operator_upper.SelectedIndex == 0)
-                        pElement.UpperBoundOperandType = ElementQuestion.DefaultAnswerTypes.NONE;
+                        pElement.UpperBoundOperandType = ElementQuestion.DefaultAnswerTypes.None;
                     else if (comboBoxAnswerValidation_fieldOrSpecifiedValue_upper.SelectedIndex == (int)AnswerValidationOperandType.Field) {
-                        pElement.UpperBoundOperandType = ElementQuestion.DefaultAnswerTypes.FIELD;
+                        pElement.UpperBoundOperandType = ElementQuestion.DefaultAnswerTypes.Field;
                         pElement.UpperBoundOperandField = comboBoxAnswerValidation_selectField_upper.SelectedItem as Field;
                     }
                     else { 
-                        pElement.UpperBoundOperandType = ElementQuestion.DefaultAnswerTypes.NUMBER;
+                        pElement.UpperBoundOperandType = ElementQuestion.DefaultAnswerTypes.Number;
                         pElement.UpperBoundOperandNumber = upperBoundNumber.Value;
                     }
                     pElement.ErrorMessage = savedAnswerValidation_errorMessage;
@@ -323,7 +323,7 @@ namespace FormEditorGUI.Dialogs {
             catch (Exception) { }
         }
 
-        public void SetAvailableViews(Dictionary<string, View> pViews) {
+        public void SetAvailableViews(Dictionary<string, FormObjectClass.View> pViews) {
             //numbers do not use this
         }
 

@@ -179,7 +179,7 @@ namespace FormEditorGUI.Dialogs
 
 				// No radio button here stands for ADVANCED, so for that type the selection made in
 				// the constructor remains, and only the message is loaded.
-				if (question.ValidationType == ElementQuestion.AnswerValidationTypes.NONE)
+				if (question.ValidationType == ElementQuestion.AnswerValidationTypes.NoValidation)
 				{
 					radioButtonAnswerValidation_none.Checked = true;
 				}
@@ -188,7 +188,7 @@ namespace FormEditorGUI.Dialogs
 					radioButtonAnswerValidation_required.Checked = true;
 					textWithFieldsBoxAnswerValidation_errorMessage.BuildContentsFromStringWithFields(question.ErrorMessage);
 				}
-				if (question.ValidationType == ElementQuestion.AnswerValidationTypes.ADVANCED)
+				if (question.ValidationType == ElementQuestion.AnswerValidationTypes.ValueRangeValidation)
 				{
 					textWithFieldsBoxAnswerValidation_errorMessage.BuildContentsFromStringWithFields(question.ErrorMessage);
 				}
@@ -219,14 +219,14 @@ namespace FormEditorGUI.Dialogs
 
 			switch (pElement.DefaultAnswerType)
 			{
-				case ElementQuestion.DefaultAnswerTypes.NONE:
+				case ElementQuestion.DefaultAnswerTypes.None:
 					radioButtonDefaultAnswerNone.Checked = true;
 					break;
-				case ElementQuestion.DefaultAnswerTypes.TEXT:
+				case ElementQuestion.DefaultAnswerTypes.Text:
 					radioButtonDefaultAnswerText.Checked = true;
 					textWithFieldsBox_DefaultAnswerText.BuildContentsFromStringWithFields(pElement.DefaultAnswerText);
 					break;
-				case ElementQuestion.DefaultAnswerTypes.FIELD:
+				case ElementQuestion.DefaultAnswerTypes.Field:
 					radioButtonDefaultAnswerField.Checked = true;
 					comboBoxDefaultAnswerField.SelectedItem = pElement.DefaultAnswerField;
 					break;
@@ -252,7 +252,7 @@ namespace FormEditorGUI.Dialogs
 				// after the dialog has closed; before that, all four are null.
 				pElement.QuestionText = savedQuestionText;
 
-				pElement.QuestionType = ElementQuestion.QuestionTypes.TEXT;
+				pElement.QuestionType = ElementQuestion.QuestionTypes.RmOpen;
 
 				pElement.QuestionID = textBoxQuestionID.Text.Trim();
 				pElement.GeneratedID = generatedID;
@@ -269,17 +269,17 @@ namespace FormEditorGUI.Dialogs
 				pElement.Answer = comboBoxAnswerField.SelectedItem as Field;
 
 				if (radioButtonDefaultAnswerNone.Checked) 
-					pElement.DefaultAnswerType = ElementQuestion.DefaultAnswerTypes.NONE;
+					pElement.DefaultAnswerType = ElementQuestion.DefaultAnswerTypes.None;
 
 				if (radioButtonDefaultAnswerText.Checked)
 				{
-					pElement.DefaultAnswerType = ElementQuestion.DefaultAnswerTypes.TEXT;
+					pElement.DefaultAnswerType = ElementQuestion.DefaultAnswerTypes.Text;
 					pElement.DefaultAnswerText = savedDefaultAnswer;
 				}
 
 				if (radioButtonDefaultAnswerField.Checked)
 				{
-					pElement.DefaultAnswerType = ElementQuestion.DefaultAnswerTypes.FIELD;
+					pElement.DefaultAnswerType = ElementQuestion.DefaultAnswerTypes.Field;
 					pElement.DefaultAnswerField = comboBoxDefaultAnswerField.SelectedItem as Field;
 				}
 
@@ -299,7 +299,7 @@ namespace FormEditorGUI.Dialogs
 
 				if (radioButtonAnswerValidation_none.Checked)
 				{
-					pElement.ValidationType = ElementQuestion.AnswerValidationTypes.NONE;
+					pElement.ValidationType = ElementQuestion.AnswerValidationTypes.NoValidation;
 				}
 				if (radioButtonAnswerValidation_required.Checked)
 				{

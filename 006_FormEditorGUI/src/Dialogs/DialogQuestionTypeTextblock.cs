@@ -144,7 +144,7 @@ namespace FormEditorGUI.Dialogs
 
 
                 // Any other validation type leaves the designer default, which is "none" checked.
-                if (pElement.ValidationType == ElementQuestion.AnswerValidationTypes.NONE)
+                if (pElement.ValidationType == ElementQuestion.AnswerValidationTypes.NoValidation)
                 {
                     radioButtonAnswerValidation_none.Checked = true;
                 }
@@ -174,7 +174,7 @@ namespace FormEditorGUI.Dialogs
             try
             {
                 pElement.QuestionText = savedQuestionText;
-                pElement.QuestionType = ElementQuestion.QuestionTypes.TEXT_BLOCK;
+                pElement.QuestionType = ElementQuestion.QuestionTypes.View;
 
                 // An empty selection is stored as a null view.
                 pElement.View = (comboBoxViews.SelectedItem is FormObjectClass.View)? (FormObjectClass.View)comboBoxViews.SelectedItem : null;
@@ -213,7 +213,7 @@ namespace FormEditorGUI.Dialogs
 
                 if (radioButtonAnswerValidation_none.Checked)
                 {
-                    pElement.ValidationType = ElementQuestion.AnswerValidationTypes.NONE;
+                    pElement.ValidationType = ElementQuestion.AnswerValidationTypes.NoValidation;
 
                 }
                 // ErrorMessage is written only for REQUIRED. With NONE, the element keeps whatever

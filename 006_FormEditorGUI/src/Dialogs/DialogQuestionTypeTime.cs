@@ -112,7 +112,7 @@ namespace FormEditorGUI.Dialogs
 		}
 
 		// IQuestionDialog
-		void IQuestionDialog.Initialize(Dictionary<string, FieldSet> pFieldSets, Dictionary<string, View> pViews)
+		void IQuestionDialog.Initialize(Dictionary<string, FieldSet> pFieldSets, Dictionary<string, FormObjectClass.View> pViews)
 		{
 			DialogHelper.AddFieldsToComboBox(comboBoxAnswerField, pFieldSets, false);
 			DialogHelper.AddFieldsToComboBox(comboBoxDefaultAnswerField, pFieldSets, true);
@@ -158,12 +158,12 @@ namespace FormEditorGUI.Dialogs
 				{
 					radioButtonAnswerValidation_none.Checked = true;
 				}
-				if (pElement.ValidationType == ElementQuestion.AnswerValidationTypes.AnswerRequired)
+				if (pElement.ValidationType == ElementQuestion.AnswerValidationTypes.REQUIRED)
 				{
 					radioButtonAnswerValidation_required.Checked = true;
 					textWithFieldsBoxAnswerValidation_errorMessage.BuildContentsFromStringWithFields(pElement.ErrorMessage);
 				}
-				if (pElement.ValidationType == ElementQuestion.AnswerValidationTypes.AnswerValuesBounded)
+				if (pElement.ValidationType == ElementQuestion.AnswerValidationTypes.ValueRangeValidation)
 				{
 					radioButtonAnswerValidation_bounds.Checked = true;
 					textWithFieldsBoxAnswerValidation_errorMessage.BuildContentsFromStringWithFields(pElement.ErrorMessage);
@@ -187,7 +187,7 @@ namespace FormEditorGUI.Dialogs
 						comboBoxAnswerValidation_operator_upper.SelectedIndex = 2; // <
 
 					// lower operand
-					if (pElement.LowerBoundOperandType == ElementQuestion.DefaultAnswerTypes.FieldValue)
+					if (pElement.LowerBoundOperandType == ElementQuestion.DefaultAnswerTypes.Field)
 					{
 						// A field operand is restored whether or not the bound is present. A fixed
 						// time is restored only for a present bound; otherwise the placeholder is
@@ -207,7 +207,7 @@ namespace FormEditorGUI.Dialogs
 					}
 
 					// upper operand
-					if (pElement.UpperBoundOperandType == ElementQuestion.DefaultAnswerTypes.FieldValue)
+					if (pElement.UpperBoundOperandType == ElementQuestion.DefaultAnswerTypes.Field)
 					{
 						comboBoxAnswerValidation_fieldOrSpecifiedTime_upper.SelectedIndex = 1;
 						comboBoxAnswerValidation_selectField_upper.SelectedItem = pElement.UpperBoundOperandField;
@@ -249,18 +249,18 @@ namespace FormEditorGUI.Dialogs
 						radioButtonDefaultAnswerNone.Checked = true;
 						break;
 					}
-				case ElementQuestion.DefaultAnswerTypes.SpecifiedTime:
+				case ElementQuestion.DefaultAnswerTypes.Time:
 					{
 						radioButtonDefaultAnswerTime.Checked = true;
 						dateTimePicker1.Value = pElement.DefaultAnswerTime;
 						break;
 					}
-				case ElementQuestion.DefaultAnswerTypes.Now:
+				case ElementQuestion.DefaultAnswerTypes.External:
 					{
 						radioButtonDefaultAnswerNow.Checked = true;
 						break;
 					}
-				case ElementQuestion.DefaultAnswerTypes.FieldValue:
+				case ElementQuestion.DefaultAnswerTypes.Field:
 					{
 						radioButtonDefaultAnswerField.Checked = true;
 						comboBoxDefaultAnswerField.SelectedItem = pElement.DefaultAnswerField;
@@ -302,18 +302,18 @@ namespace FormEditorGUI.Dialogs
 				}
 				if (radioButtonDefaultAnswerNow.Checked)
 				{
-					pElement.DefaultAnswerType = ElementQuestion.DefaultAnswerTypes.Now;
+					pElement.DefaultAnswerType = ElementQuestion.DefaultAnswerTypes.External;
 					// Now is also stored as the external value C_NOW.
 					pElement.DefaultAnswerExternal = C_NOW;
 				}
 				if (radioButtonDefaultAnswerTime.Checked)
 				{
-					pElement.DefaultAnswerType = ElementQuestion.DefaultAnswerTypes.SpecifiedTime;
+					pElement.DefaultAnswerType = ElementQuestion.DefaultAnswerTypes.Time;
 					pElement.DefaultAnswerTime = dateTimePicker1.Value;
 				}
 				if (radioButtonDefaultAnswerField.Checked)
 				{
-					pElement.DefaultAnswerType = ElementQuestion.DefaultAnswerTypes.FieldValue;
+					pElement.DefaultAnswerType = ElementQuestion.DefaultAnswerTypes.Field;
 					pElement.DefaultAnswerField = comboBoxDefaultAnswerField.SelectedItem as Field;
 				}
 
@@ -323,13 +323,13 @@ namespace FormEditorGUI.Dialogs
 
 				if (radioButtonAnswerValidation_required.Checked)
 				{
-					pElement.ValidationType = ElementQuestion.AnswerValidationTypes.AnswerRequired;
+					pElement.ValidationType = ElementQuestion.AnswerValidationTypes.REQUIRED;
 					pElement.ErrorMessage = savedAnswerValidation_errorMessage;
 				}
 
 				if (radioButtonAnswerValidation_bounds.Checked)
 				{
-					pElement.ValidationType = ElementQuestion.AnswerValidationTypes.AnswerValuesBounded;
+					pElement.ValidationType = ElementQuestion.AnswerValidationTypes.ValueRangeValidation;
 
 					// lower
 					pElement.LowerBoundPresent = !(comboBoxAnswerValidation_operator_lower.SelectedIndex == 0);
@@ -343,34 +343,34 @@ namespace FormEditorGUI.Dialogs
 					{
 						// An absent bound still gets a defined operand, a fixed time equal to
 						// DateTime's default of midnight, 1 January 0001.
-						pElement.LowerBoundOperandType = ElementQuestion.DefaultAnswerTypes.SpecifiedTime;
+						pElement.LowerBoundOperandType = ElementQuestion.DefaultAnswerTypes.Time;
 						pElement.LowerBoundOperandTime = new DateTime();
 					}
 					else if (comboBoxAnswerValidation_fieldOrSpecifiedTime_lower.SelectedIndex == 1)
 					{
-						pElement.LowerBoundOperandType = ElementQuestion.DefaultAnswerTypes.FieldValue;
+						pElement.LowerBoundOperandType = ElementQuestion.DefaultAnswerTypes.Field;
 						pElement.LowerBoundOperandField = comboBoxAnswerValidation_selectField_lower.SelectedItem as Field;
 					}
 					else
 					{
-						pElement.LowerBoundOperandType = ElementQuestion.DefaultAnswerTypes.SpecifiedTime;
+						pElement.LowerBoundOperandType = ElementQuestion.DefaultAnswerTypes.Time;
 						pElement.LowerBoundOperandTime = dateTimePickerAnswerValidation_lower.Value;
 					}
 
 					// upper operand
 					if (comboBoxAnswerValidation_operator_upper.SelectedIndex == 0)  // no upper bound
 					{
-						pElement.UpperBoundOperandType = ElementQuestion.DefaultAnswerTypes.SpecifiedTime;
+						pElement.UpperBoundOperandType = ElementQuestion.DefaultAnswerTypes.Time;
 						pElement.UpperBoundOperandTime = new DateTime();
 					}
 					else if (comboBoxAnswerValidation_fieldOrSpecifiedTime_upper.SelectedIndex == 1)
 					{
-						pElement.UpperBoundOperandType = ElementQuestion.DefaultAnswerTypes.FieldValue;
+						pElement.UpperBoundOperandType = ElementQuestion.DefaultAnswerTypes.Field;
 						pElement.UpperBoundOperandField = comboBoxAnswerValidation_selectField_upper.SelectedItem as Field;
 					}
 					else
 					{
-						pElement.UpperBoundOperandType = ElementQuestion.DefaultAnswerTypes.SpecifiedTime;
+						pElement.UpperBoundOperandType = ElementQuestion.DefaultAnswerTypes.Time;
 						pElement.UpperBoundOperandTime = dateTimePickerAnswerValidation_upper.Value;
 					}
 

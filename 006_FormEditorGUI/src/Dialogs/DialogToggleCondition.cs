@@ -100,7 +100,7 @@ namespace FormEditorGUI.Dialogs
             numberWithDecimalsShowValue.Visible = false;
 
 
-            if (question.QuestionType == ElementQuestion.QuestionTypes.CHAR)
+            if (question.QuestionType == ElementQuestion.QuestionTypes.RmOpen)
             {
                 textBoxShowValue.Visible = true;
                 textBoxShowValue.Enabled = true;
@@ -186,7 +186,7 @@ namespace FormEditorGUI.Dialogs
                     buttonDeleteAnswer.Visible = false;
                 }
                 else
-                    if (question.QuestionType == ElementQuestion.QuestionTypes.RADIOBUTTON)
+                    if (question.QuestionType == ElementQuestion.QuestionTypes.YesNoQuestion)
                     {
                         // Yes/no questions are shown as the localized BOOLEAN_YES and BOOLEAN_NO
                         // texts. getResults turns them back into "true" and "false".
@@ -219,7 +219,7 @@ namespace FormEditorGUI.Dialogs
                         buttonDeleteAnswer.Visible = false;
                     }
                     else
-                        if (question.QuestionType == ElementQuestion.QuestionTypes.NUMBER)
+                        if (question.QuestionType == ElementQuestion.QuestionTypes.Number)
                         {
                             numberWithDecimalsShowValue.Enabled = true;
                             numberWithDecimalsShowValue.Visible = true;
@@ -240,10 +240,10 @@ namespace FormEditorGUI.Dialogs
                             comboBoxOperator.Items.Clear();
                             comboBoxOperator.Items.Add(new GroupToggleOperator(GroupToggleOperatorTypes.EQUAL, Properties.Resources.GRP_TOGGLE_EQUAL));
                             comboBoxOperator.Items.Add(new GroupToggleOperator(GroupToggleOperatorTypes.NOT_EQUAL, Properties.Resources.GRP_TOGGLE_NOT_EQUAL));
-                            comboBoxOperator.Items.Add(new GroupToggleOperator(GroupToggleOperatorTypes.GREATER, Properties.Resources.GRP_TOGGLE_GREATER));
-                            comboBoxOperator.Items.Add(new GroupToggleOperator(GroupToggleOperatorTypes.GREATER_EQUAL, Properties.Resources.GRP_TOGGLE_GREATER_EQUAL));
-                            comboBoxOperator.Items.Add(new GroupToggleOperator(GroupToggleOperatorTypes.LESS, Properties.Resources.GRP_TOGGLE_LESS));
-                            comboBoxOperator.Items.Add(new GroupToggleOperator(GroupToggleOperatorTypes.LESS_EQUAL, Properties.Resources.GRP_TOGGLE_LESS_EQUAL));
+                            comboBoxOperator.Items.Add(new GroupToggleOperator(GroupToggleOperatorTypes.r_gt, Properties.Resources.GRP_TOGGLE_GREATER));
+                            comboBoxOperator.Items.Add(new GroupToggleOperator(GroupToggleOperatorTypes.r_geq, Properties.Resources.GRP_TOGGLE_GREATER_EQUAL));
+                            comboBoxOperator.Items.Add(new GroupToggleOperator(GroupToggleOperatorTypes.r_lt, Properties.Resources.GRP_TOGGLE_LESS));
+                            comboBoxOperator.Items.Add(new GroupToggleOperator(GroupToggleOperatorTypes.r_leq, Properties.Resources.GRP_TOGGLE_LESS_EQUAL));
                             comboBoxOperator.Text = Properties.Resources.GRP_TOGGLE_EQUAL;
 
 
@@ -385,7 +385,7 @@ namespace FormEditorGUI.Dialogs
 
                     if (cond.QuestionValue != null)
                     {
-                        if ((question.QuestionType == ElementQuestion.QuestionTypes.MULTIPLECHOICE) || (question.QuestionType == ElementQuestion.QuestionTypes.RADIOBUTTON))
+                        if ((question.QuestionType == ElementQuestion.QuestionTypes.MULTIPLECHOICE) || (question.QuestionType == ElementQuestion.QuestionTypes.YesNoQuestion))
                         {
 
 
@@ -457,7 +457,7 @@ namespace FormEditorGUI.Dialogs
             cond.GroupToggleOperator = (GroupToggleOperator)comboBoxOperator.Items[comboBoxOperator.SelectedIndex];
 
 
-            if (((comboBoxQuestion1.SelectedItem as ElementQuestion).QuestionType == ElementQuestion.QuestionTypes.MULTIPLECHOICE) || ((comboBoxQuestion1.SelectedItem as ElementQuestion).QuestionType == ElementQuestion.QuestionTypes.RADIOBUTTON))
+            if (((comboBoxQuestion1.SelectedItem as ElementQuestion).QuestionType == ElementQuestion.QuestionTypes.MULTIPLECHOICE) || ((comboBoxQuestion1.SelectedItem as ElementQuestion).QuestionType == ElementQuestion.QuestionTypes.YesNoQuestion))
             {
 
                 if (hasBool)
@@ -539,7 +539,7 @@ namespace FormEditorGUI.Dialogs
             if (((GroupToggleOperator)comboBoxOperator.Items[comboBoxOperator.SelectedIndex]).OpType == GroupToggleOperatorTypes.EQUAL
                 || ((GroupToggleOperator)comboBoxOperator.Items[comboBoxOperator.SelectedIndex]).OpType == GroupToggleOperatorTypes.NOT_EQUAL)
 
-                if (tempQuestion.QuestionType == ElementQuestion.QuestionTypes.CHAR)
+                if (tempQuestion.QuestionType == ElementQuestion.QuestionTypes.RmOpen)
                 {
                     listViewAnswer.Enabled = false;
                     listViewAnswer.Visible = false;
@@ -555,7 +555,7 @@ namespace FormEditorGUI.Dialogs
                     comboBoxShowValue.Enabled = false;
                 }
                 else
-                    if ((tempQuestion.QuestionType == ElementQuestion.QuestionTypes.MULTIPLECHOICE) || (tempQuestion.QuestionType == ElementQuestion.QuestionTypes.RADIOBUTTON))
+                    if ((tempQuestion.QuestionType == ElementQuestion.QuestionTypes.MULTIPLECHOICE) || (tempQuestion.QuestionType == ElementQuestion.QuestionTypes.YesNoQuestion))
                     {
                         listViewAnswer.Enabled = false;
                         listViewAnswer.Visible = false;
@@ -571,7 +571,7 @@ namespace FormEditorGUI.Dialogs
                         comboBoxShowValue.Enabled = true;
                     }
                     else
-                        if (tempQuestion.QuestionType != ElementQuestion.QuestionTypes.NUMBER)
+                        if (tempQuestion.QuestionType != ElementQuestion.QuestionTypes.Number)
                         {
                             listViewAnswer.Enabled = false;
                             listViewAnswer.Visible = false;
