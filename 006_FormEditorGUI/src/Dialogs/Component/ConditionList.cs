@@ -36,7 +36,7 @@ namespace FormEditorGUI.Dialogs.Component
             checkBoxUse.CheckedChanged += delegate { OnUseChanged(); };
             panelConditions.Bounds = new Rectangle(0, 24, 460, 126);
             panelConditions.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            panelConditions.Visible = false;
+            panelConditions.Enabled = false;
             comboBoxInclude.DropDownStyle = ComboBoxStyle.DropDownList;
             comboBoxInclude.Items.AddRange(new object[] { Resources.MSG_GROUPDIALOG_value_show, Resources.MSG_GROUPDIALOG_value_hide });
             comboBoxInclude.Bounds = new Rectangle(16, 0, 80, 21);
@@ -119,7 +119,7 @@ namespace FormEditorGUI.Dialogs.Component
 
         protected virtual void OnUseChanged()
         {
-            panelConditions.Visible = UseCondition;
+            panelConditions.Enabled = UseCondition;
         }
 
         /// <summary>The condition kind whose operator labels apply to cond.</summary>
