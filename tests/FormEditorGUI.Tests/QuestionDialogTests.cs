@@ -61,5 +61,163 @@ namespace FormEditorGUI.Tests
                 Assert.Equal(120, r.MaxTextLength);
             });
         }
+
+        [Fact]
+        public void Boolean_KeepsDefaultYes_TakesReadOnly()
+        {
+            Ui.Run(() =>
+            {
+                ElementQuestion q = fx.Question(QT.YesNoQuestion);
+                q.DefaultAnswerType = DA.Boolean;
+                q.DefaultAnswerBoolean = true;
+                ElementQuestion r = RoundTrip(new DialogQuestionTypeBoolean(false, fx.Fo.formObject, false, fx.Fo), q,
+                    d => Ui.Get<FormEditorGUI.Dialogs.Component.ReadOnly_Required>(d, "readOnly_Required1").ReadOnly_Checked = true);
+                AssertKept(r, QT.YesNoQuestion);
+                Assert.Equal(DA.Boolean, r.DefaultAnswerType);
+                Assert.True(r.DefaultAnswerBoolean);
+                Assert.True(r.ReadOnly);
+            });
+        }
+
+        [Fact]
+        public void Choice_KeepsAnswersAndDefault_TakesRadioButtons()
+        {
+            Ui.Run(() =>
+            {
+                ElementQuestion q = fx.Question(QT.MULTIPLECHOICE);
+                q.Answers = new[] { new StringWithFields("red"), new StringWithFields("green"), new StringWithFields("blue") };
+                q.DefaultAnswerType = DA.Text;
+                q.DefaultAnswerText = q.Answers[1];
+                ElementQuestion r = RoundTrip(new DialogQuestionTypeChoice(false, fx.Fo.formObject, false, fx.Fo), q,
+                    d => Ui.Get<CheckBox>(d, "checkBoxAnswersAsRadioButtons").Checked = true);
+                AssertKept(r, QT.MULTIPLECHOICE);
+                Assert.Equal(new[] { "red", "green", "blue" }, Array.ConvertAll(r.Answers, a => a.ToString()));
+                Assert.False(r.Multiselect);
+                Assert.Equal(DA.Text, r.DefaultAnswerType);
+                Assert.Equal("green", r.DefaultAnswerText.ToString());
+                Assert.True(r.Radiobuttons);
+            });
+        }
+
+        [Fact]
+        public void Date_KeepsLowerBoundAndToday_TakesUpperBound()
+        {
+            Ui.Run(() =>
+            {
+                ElementQuestion q = fx.Question(QT.Date);
+                q.DefaultAnswerType = DA.External;
+                q.DefaultAnswerExternal = "today";
+                q.ValidationType = ElementQuestion.AnswerValidationTypes.ValueRangeValidation;
+                q.ErrorMessage = new StringWithFields("out of range");
+                q.LowerBoundPresent = true;
+                q.LowerBoundInclusive = true;
+                q.LowerBoundOperandType = DA.Date;
+                q.LowerBoundOperandDate = new DateTime(2020, 1, 1);
+                ElementQuestion r = RoundTrip(new DialogQuestionTypeDate(false, fx.Fo.formObject, false, fx.Fo), q, d =>
+                {
+                    Ui.Get<ComboBox>(d, "comboBoxAnswerValidation_operator_upper").SelectedIndex = 2;
+                    Ui.Get<DateTimePicker>(d, "dateTimePickerAnswerValidation_upper").Value = new DateTime(2030, 12, 31);
+                });
+                AssertKept(r, QT.Date);
+                Assert.Equal(DA.External, r.DefaultAnswerType);
+                Assert.Equal("today", r.DefaultAnswerExternal);
+                Assert.Equal(ElementQuestion.AnswerValidationTypes.ValueRangeValidation, r.ValidationType);
+                Assert.Equal("out of range", r.ErrorMessage.ToString());
+                Assert.True(r.LowerBoundPresent && r.LowerBoundInclusive);
+                Assert.Equal(new DateTime(2020, 1, 1), r.LowerBoundOperandDate.Date);
+                Assert.True(r.UpperBoundPresent);
+                Assert.False(r.UpperBoundInclusive);
+                Assert.Equal(new DateTime(2030, 12, 31), r.UpperBoundOperandDate.Date);
+            });
+        }
+
+        [Fact]
+        public void Time_KeepsFieldBound_TakesNowAsDefault()
+        {
+            Ui.Run(() =>
+            {
+                ElementQuestion q = fx.Question(QT.Time);
+                q.DefaultAnswerType = DA.Time;
+                q.DefaultAnswerTime = new DateTime(2000, 1, 1, 9, 30, 0);
+                q.ValidationType = ElementQuestion.AnswerValidationTypes.ValueRangeValidation;
+                q.ErrorMessage = new StringWithFields("too early");
+                q.LowerBoundPresent = true;
+                q.LowerBoundInclusive = true;
+                q.LowerBoundOperandType = DA.Field;
+                q.LowerBoundOperandField = fx.Age;
+                ElementQuestion r = RoundTrip(new DialogQuestionTypeTime(false, fx.Fo.formObject, false, fx.Fo), q,
+                    d => Ui.Get<RadioButton>(d, "radioButtonDefaultAnswerNow").Checked = true);
+                AssertKept(r, QT.Time);
+                Assert.Equal(DA.External, r.DefaultAnswerType);
+                Assert.Equal("now", r.DefaultAnswerExternal);
+                Assert.True(r.LowerBoundPresent && r.LowerBoundInclusive);
+                Assert.Equal(DA.Field, r.LowerBoundOperandType);
+                Assert.Same(fx.Age, r.LowerBoundOperandField);
+                Assert.False(r.UpperBoundPresent);
+            });
+        }
+
+        [Fact]
+        public void Number_KeepsDigitsAndDefault_TakesUpperBound()
+        {
+            Ui.Run(() =>
+            {
+                ElementQuestion q = fx.Question(QT.Number);
+                q.IntegralDigits = 5;
+                q.DecimalDigits = 2;
+                q.DefaultAnswerType = DA.Number;
+                q.DefaultAnswerNumber = 12.5m;
+                ElementQuestion r = RoundTrip(new DialogQuestionTypeNumber(false, fx.Fo.formObject, false, fx.Fo), q, d =>
+                {
+                    Ui.Get<RadioButton>(d, "radioButtonAnswerValidation_bounds").Checked = true;
+                    Ui.Get<ComboBox>(d, "comboBoxAnswerValidation_operator_upper").SelectedIndex = 1;
+                    Ui.Get<ComboBox>(d, "comboBoxAnswerValidation_fieldOrSpecifiedValue_upper").SelectedIndex = 0;
+                    Ui.Get<FormEditorGUI.Dialogs.Component.NumberWithDecimals>(d, "upperBoundNumber").Value = 100.25m;
+                });
+                AssertKept(r, QT.Number);
+                Assert.Equal(5, r.IntegralDigits);
+                Assert.Equal(2, r.DecimalDigits);
+                Assert.Equal(DA.Number, r.DefaultAnswerType);
+                Assert.Equal(12.5m, r.DefaultAnswerNumber);
+                Assert.Equal(ElementQuestion.AnswerValidationTypes.ValueRangeValidation, r.ValidationType);
+                Assert.True(r.UpperBoundPresent && r.UpperBoundInclusive);
+                Assert.Equal(100.25m, r.UpperBoundOperandNumber);
+            });
+        }
+
+        [Fact]
+        public void Textblock_KeepsViewAndMultiselect_TakesOrder()
+        {
+            Ui.Run(() =>
+            {
+                ElementQuestion q = fx.Question(QT.View);
+                q.View = fx.View;
+                q.Multiselect = true;
+                q.Order = true;
+                ElementQuestion r = RoundTrip(new DialogQuestionTypeTextblock(false, fx.Fo.formObject), q,
+                    d => Ui.Get<CheckBox>(d, "checkBoxOrder").Checked = false);
+                AssertKept(r, QT.View);
+                Assert.Same(fx.View, r.View);
+                Assert.True(r.Multiselect);
+                Assert.False(r.Order);
+            });
+        }
+
+        [Fact]
+        public void AdvancedText_KeepsDefaultField_TakesReadOnly()
+        {
+            Ui.Run(() =>
+            {
+                ElementQuestion q = fx.Question(QT.TextBlock);
+                q.DefaultAnswerType = DA.Field;
+                q.DefaultAnswerField = fx.Age;
+                ElementQuestion r = RoundTrip(new DialogQuestionTypeAdvancedText(false, fx.Fo.formObject, false, fx.Fo, new TreeView().Nodes, "", "en"), q,
+                    d => Ui.Get<FormEditorGUI.Dialogs.Component.ReadOnly_Required>(d, "readOnly_Required1").ReadOnly_Checked = true);
+                AssertKept(r, QT.TextBlock);
+                Assert.Equal(DA.Field, r.DefaultAnswerType);
+                Assert.Same(fx.Age, r.DefaultAnswerField);
+                Assert.True(r.ReadOnly);
+            });
+        }
     }
 }
