@@ -26,6 +26,12 @@ namespace FormEditorGUI.Tests
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
         }
 
+        /// <summary>A text of 006's Properties/Resources.</summary>
+        public static string Text(string key)
+        {
+            return new System.Resources.ResourceManager("FormEditorGUI.Properties.Resources", typeof(FormEditorGUI.Dialogs.IQuestionDialog).Assembly).GetString(key);
+        }
+
         public static T Get<T>(Control root, string name) where T : Control
         {
             Control[] found = root.Controls.Find(name, true);
@@ -66,6 +72,23 @@ namespace FormEditorGUI.Tests
             DialogResult result = show();
             boxes.Stop();
             return result;
+        }
+
+        /// <summary>Runs act once on the next dialog of type T that opens (a nested modal dialog).</summary>
+        public static void WhenOpen<T>(Action<T> act) where T : Form
+        {
+            System.Windows.Forms.Timer poll = new System.Windows.Forms.Timer { Interval = 50 };
+            poll.Tick += delegate
+            {
+                foreach (Form f in EnumerateOpen())
+                    if (f is T && f.Visible)
+                    {
+                        poll.Stop();
+                        f.BeginInvoke((Action)(() => act((T)f)));
+                        return;
+                    }
+            };
+            poll.Start();
         }
 
         private static IEnumerable<Form> EnumerateOpen()

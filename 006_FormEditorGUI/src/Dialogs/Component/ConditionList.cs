@@ -30,6 +30,7 @@ namespace FormEditorGUI.Dialogs.Component
         {
             SuspendLayout();
             Size = new Size(460, 150);
+            checkBoxUse.Name = "checkBoxUse";
             checkBoxUse.Text = useText;
             checkBoxUse.AutoSize = true;
             checkBoxUse.Location = new Point(0, 0);
@@ -46,6 +47,7 @@ namespace FormEditorGUI.Dialogs.Component
             comboBoxAnd.DropDownStyle = ComboBoxStyle.DropDownList;
             comboBoxAnd.Items.AddRange(new object[] { "all of these conditions are met", "any of these conditions is met" });
             comboBoxAnd.Bounds = new Rectangle(190, 0, 180, 21);
+            listBoxConditions.Name = "listBoxConditions";
             listBoxConditions.Bounds = new Rectangle(16, 27, 354, 99);
             listBoxConditions.IntegralHeight = false;
             listBoxConditions.HorizontalScrollbar = true;
@@ -54,8 +56,10 @@ namespace FormEditorGUI.Dialogs.Component
             listBoxConditions.DoubleClick += delegate { if (buttonEdit.Enabled) EditSelected(); };
             Button[] buttons = { buttonAdd, buttonEdit, buttonDelete };
             string[] texts = { "Add...", "Edit...", "Delete" };
+            string[] names = { "buttonAdd", "buttonEdit", "buttonDelete" };
             for (int i = 0; i < buttons.Length; i++)
             {
+                buttons[i].Name = names[i];
                 buttons[i].Text = texts[i];
                 buttons[i].Bounds = new Rectangle(378, 27 + i * 29, 80, 23);
                 buttons[i].Anchor = AnchorStyles.Top | AnchorStyles.Right;

@@ -1,0 +1,74 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+using FormEditorGUI.Dialogs;
+using FormObjectClass;
+using Xunit;
+
+namespace FormEditorGUI.Tests
+{
+    public class GroupDialogTests
+    {
+        /// <summary>
+        /// A group that toggles on an earlier answer gets a field condition added through the
+        /// condition dialog; both come back, the toggle one bound to its question.
+        /// </summary>
+        [Fact]
+        public void Group_KeepsToggleCondition_AddsHideCondition()
+        {
+            Ui.Run(() =>
+            {
+                Fixture fx = new Fixture();
+                ElementQuestion colour = new ElementQuestion(new StringWithFields("Colour?"));
+                colour.QuestionType = ElementQuestion.QuestionTypes.MULTIPLECHOICE;
+                colour.QuestionID = "colour";
+                colour.Answers = new[] { new StringWithFields("red"), new StringWithFields("green") };
+                ElementGroup g = new ElementGroup(new StringWithFields("Extra"));
+                fx.Fo.formObject.appendChild(colour);
+                fx.Fo.formObject.appendChild(g);
+                // As the converter reads it: operator from its XML text, question joined by ID.
+                Condition toggle = new Condition { GroupToggleOperator = new GroupToggleOperator("="), TextValue = "red", ToggleId = "colour", QuestionValue = colour };
+                toggle.setGroup(ref g);
+                toggle.addQuestionReference();
+                g.ToggleConditions.Add(toggle);
+                g.GroupDynamicShow = true;
+
+                DialogGroup dialog = new DialogGroup(false, false, fx.Fo.FieldSets);
+                Dictionary<string, ElementQuestion> questions = new Dictionary<string, ElementQuestion>();
+                fx.Fo.formObject.RetrieveSelectNamedQuestions(ref questions, g);
+                dialog.loadQuestionReferences(ref questions);
+                dialog.loadElementGroup(g);
+                List<string> messages = new List<string>();
+                DialogResult result = Ui.OkThrough(dialog, () => dialog.ShowDialog(), () =>
+                {
+                    Control show = Ui.Get<Control>(dialog, "showCondition1");
+                    Ui.Get<CheckBox>(show, "checkBoxUse").Checked = true;
+                    Ui.WhenOpen<DialogHideCondition>(h =>
+                    {
+                        Ui.Get<ComboBox>(h, "ComboBoxFieldOperand1").SelectedItem = fx.City;
+                        Ui.Get<TextBox>(h, "textBoxTextValue").Text = "Berlin";
+                        Ui.Get<Button>(h, "buttonOk").PerformClick();
+                    });
+                    Ui.Get<Button>(show, "buttonAdd").PerformClick();
+                }, messages);
+                Assert.Equal(DialogResult.OK, result);
+                Assert.Empty(messages);
+                dialog.getResults(g);
+
+                Assert.Equal("Extra", g.GroupTitle.ToString());
+                Assert.True(g.GroupShowConditional);
+                Condition hide = Assert.Single(g.ShowConditions);
+                Assert.Same(fx.City, hide.Operand1);
+                Assert.Equal("text", hide.ConditionType);
+                Assert.Equal(GroupToggleOperatorTypes.EQUAL, hide.GroupToggleOperator.OpType);
+                Assert.Equal("Berlin", hide.TextValue);
+
+                Assert.True(g.GroupDynamicShow);
+                Condition kept = Assert.Single(g.ToggleConditions);
+                Assert.Same(colour, kept.QuestionValue);
+                Assert.Equal("colour", kept.ToggleId);
+                Assert.Equal("is", kept.GroupToggleOperator.HumanReadableRepresentation);
+                Assert.Equal(new ElementBase[] { g }, colour.ReferencedByArray);
+            });
+        }
+    }
+}
