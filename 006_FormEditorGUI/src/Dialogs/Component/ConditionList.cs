@@ -46,7 +46,7 @@ namespace FormEditorGUI.Dialogs.Component
             labelIf.Location = new Point(102, 4);
             comboBoxAnd.DropDownStyle = ComboBoxStyle.DropDownList;
             comboBoxAnd.Items.AddRange(new object[] { "all of these conditions are met", "any of these conditions is met" });
-            comboBoxAnd.Bounds = new Rectangle(190, 0, 180, 21);
+            comboBoxAnd.Bounds = new Rectangle(190, 0, 260, 21);
             listBoxConditions.Name = "listBoxConditions";
             listBoxConditions.Bounds = new Rectangle(16, 27, 354, 99);
             listBoxConditions.IntegralHeight = false;
