@@ -49,6 +49,9 @@ namespace ExtRichTextBox
         public RichEditOle(RichTextBox richTextBox)
         {
             owner = richTextBox;
+            // Mono's RichTextBox is no RichEdit control: it has no OLE interface to ask for.
+            if (Type.GetType("Mono.Runtime") != null)
+                return;
             try
             {
                 IntPtr p = IntPtr.Zero;
@@ -155,7 +158,8 @@ namespace ExtRichTextBox
 
             REOBJECT reo = new REOBJECT();
             reo.cp = REO_CP_SELECTION;
-            ((IPersist)Marshal.GetObjectForIUnknown(oleObject)).GetClassID(out reo.clsid);
+            try { ((IPersist)Marshal.GetObjectForIUnknown(oleObject)).GetClassID(out reo.clsid); }
+            catch (InvalidCastException) { reo.clsid = Guid.Empty; }
             reo.poleobj = oleObject;
             reo.pstg = storage;
             reo.polesite = site;

@@ -12,6 +12,7 @@ namespace FormEditorGUI
     {
         private TreeView treeViewFields = new TreeView();
         private Button buttonOK = new Button();
+        private Field chosen;
 
         public InsertFieldDialog()
         {
@@ -22,11 +23,17 @@ namespace FormEditorGUI
             MaximizeBox = MinimizeBox = ShowInTaskbar = false;
             StartPosition = FormStartPosition.Manual;
             ClientSize = new Size(260, 300);
+            treeViewFields.Name = "treeViewFields";
             treeViewFields.Bounds = new Rectangle(6, 6, 248, 254);
             treeViewFields.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             treeViewFields.HideSelection = false;
-            treeViewFields.AfterSelect += delegate { buttonOK.Enabled = GetResult() != null; };
+            treeViewFields.AfterSelect += delegate
+            {
+                chosen = treeViewFields.SelectedNode == null ? null : treeViewFields.SelectedNode.Tag as Field;
+                buttonOK.Enabled = chosen != null;
+            };
             treeViewFields.NodeMouseDoubleClick += delegate { if (GetResult() != null) DialogResult = DialogResult.OK; };
+            buttonOK.Name = "buttonOK";
             buttonOK.Text = "OK";
             buttonOK.DialogResult = DialogResult.OK;
             buttonOK.Enabled = false;
@@ -61,10 +68,10 @@ namespace FormEditorGUI
             return ShowDialog();
         }
 
-        /// <summary>The chosen field, or null while a field set or nothing is selected.</summary>
+        /// <summary>The chosen field, or null while a field set or nothing is selected; kept when the dialog closes.</summary>
         public Field GetResult()
         {
-            return treeViewFields.SelectedNode == null ? null : treeViewFields.SelectedNode.Tag as Field;
+            return chosen;
         }
     }
 }

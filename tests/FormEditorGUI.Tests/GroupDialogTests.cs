@@ -42,7 +42,7 @@ namespace FormEditorGUI.Tests
                 {
                     Control show = Ui.Get<Control>(dialog, "showCondition1");
                     Ui.Get<CheckBox>(show, "checkBoxUse").Checked = true;
-                    Ui.WhenOpen<DialogHideCondition>(h =>
+                    Ui.WhenOpen("DialogHideCondition", h =>
                     {
                         Ui.Get<ComboBox>(h, "ComboBoxFieldOperand1").SelectedItem = fx.City;
                         Ui.Get<TextBox>(h, "textBoxTextValue").Text = "Berlin";

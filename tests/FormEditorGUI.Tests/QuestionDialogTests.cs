@@ -219,5 +219,45 @@ namespace FormEditorGUI.Tests
                 Assert.True(r.ReadOnly);
             });
         }
+
+        /// <summary>
+        /// A new answer is typed in the answers dialog with a field picked from the field list;
+        /// it comes back after the loaded ones, field included.
+        /// </summary>
+        [Fact]
+        public void Choice_AddsAnswerWithFieldThroughAnswersDialog()
+        {
+            Ui.Run(() =>
+            {
+                ElementQuestion q = fx.Question(QT.MULTIPLECHOICE);
+                q.Answers = new[] { new StringWithFields("red"), new StringWithFields("green") };
+                ElementQuestion r = RoundTrip(new DialogQuestionTypeChoice(false, fx.Fo.formObject, false, fx.Fo), q, d =>
+                {
+                    Ui.WhenOpen("DialogQuestionTypeChoice_Answers", answers =>
+                    {
+                        Ui.WhenOpen("DialogAskText", ask =>
+                        {
+                            TextWithFieldsBox box = Ui.Get<TextWithFieldsBox>(ask, "textWithFieldsBox");
+                            box.Text = "near ";
+                            box.SelectionStart = box.TextLength;
+                            Ui.WhenOpen("InsertFieldDialog", pick =>
+                            {
+                                TreeView fields = Ui.Get<TreeView>(pick, "treeViewFields");
+                                foreach (TreeNode n in fields.Nodes[0].Nodes)
+                                    if (n.Tag == fx.City) fields.SelectedNode = n;
+                                Ui.Get<Button>(pick, "buttonOK").PerformClick();
+                            });
+                            Ui.Get<Button>(ask, "buttonInsertField").PerformClick();
+                            Ui.Get<Button>(ask, "buttonOK").PerformClick();
+                        });
+                        Ui.Get<Button>(answers, "buttonAnswersAddText").PerformClick();
+                        Ui.Get<Button>(answers, "buttonOK").PerformClick();
+                    });
+                    Ui.Get<Button>(d, "buttonModifyAvailableChoices").PerformClick();
+                });
+                Assert.Equal(new[] { "red", "green", "near [City]" }, Array.ConvertAll(r.Answers, a => a.ToString()));
+                Assert.Equal(new[] { fx.City }, r.Answers[2].Fields);
+            });
+        }
     }
 }

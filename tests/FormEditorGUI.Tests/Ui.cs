@@ -74,17 +74,17 @@ namespace FormEditorGUI.Tests
             return result;
         }
 
-        /// <summary>Runs act once on the next dialog of type T that opens (a nested modal dialog).</summary>
-        public static void WhenOpen<T>(Action<T> act) where T : Form
+        /// <summary>Runs act once on the next dialog of the named class that opens (a nested modal dialog).</summary>
+        public static void WhenOpen(string typeName, Action<Form> act)
         {
             System.Windows.Forms.Timer poll = new System.Windows.Forms.Timer { Interval = 50 };
             poll.Tick += delegate
             {
                 foreach (Form f in EnumerateOpen())
-                    if (f is T && f.Visible)
+                    if (f.GetType().Name == typeName && f.Visible)
                     {
                         poll.Stop();
-                        f.BeginInvoke((Action)(() => act((T)f)));
+                        f.BeginInvoke((Action)(() => act(f)));
                         return;
                     }
             };

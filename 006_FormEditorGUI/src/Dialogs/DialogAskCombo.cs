@@ -27,7 +27,9 @@ namespace FormEditorGUI.Dialogs
             ClientSize = new Size(360, 100);
             label.Text = text;
             label.Bounds = new Rectangle(12, 12, 336, 18);
+            comboBoxValue.Name = "comboBoxValue";
             comboBoxValue.Bounds = new Rectangle(12, 34, 336, 21);
+            buttonOK.Name = "buttonOK";
             buttonOK.Text = "OK";
             buttonOK.DialogResult = DialogResult.OK;
             buttonOK.Bounds = new Rectangle(192, 66, 75, 23);

@@ -28,10 +28,13 @@ namespace FormEditorGUI.Dialogs
             ClientSize = new Size(420, 150);
             label.Text = text;
             label.Bounds = new Rectangle(12, 12, 396, 18);
+            textWithFieldsBox.Name = "textWithFieldsBox";
             textWithFieldsBox.Bounds = new Rectangle(12, 34, 360, 70);
+            buttonInsertField.Name = "buttonInsertField";
             buttonInsertField.Text = "...";
             buttonInsertField.Bounds = new Rectangle(378, 34, 30, 23);
             buttonInsertField.Click += delegate { textWithFieldsBox.InsertFieldFromDialog(buttonInsertField); };
+            buttonOK.Name = "buttonOK";
             buttonOK.Text = "OK";
             buttonOK.DialogResult = DialogResult.OK;
             buttonOK.Bounds = new Rectangle(252, 116, 75, 23);
