@@ -204,18 +204,24 @@ namespace FormEditorGUI.Tests
         }
 
         [Fact]
-        public void AdvancedText_KeepsDefaultField_TakesReadOnly()
+        public void AdvancedText_KeepsDefaultTextBlock_TakesReadOnly()
         {
             Ui.Run(() =>
             {
+                TreeView textBlocks = new TreeView();
+                SelectionObject letters = new SelectionObject(SelectionObject.SelectionTypes.FolderTBTextOnly, "1", "Letters", "");
+                SelectionObject greeting = new SelectionObject(SelectionObject.SelectionTypes.RichText, "17", "Greeting", "Letters");
+                TreeNode folder = new TreeNode("Letters") { Tag = letters };
+                folder.Nodes.Add(new TreeNode("Greeting") { Tag = greeting });
+                textBlocks.Nodes.Add(folder);
                 ElementQuestion q = fx.Question(QT.TextBlock);
-                q.DefaultAnswerType = DA.Field;
-                q.DefaultAnswerField = fx.Age;
-                ElementQuestion r = RoundTrip(new DialogQuestionTypeAdvancedText(false, fx.Fo.formObject, false, fx.Fo, new TreeView().Nodes, "", "en"), q,
+                q.DefaultAnswerType = DA.TB;
+                q.SelObj = greeting;
+                ElementQuestion r = RoundTrip(new DialogQuestionTypeAdvancedText(false, fx.Fo.formObject, false, fx.Fo, textBlocks.Nodes, "", "en"), q,
                     d => Ui.Get<FormEditorGUI.Dialogs.Component.ReadOnly_Required>(d, "readOnly_Required1").ReadOnly_Checked = true);
                 AssertKept(r, QT.TextBlock);
-                Assert.Equal(DA.Field, r.DefaultAnswerType);
-                Assert.Same(fx.Age, r.DefaultAnswerField);
+                Assert.Equal(DA.TB, r.DefaultAnswerType);
+                Assert.Same(greeting, r.SelObj);
                 Assert.True(r.ReadOnly);
             });
         }
