@@ -70,5 +70,41 @@ namespace FormEditorGUI.Tests
                 Assert.Equal(new ElementBase[] { g }, colour.ReferencedByArray);
             });
         }
+
+        /// <summary>An "is one of" answer condition takes its values from the question's answers.</summary>
+        [Fact]
+        public void ToggleCondition_IsOneOf_TakesAnswersFromList()
+        {
+            Ui.Run(() =>
+            {
+                ElementQuestion colour = new ElementQuestion(new StringWithFields("Colour?"));
+                colour.QuestionType = ElementQuestion.QuestionTypes.MULTIPLECHOICE;
+                colour.QuestionID = "colour";
+                colour.Answers = new[] { new StringWithFields("red"), new StringWithFields("green") };
+                Dictionary<string, ElementQuestion> questions = new Dictionary<string, ElementQuestion> { { "colour", colour } };
+                DialogToggleCondition dialog = new DialogToggleCondition();
+                dialog.InitializeQuestions(ref questions);
+                List<string> messages = new List<string>();
+                DialogResult result = Ui.OkThrough(dialog, () => dialog.ShowDialog(), () =>
+                {
+                    Ui.Get<ComboBox>(dialog, "comboBoxQuestion1").SelectedItem = colour;
+                    ComboBox op = Ui.Get<ComboBox>(dialog, "comboBoxOperator");
+                    op.SelectedIndex = 2;
+                    Ui.WhenOpen("DialogAskCombo", ask =>
+                    {
+                        Ui.Get<ComboBox>(ask, "comboBoxValue").SelectedItem = "green";
+                        Ui.Get<Button>(ask, "buttonOK").PerformClick();
+                    });
+                    Ui.Get<Button>(dialog, "buttonAddAnswer").PerformClick();
+                }, messages);
+                Assert.Equal(DialogResult.OK, result);
+                Assert.Empty(messages);
+                Condition cond = new Condition();
+                dialog.getResults(cond);
+                Assert.Same(colour, cond.QuestionValue);
+                Assert.Equal(GroupToggleOperatorTypes.IN, cond.GroupToggleOperator.OpType);
+                Assert.Equal(new[] { "green" }, System.Array.ConvertAll(cond.ListValue, v => v.ToString()));
+            });
+        }
     }
 }
