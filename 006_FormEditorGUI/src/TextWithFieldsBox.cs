@@ -88,6 +88,7 @@ namespace FormEditorGUI
                         this.dwUserToField.Add(i, fld);
                         i++;
                     }
+                SetupContextMenu(fieldSets);
             }
         }
 
@@ -573,7 +574,7 @@ namespace FormEditorGUI
                     // The indices follow SetupContextMenu: 0 Undo, 2 Cut, 3 Copy, 4 Paste, 5
                     // Delete, 7 Select All. Indices 1, 6 and 8 are separators.
                     ContextMenu.MenuItems[0].Enabled = CanUndo;
-                    bool canPaste = Clipboard.ContainsData(myClipBoardDataFormat)
+                    bool canPaste = Clipboard.ContainsData("StringWithFields")
                         || Clipboard.ContainsData(DataFormats.Text);
                     ContextMenu.MenuItems[4].Enabled = canPaste;
                     bool haveSelection = SelectionLength != 0;
