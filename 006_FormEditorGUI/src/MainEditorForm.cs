@@ -208,20 +208,20 @@ namespace FormEditorGUI
         private void fillAddItems(ToolStripItemCollection items)
         {
             object[][] entries = {
-                new object[] { "&Text question", ElementQuestion.QuestionTypes.TextQuestion, Resources.QuestionNormal },
-                new object[] { "&Number question", ElementQuestion.QuestionTypes.NumberQuestion, Resources.QuestionNumber },
-                new object[] { "&Date question", ElementQuestion.QuestionTypes.DateQuestion, Resources.QuestionDate },
-                new object[] { "T&ime question", ElementQuestion.QuestionTypes.TimeQuestion, Resources.question_time },
-                new object[] { "&Yes/no question", ElementQuestion.QuestionTypes.CheckboxQuestion, Resources.QuestionBoolean },
-                new object[] { "&Choice question", ElementQuestion.QuestionTypes.ChoiceQuestion, Resources.QuestionChoice },
-                new object[] { "&View question", ElementQuestion.QuestionTypes.TextBlockQuestion, Resources.QuestionTextblock },
-                new object[] { "&Advanced text question", ElementQuestion.QuestionTypes.AdvancedTextQuestion, Resources.QuestionAdvancedText },
+                new object[] { "&Text question", ElementQuestion.QuestionTypes.RmOpen, Resources.QuestionNormal },
+                new object[] { "&Number question", ElementQuestion.QuestionTypes.Number, Resources.QuestionNumber },
+                new object[] { "&Date question", ElementQuestion.QuestionTypes.Date, Resources.QuestionDate },
+                new object[] { "T&ime question", ElementQuestion.QuestionTypes.Time, Resources.question_time },
+                new object[] { "&Yes/no question", ElementQuestion.QuestionTypes.YesNoQuestion, Resources.QuestionBoolean },
+                new object[] { "&Choice question", ElementQuestion.QuestionTypes.MULTIPLECHOICE, Resources.QuestionChoice },
+                new object[] { "&View question", ElementQuestion.QuestionTypes.View, Resources.QuestionTextblock },
+                new object[] { "&Advanced text question", ElementQuestion.QuestionTypes.TextBlock, Resources.QuestionAdvancedText },
                 new object[] { "&Group", typeof(ElementGroup), Resources.Group },
                 new object[] { "Te&xt", typeof(ElementText), Resources.Text } };
             foreach (object[] entry in entries)
             {
-                if (amSmart && (ElementQuestion.QuestionTypes.TextBlockQuestion.Equals(entry[1])
-                    || ElementQuestion.QuestionTypes.AdvancedTextQuestion.Equals(entry[1])))
+                if (amSmart && (ElementQuestion.QuestionTypes.View.Equals(entry[1])
+                    || ElementQuestion.QuestionTypes.TextBlock.Equals(entry[1])))
                     continue;
                 ToolStripMenuItem item = new ToolStripMenuItem((string)entry[0], (Image)entry[2], addItem_Click);
                 item.Tag = entry[1];
@@ -536,31 +536,31 @@ namespace FormEditorGUI
             ElementForm form = myFormObject.formObject;
             switch (type)
             {
-                case ElementQuestion.QuestionTypes.NumberQuestion:
+                case ElementQuestion.QuestionTypes.Number:
                     DialogQuestionTypeNumber number = new DialogQuestionTypeNumber(amReadOnly, form, amSmart, myFormObject);
                     number.ShowHelpEvent += showHelp;
                     return number;
-                case ElementQuestion.QuestionTypes.DateQuestion:
+                case ElementQuestion.QuestionTypes.Date:
                     DialogQuestionTypeDate date = new DialogQuestionTypeDate(amReadOnly, form, amSmart, myFormObject);
                     date.ShowHelpEvent += showHelp;
                     return date;
-                case ElementQuestion.QuestionTypes.TimeQuestion:
+                case ElementQuestion.QuestionTypes.Time:
                     DialogQuestionTypeTime time = new DialogQuestionTypeTime(amReadOnly, form, amSmart, myFormObject);
                     time.ShowHelpEvent += showHelp;
                     return time;
-                case ElementQuestion.QuestionTypes.CheckboxQuestion:
+                case ElementQuestion.QuestionTypes.YesNoQuestion:
                     DialogQuestionTypeBoolean boolean = new DialogQuestionTypeBoolean(amReadOnly, form, amSmart, myFormObject);
                     boolean.ShowHelpEvent += showHelp;
                     return boolean;
-                case ElementQuestion.QuestionTypes.ChoiceQuestion:
+                case ElementQuestion.QuestionTypes.MULTIPLECHOICE:
                     DialogQuestionTypeChoice choice = new DialogQuestionTypeChoice(amReadOnly, form, amSmart, myFormObject);
                     choice.ShowHelpEvent += showHelp;
                     return choice;
-                case ElementQuestion.QuestionTypes.TextBlockQuestion:
+                case ElementQuestion.QuestionTypes.View:
                     DialogQuestionTypeTextblock view = new DialogQuestionTypeTextblock(amReadOnly, form);
                     view.ShowHelpEvent += showHelp;
                     return view;
-                case ElementQuestion.QuestionTypes.AdvancedTextQuestion:
+                case ElementQuestion.QuestionTypes.TextBlock:
                     // The host's text-block list may have changed since the window opened.
                     if (GetTextblockCollectionEvent != null)
                     {
