@@ -47,7 +47,6 @@ namespace MainEditorFormTesting
             birth = question("Birth date", "birth", ElementQuestion.QuestionTypes.Date, partner);
             thanks = new ElementText(new StringWithFields("Thank you."));
             form.appendChild(thanks);
-            form.AssignParent(null);
         }
 
         public void Dispose()
@@ -287,7 +286,6 @@ namespace MainEditorFormTesting
         {
             ElementQuestion reference = question("Conditions", "cond", ElementQuestion.QuestionTypes.TextBlock, form);
             reference.SelObj = new SelectionObject(SelectionObject.SelectionTypes.FolderTBObjectNormal, "77", "Terms", "Legal");
-            form.AssignParent(null);
             open();
             window.Dirty = true;
             byte[] savedXml = null;
