@@ -230,6 +230,34 @@ namespace MainEditorFormTesting
         }
 
         [Fact]
+        public void Paste_gives_new_ids_and_joins_toggle_conditions_to_the_forms_questions()
+        {
+            Condition toggle = new Condition();
+            toggle.QuestionValue = married;
+            toggle.ToggleId = "married";
+            toggle.GroupToggleOperator = new GroupToggleOperator(GroupToggleOperatorTypes.EQUAL, "");
+            toggle.ListValue = new[] { new StringWithFields(EditorConstants.TRUE) };
+            ElementGroup group = partner;
+            toggle.setGroup(ref group);
+            toggle.addQuestionReference();
+            partner.ToggleConditions.Add(toggle);
+            partner.GroupDynamicShow = true;
+            open();
+            select(partner);
+            window.DoCopy();
+            select(thanks);
+            window.DoPaste();
+
+            ElementGroup copy = (ElementGroup)form.Children[4];
+            Assert.NotSame(partner, copy);
+            Assert.NotEqual("birth", copy.Children[0].ID);
+            Assert.Same(married, copy.ToggleConditions.Single().QuestionValue);
+            Assert.Contains(copy, married.ReferencedByArray);
+            Assert.Same(copy, Tree.SelectedNode.Tag);
+            Assert.Empty(dialogsSeen);
+        }
+
+        [Fact]
         public void Moves_keep_tree_and_form_in_step()
         {
             open();
