@@ -31,7 +31,7 @@ namespace FormEditorControl
         static public bool ExtractAll(string targetdir, byte[] stream)
         {
             try {
-                Ionic.Zip.ZipFile zip = Ionic.Zip.ZipFile.Read(stream);
+                Ionic.Zip.ZipFile zip = Ionic.Zip.ZipFile.Read(new MemoryStream(stream));
                 if (zip != null)
                 {
                     if (!EntriesStayInside(targetdir, zip))

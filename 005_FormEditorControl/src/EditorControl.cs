@@ -363,7 +363,7 @@ namespace FormEditorControl
                         DotNetZip.ExtractAll(htmlDir, xmlBuf);
                         // The archive must contain preview.html at its root, or htmlFile is
                         // cleared to signal no preview.
-                        htmlFile = htmlDir + "\\preview.html";
+                        htmlFile = Path.Combine(htmlDir, "preview.html");
                         if (!File.Exists(htmlFile))
                             htmlFile = "";
                     }
@@ -389,7 +389,8 @@ namespace FormEditorControl
 
         public void setNotDirty()
         {
-            myFormEditor.Dirty = false;
+            if (myFormEditor != null)
+                myFormEditor.Dirty = false;
         }
 
         #endregion
