@@ -13,6 +13,7 @@ using System.Web.Script.Serialization;
 using System.Windows.Forms;
 using FormEditor;
 using FormEditorControl;
+using View = FormEditor.View;
 
 namespace FormEditorHost
 {
