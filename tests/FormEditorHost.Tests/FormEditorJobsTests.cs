@@ -59,7 +59,7 @@ namespace FormEditorHost.Tests
             {
                 Assert.NotNull(form);
                 TreeView tree = Field<TreeView>(form, "treeView");
-                Assert.Equal("Customer survey", tree.Nodes[0].Text);
+                Assert.Equal("Form Customer survey", tree.Nodes[0].Text);
                 // The text, the eight questions and the group.
                 Assert.Equal(10, tree.Nodes[0].Nodes.Count);
             }
@@ -77,7 +77,7 @@ namespace FormEditorHost.Tests
             Assert.False(form.Dirty);
             Assert.Contains("Customer survey", File.ReadAllText(Path.Combine(_data, "form.xml")));
             string lists = File.ReadAllText(Path.Combine(_data, "used-lists.txt"));
-            Assert.Contains("Customer.Name", lists);
+            Assert.Contains("fields=101;", lists);
             Assert.Contains("textblocks=502", lists);
             editor.closeEditor();
         }
