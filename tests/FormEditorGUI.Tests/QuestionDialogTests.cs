@@ -204,19 +204,65 @@ namespace FormEditorGUI.Tests
         }
 
         [Fact]
-        public void AdvancedText_KeepsDefaultField_TakesReadOnly()
+        public void AdvancedText_KeepsDefaultTextBlock_TakesReadOnly()
         {
             Ui.Run(() =>
             {
+                TreeView textBlocks = new TreeView();
+                SelectionObject letters = new SelectionObject(SelectionObject.SelectionTypes.FolderTBTextOnly, "1", "Letters", "");
+                SelectionObject greeting = new SelectionObject(SelectionObject.SelectionTypes.RichText, "17", "Greeting", "Letters");
+                TreeNode folder = new TreeNode("Letters") { Tag = letters };
+                folder.Nodes.Add(new TreeNode("Greeting") { Tag = greeting });
+                textBlocks.Nodes.Add(folder);
                 ElementQuestion q = fx.Question(QT.TextBlock);
-                q.DefaultAnswerType = DA.Field;
-                q.DefaultAnswerField = fx.Age;
-                ElementQuestion r = RoundTrip(new DialogQuestionTypeAdvancedText(false, fx.Fo.formObject, false, fx.Fo, new TreeView().Nodes, "", "en"), q,
+                q.DefaultAnswerType = DA.TB;
+                q.SelObj = greeting;
+                ElementQuestion r = RoundTrip(new DialogQuestionTypeAdvancedText(false, fx.Fo.formObject, false, fx.Fo, textBlocks.Nodes, "", "en"), q,
                     d => Ui.Get<FormEditorGUI.Dialogs.Component.ReadOnly_Required>(d, "readOnly_Required1").ReadOnly_Checked = true);
                 AssertKept(r, QT.TextBlock);
-                Assert.Equal(DA.Field, r.DefaultAnswerType);
-                Assert.Same(fx.Age, r.DefaultAnswerField);
+                Assert.Equal(DA.TB, r.DefaultAnswerType);
+                Assert.Same(greeting, r.SelObj);
                 Assert.True(r.ReadOnly);
+            });
+        }
+
+        /// <summary>
+        /// A new answer is typed in the answers dialog with a field picked from the field list;
+        /// it comes back after the loaded ones, field included.
+        /// </summary>
+        [Fact]
+        public void Choice_AddsAnswerWithFieldThroughAnswersDialog()
+        {
+            Ui.Run(() =>
+            {
+                ElementQuestion q = fx.Question(QT.MULTIPLECHOICE);
+                q.Answers = new[] { new StringWithFields("red"), new StringWithFields("green") };
+                ElementQuestion r = RoundTrip(new DialogQuestionTypeChoice(false, fx.Fo.formObject, false, fx.Fo), q, d =>
+                {
+                    Ui.WhenOpen("DialogQuestionTypeChoice_Answers", answers =>
+                    {
+                        Ui.WhenOpen("DialogAskText", ask =>
+                        {
+                            TextWithFieldsBox box = Ui.Get<TextWithFieldsBox>(ask, "textWithFieldsBox");
+                            box.Text = "near ";
+                            box.SelectionStart = box.TextLength;
+                            Ui.WhenOpen("InsertFieldDialog", pick =>
+                            {
+                                TreeView fields = Ui.Get<TreeView>(pick, "treeViewFields");
+                                foreach (TreeNode n in fields.Nodes[0].Nodes)
+                                    if (n.Tag == fx.City) fields.SelectedNode = n;
+                                Ui.Get<Button>(pick, "buttonOK").PerformClick();
+                            });
+                            Ui.Get<Button>(ask, "buttonInsertField").PerformClick();
+                            Ui.Get<Button>(ask, "buttonOK").PerformClick();
+                        });
+                        Ui.Get<Button>(answers, "buttonAnswersAddText").PerformClick();
+                        Ui.Get<Button>(answers, "buttonOK").PerformClick();
+                    });
+                    Ui.Get<Button>(d, "buttonModifyAvailableChoices").PerformClick();
+                });
+                Assert.Equal(new[] { "red", "green", "near [City]" }, Array.ConvertAll(r.Answers, a => a.ToString()));
+                Assert.Equal(new[] { fx.City }, r.Answers[2].Fields);
             });
         }
     }
