@@ -1,0 +1,22 @@
+using System;
+using FormEditor;
+using Xunit;
+
+namespace FormEditorHost.Tests
+{
+    /// <summary>
+    /// 004's wait for the host page's answer, the one host-page class that runs without WPF.
+    /// </summary>
+    public class HostPageCallHelperTests
+    {
+        [Fact]
+        public void ExecuteReturnsThePagesAnswerOrFailsOnItsError()
+        {
+            var helper = new HostPageCallHelper<byte[]>();
+            Assert.Equal(new byte[] { 7 }, helper.Execute(() => helper.Invoke(false, () => new byte[] { 7 })));
+
+            var error = Assert.Throws<AggregateException>(() => helper.Execute(() => helper.Invoke(true, () => null)));
+            Assert.IsType<InvalidOperationException>(error.InnerException);
+        }
+    }
+}
