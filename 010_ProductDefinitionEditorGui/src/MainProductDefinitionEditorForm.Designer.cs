@@ -108,15 +108,16 @@ namespace ProductDefinitionEditorGui
         private System.Windows.Forms.ToolStripMenuItem mainMenuItemViewHelp;
 
         /// <summary>
-        /// Releases the designer components (the preview files go when the window closes).
+        /// Releases the designer components (the preview files go when the window closes). The
+        /// window goes first: its tree still reads the image lists while its handle is destroyed.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            base.Dispose(disposing);
             if (disposing && (components != null))
             {
                 components.Dispose();
             }
-            base.Dispose(disposing);
         }
     }
 }
