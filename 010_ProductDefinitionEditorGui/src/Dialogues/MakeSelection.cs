@@ -171,39 +171,44 @@ namespace ProductDefinitionEditorGui.Dialogues
             if (!Modal) Close();
         }
 
+        // The node last selected, which the getters read: once the closed dialogue has lost its
+        // handle, Mono's SelectedNode answers the node selected before the handle was made.
+        private TreeNode myChosenNode;
+        private TreeNode chosenNode { get { return myChosenNode ?? treeViewSelect.SelectedNode; } }
+
         /// <summary>
         /// Falls back to the node text for untagged nodes. The other getters need a tagged node.
         /// </summary>
         public string getSelection()
         {
-            if (treeViewSelect.SelectedNode.Tag != null)
+            if (chosenNode.Tag != null)
             {
-                return (treeViewSelect.SelectedNode.Tag as SelectionObject).Name;
+                return (chosenNode.Tag as SelectionObject).Name;
             }
-            return treeViewSelect.SelectedNode.Text;
+            return chosenNode.Text;
         }
 
         public string getSelectionGid()
         {
-            SelectionObject so = (treeViewSelect.SelectedNode.Tag as SelectionObject);
+            SelectionObject so = (chosenNode.Tag as SelectionObject);
             return so.Gid;
         }
 
         public string getSelectionId()
         {
-            SelectionObject so = (treeViewSelect.SelectedNode.Tag as SelectionObject);
+            SelectionObject so = (chosenNode.Tag as SelectionObject);
             return so.Id;
         }
 
         public string getSelectionPath()
         {
-            SelectionObject so = (treeViewSelect.SelectedNode.Tag as SelectionObject);
+            SelectionObject so = (chosenNode.Tag as SelectionObject);
             return so.Path;
         }
 
         public bool getRich()
         {
-            return ((treeViewSelect.SelectedNode.Tag as SelectionObject).SelectionType == SelectionObject.SelectionTypes.TEXTBLOCK_RICH);
+            return ((chosenNode.Tag as SelectionObject).SelectionType == SelectionObject.SelectionTypes.TEXTBLOCK_RICH);
         }
 
         /// <summary>
@@ -212,6 +217,7 @@ namespace ProductDefinitionEditorGui.Dialogues
         /// </summary>
         private void treeViewSelect_AfterSelect(object sender, TreeViewEventArgs e)
         {
+            myChosenNode = e.Node;
             if (e.Node != null)
             {
                 SelectionObject so = (e.Node.Tag as SelectionObject);
