@@ -251,6 +251,25 @@ namespace ProductDefinitionEditorGui.Tests
         }
 
         [Fact]
+        public void MakeSelection_AnswersTheNodeChosenBeforeItClosed()
+        {
+            Open(Root());
+            var forms = new TreeNode().Nodes;
+            forms.Add(new TreeNode("A") { Tag = new SelectionObject(SelectionObject.SelectionTypes.QFORM, "", "1", "A", "") });
+            forms.Add(new TreeNode("B") { Tag = new SelectionObject(SelectionObject.SelectionTypes.QFORM, "", "2", "B", "") });
+            form.GetQFormCollectionEvent += language => forms;
+            using (var dialog = new Dialogues.MakeSelection(SelectionObject.SelectionTypes.QFORM, null, form))
+            using (var timer = new Timer { Interval = 50 })
+            {
+                var tree = (TreeView)dialog.Controls.Find("treeViewSelect", true)[0];
+                timer.Tick += (s, e) => { timer.Stop(); tree.SelectedNode = tree.Nodes[1]; ((Button)dialog.Controls.Find("ButtonSelect", true)[0]).PerformClick(); };
+                timer.Start();
+                Assert.Equal(DialogResult.OK, dialog.ShowDialog(form));
+                Assert.Equal("2", dialog.getSelectionId());
+            }
+        }
+
+        [Fact]
         public void Save_RaisesFormSaveEventWithTheDefinitionAndTheUsedLists()
         {
             var section = new ElementSection("Intro") { QForm = "F1", QFormId = "q1" };
