@@ -551,6 +551,9 @@ namespace ProductDefinitionEditorGui
                 mySelectedTreeNode.BackColor = treeView1.BackColor;
                 mySelectedTreeNode.ForeColor = treeView1.ForeColor;
             }
+            // Mono selects nothing, and raises no AfterSelect, when the removed node was the last.
+            if (treeView1.SelectedNode == null && treeView1.Nodes.Count > 0)
+                treeView1.SelectedNode = treeView1.Nodes[0];
 		}
 
 		private void toolStripMenuItemDeleteItem_Click(object sender, EventArgs e)

@@ -248,6 +248,9 @@ namespace ProductDefinitionEditorGui.Tests
             Assert.Equal("A", Names(root));
             Assert.Equal("A", Texts(Tree.Nodes[0]));
             Assert.True(form.AmDirty);
+            // The selection moves on, so the next command does not act on the removed element.
+            Assert.Same(form.mySelectedTreeNode.Tag, form.mySelectedElement);
+            Assert.NotNull(form.mySelectedTreeNode.TreeView);
         }
 
         [Fact]
