@@ -185,9 +185,6 @@ namespace ProductDefinitionEditorGui
         {
             Enabled = true;
             Activate();
-            // Re-enabled, Mono still counts the tree as focused but sends it no keys until it is
-            // focused again.
-            treeView1.Focus();
         }
 
         public void disable()
