@@ -237,6 +237,21 @@ namespace ProductDefinitionEditorGui.Tests
         }
 
         [Fact]
+        public void Close_WithAnErrorNodeSelectedInTheFocusedTree_RaisesNoError()
+        {
+            Open(Root(new ElementTBReference("Old") { ErrorState = 4 }));
+            Select("Old");
+            Tree.Focus();
+            Exception thrown = null;
+            System.Threading.ThreadExceptionEventHandler handler = (s, e) => thrown = e.Exception;
+            Application.ThreadException += handler;
+            try { form.ForceClose(); }
+            finally { Application.ThreadException -= handler; }
+            form = null;
+            Assert.Null(thrown);
+        }
+
+        [Fact]
         public void Delete_AsksFirst_ThenRemovesNodeAndElement()
         {
             ElementProductDefinition root = Root(new ElementSection("A"), new ElementSection("B"));
