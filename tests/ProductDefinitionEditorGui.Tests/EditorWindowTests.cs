@@ -237,6 +237,21 @@ namespace ProductDefinitionEditorGui.Tests
         }
 
         [Fact]
+        public void Close_WithAnErrorNodeSelectedInTheFocusedTree_RaisesNoError()
+        {
+            Open(Root(new ElementTBReference("Old") { ErrorState = 4 }));
+            Select("Old");
+            Tree.Focus();
+            Exception thrown = null;
+            System.Threading.ThreadExceptionEventHandler handler = (s, e) => thrown = e.Exception;
+            Application.ThreadException += handler;
+            try { form.ForceClose(); }
+            finally { Application.ThreadException -= handler; }
+            form = null;
+            Assert.Null(thrown);
+        }
+
+        [Fact]
         public void Delete_AsksFirst_ThenRemovesNodeAndElement()
         {
             ElementProductDefinition root = Root(new ElementSection("A"), new ElementSection("B"));
@@ -248,6 +263,28 @@ namespace ProductDefinitionEditorGui.Tests
             Assert.Equal("A", Names(root));
             Assert.Equal("A", Texts(Tree.Nodes[0]));
             Assert.True(form.AmDirty);
+            // The selection moves on, so the next command does not act on the removed element.
+            Assert.Same(form.mySelectedTreeNode.Tag, form.mySelectedElement);
+            Assert.NotNull(form.mySelectedTreeNode.TreeView);
+        }
+
+        [Fact]
+        public void MakeSelection_AnswersTheNodeChosenBeforeItClosed()
+        {
+            Open(Root());
+            var forms = new TreeNode().Nodes;
+            forms.Add(new TreeNode("A") { Tag = new SelectionObject(SelectionObject.SelectionTypes.QFORM, "", "1", "A", "") });
+            forms.Add(new TreeNode("B") { Tag = new SelectionObject(SelectionObject.SelectionTypes.QFORM, "", "2", "B", "") });
+            form.GetQFormCollectionEvent += language => forms;
+            using (var dialog = new Dialogues.MakeSelection(SelectionObject.SelectionTypes.QFORM, null, form))
+            using (var timer = new Timer { Interval = 50 })
+            {
+                var tree = (TreeView)dialog.Controls.Find("treeViewSelect", true)[0];
+                timer.Tick += (s, e) => { timer.Stop(); tree.SelectedNode = tree.Nodes[1]; ((Button)dialog.Controls.Find("ButtonSelect", true)[0]).PerformClick(); };
+                timer.Start();
+                Assert.Equal(DialogResult.OK, dialog.ShowDialog(form));
+                Assert.Equal("2", dialog.getSelectionId());
+            }
         }
 
         [Fact]
