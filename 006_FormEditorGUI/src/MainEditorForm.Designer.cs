@@ -185,7 +185,7 @@ namespace FormEditorGUI
             // 
             this.moveUpMenuItem.Image = global::FormEditorGUI.Properties.Resources.MoveUp;
             this.moveUpMenuItem.Name = "moveUpMenuItem";
-            this.moveUpMenuItem.ShortcutKeyDisplayString = "Alt+Up";
+            this.moveUpMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys.Alt | System.Windows.Forms.Keys.Up));
             this.moveUpMenuItem.Text = "Move &up";
             this.moveUpMenuItem.Click += new System.EventHandler(this.moveUp_Click);
             // 
@@ -193,7 +193,7 @@ namespace FormEditorGUI
             // 
             this.moveDownMenuItem.Image = global::FormEditorGUI.Properties.Resources.MoveDown;
             this.moveDownMenuItem.Name = "moveDownMenuItem";
-            this.moveDownMenuItem.ShortcutKeyDisplayString = "Alt+Down";
+            this.moveDownMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys.Alt | System.Windows.Forms.Keys.Down));
             this.moveDownMenuItem.Text = "Move d&own";
             this.moveDownMenuItem.Click += new System.EventHandler(this.moveDown_Click);
             // 
@@ -201,7 +201,7 @@ namespace FormEditorGUI
             // 
             this.moveLeftMenuItem.Image = global::FormEditorGUI.Properties.Resources.MoveLeft;
             this.moveLeftMenuItem.Name = "moveLeftMenuItem";
-            this.moveLeftMenuItem.ShortcutKeyDisplayString = "Alt+Left";
+            this.moveLeftMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys.Alt | System.Windows.Forms.Keys.Left));
             this.moveLeftMenuItem.Text = "Move &left";
             this.moveLeftMenuItem.Click += new System.EventHandler(this.moveLeft_Click);
             // 
@@ -209,7 +209,7 @@ namespace FormEditorGUI
             // 
             this.moveRightMenuItem.Image = global::FormEditorGUI.Properties.Resources.MoveRight;
             this.moveRightMenuItem.Name = "moveRightMenuItem";
-            this.moveRightMenuItem.ShortcutKeyDisplayString = "Alt+Right";
+            this.moveRightMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys.Alt | System.Windows.Forms.Keys.Right));
             this.moveRightMenuItem.Text = "Move &right";
             this.moveRightMenuItem.Click += new System.EventHandler(this.moveRight_Click);
             // 

@@ -411,7 +411,7 @@ namespace FormEditorGUI
                 return;
             ElementQuestion question = new ElementQuestion(new StringWithFields());
             question.QuestionType = type;
-            if (showQuestionDialog(question, true))
+            if (showQuestionDialog(question))
                 insertElement(question, parentNode, index);
         }
 
@@ -475,7 +475,7 @@ namespace FormEditorGUI
             else if (element is ElementGroup)
                 changed = showGroupDialog(element as ElementGroup);
             else if (element is ElementQuestion)
-                changed = showQuestionDialog(element as ElementQuestion, false);
+                changed = showQuestionDialog(element as ElementQuestion);
             if (changed)
             {
                 updateNode(node);
@@ -513,17 +513,17 @@ namespace FormEditorGUI
         }
 
         /// <summary>
-        /// Initialize must come before LoadQuestion, and GetResults after the dialog has closed.
+        /// Initialize must come before LoadQuestion, and GetResults after the dialog has closed. New
+        /// questions are loaded too, so that each dialog shows its defaults.
         /// </summary>
-        private bool showQuestionDialog(ElementQuestion question, bool isNew)
+        private bool showQuestionDialog(ElementQuestion question)
         {
             Form form = createQuestionDialog(question.QuestionType);
             using (form)
             {
                 IQuestionDialog dialog = form as IQuestionDialog;
                 dialog.Initialize(myFormObject.FieldSets, myFormObject.Views);
-                if (!isNew)
-                    dialog.LoadQuestion(question);
+                dialog.LoadQuestion(question);
                 if (dialog.ShowDialog(DialogOwner) != DialogResult.OK || amReadOnly)
                     return false;
                 dialog.GetResults(question);
@@ -1083,12 +1083,7 @@ namespace FormEditorGUI
 
         private void treeView_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.Alt && (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down || e.KeyCode == Keys.Left || e.KeyCode == Keys.Right))
-            {
-                e.SuppressKeyPress = true;
-                DoMove(e.KeyCode);
-            }
-            else if (e.KeyCode == Keys.Delete)
+            if (e.KeyCode == Keys.Delete)
                 DoDelete();
             else if (e.KeyCode == Keys.Return)
                 DoEdit();
