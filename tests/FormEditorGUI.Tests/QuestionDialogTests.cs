@@ -203,25 +203,32 @@ namespace FormEditorGUI.Tests
             });
         }
 
+        /// <summary>The text block chosen in place of the loaded one is taken once the dialog has closed.</summary>
         [Fact]
-        public void AdvancedText_KeepsDefaultTextBlock_TakesReadOnly()
+        public void AdvancedText_TakesChosenTextBlock_TakesReadOnly()
         {
             Ui.Run(() =>
             {
                 TreeView textBlocks = new TreeView();
                 SelectionObject letters = new SelectionObject(SelectionObject.SelectionTypes.FolderTBTextOnly, "1", "Letters", "");
                 SelectionObject greeting = new SelectionObject(SelectionObject.SelectionTypes.RichText, "17", "Greeting", "Letters");
+                SelectionObject terms = new SelectionObject(SelectionObject.SelectionTypes.RichText, "18", "Terms", "Letters");
                 TreeNode folder = new TreeNode("Letters") { Tag = letters };
                 folder.Nodes.Add(new TreeNode("Greeting") { Tag = greeting });
+                folder.Nodes.Add(new TreeNode("Terms") { Tag = terms });
                 textBlocks.Nodes.Add(folder);
                 ElementQuestion q = fx.Question(QT.TextBlock);
                 q.DefaultAnswerType = DA.TB;
                 q.SelObj = greeting;
-                ElementQuestion r = RoundTrip(new DialogQuestionTypeAdvancedText(false, fx.Fo.formObject, false, fx.Fo, textBlocks.Nodes, "", "en"), q,
-                    d => Ui.Get<FormEditorGUI.Dialogs.Component.ReadOnly_Required>(d, "readOnly_Required1").ReadOnly_Checked = true);
+                ElementQuestion r = RoundTrip(new DialogQuestionTypeAdvancedText(false, fx.Fo.formObject, false, fx.Fo, textBlocks.Nodes, "", "en"), q, d =>
+                {
+                    Ui.Get<FormEditorGUI.Dialogs.Component.ReadOnly_Required>(d, "readOnly_Required1").ReadOnly_Checked = true;
+                    TreeView tree = Ui.Get<TreeView>(d, "treeViewDefaultTextBlockAnswer");
+                    tree.SelectedNode = tree.Nodes[0].Nodes[1];
+                });
                 AssertKept(r, QT.TextBlock);
                 Assert.Equal(DA.TB, r.DefaultAnswerType);
-                Assert.Same(greeting, r.SelObj);
+                Assert.Same(terms, r.SelObj);
                 Assert.True(r.ReadOnly);
             });
         }

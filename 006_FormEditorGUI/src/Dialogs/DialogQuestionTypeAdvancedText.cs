@@ -49,6 +49,7 @@ namespace FormEditorGUI.Dialogs
         private Dictionary<string, ElementQuestion> dict;
         private StringWithFields savedQuestionText;
         private StringWithFields savedHelpText;
+        private TreeNode savedTextblockNode;
         private int lastSelectedAnswerIndex = -1;
 
         private System.ComponentModel.IContainer components;
@@ -187,9 +188,9 @@ namespace FormEditorGUI.Dialogs
             // Any exception while copying is swallowed, so pElement may be left partly updated.
             try
             {
-                // savedQuestionText and savedHelpText are filled only in FormClosing, so
-                // GetResults must run after the dialog has closed. Called earlier, both texts
-                // would be null or stale.
+                // savedQuestionText, savedHelpText and savedTextblockNode are filled only in
+                // FormClosing, so GetResults must run after the dialog has closed. Called earlier,
+                // they would be null or stale.
                 pElement.QuestionText = savedQuestionText;
                 pElement.Text_Block = true;
                 pElement.QuestionType = ElementQuestion.QuestionTypes.TextBlock;
@@ -210,9 +211,8 @@ namespace FormEditorGUI.Dialogs
                 {
                     // Use a textblock.
                     pElement.DefaultAnswerType = ElementQuestion.DefaultAnswerTypes.TB;
-                    if (treeViewDefaultTextBlockAnswer.SelectedNode != null &&
-                      treeViewDefaultTextBlockAnswer.SelectedNode.Tag is SelectionObject)
-                        pElement.SelObj = treeViewDefaultTextBlockAnswer.SelectedNode.Tag as SelectionObject;
+                    if (savedTextblockNode != null && savedTextblockNode.Tag is SelectionObject)
+                        pElement.SelObj = savedTextblockNode.Tag as SelectionObject;
                 }
                 if (radioButtonDefaultAnswerField.Checked)
                 {
@@ -440,6 +440,8 @@ namespace FormEditorGUI.Dialogs
 
         private void DialogQuestionTypeAdvancedText_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // Mono clears the tree's selection once the dialog has closed.
+            savedTextblockNode = treeViewDefaultTextBlockAnswer.SelectedNode;
             savedQuestionText = textWithFieldsBox_QuestionText.GetContentsAsStringWithFields();
             savedHelpText = textWithFieldsBox_HelpText.GetContentsAsStringWithFields();
             // Keeps the preview choice for the next time the dialog opens.
