@@ -133,12 +133,14 @@ namespace MainEditorFormTesting
         }
 
         [Fact]
-        public void Adding_a_text_question_through_its_dialog_puts_it_after_the_selection()
+        public void Adding_a_text_question_through_its_dialog_shows_its_defaults_and_puts_it_after_the_selection()
         {
             open();
             select(married);
+            string shownLength = null;
             answer(d =>
             {
+                shownLength = find<MaskedTextBox>(d, "maskedTextBoxLength").Text;
                 find<TextWithFieldsBox>(d, "textWithFieldsBox_QuestionText").Text = "Your age";
                 find<TextBox>(d, "textBoxQuestionID").Text = "age";
                 find<ComboBox>(d, "comboBoxAnswerField").SelectedIndex = 0;
@@ -148,6 +150,7 @@ namespace MainEditorFormTesting
             ElementQuestion added = (ElementQuestion)form.Children[2];
             Assert.Equal("Your age", added.QuestionText.ToString());
             Assert.Equal("age", added.QuestionID);
+            Assert.Equal("50", shownLength);
             Assert.Same(added, Tree.SelectedNode.Tag);
             Assert.True(window.Dirty);
         }

@@ -58,6 +58,18 @@ namespace FormEditorGUI.Tests
             });
         }
 
+        /// <summary>The digit boxes take digits only, so a typed letter never reaches the counts.</summary>
+        [Fact]
+        public void Number_DigitBoxesTakeDigitsOnly()
+        {
+            Ui.Run(() =>
+            {
+                MaskedTextBox box = Ui.Get<MaskedTextBox>(new DialogQuestionTypeNumber(false, fx.Fo.formObject, false, fx.Fo), "maskedTextBoxIntegralDigits");
+                box.Text = "4x";
+                Assert.Equal("4", box.Text.Trim());
+            });
+        }
+
         /// <summary>
         /// In a smart form an answer field already used by another question is named with that
         /// question; Yes goes back to choose another field, No keeps it.
