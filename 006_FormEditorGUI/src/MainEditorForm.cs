@@ -483,6 +483,8 @@ namespace FormEditorGUI
                 if (element is ElementGroup)
                     checkGroups();
             }
+            // Under Mono the tree loses the keyboard after a dialog opened from its own events.
+            treeView.Focus();
         }
 
         private StringWithFields askText(string caption, string text, StringWithFields value)
@@ -646,6 +648,7 @@ namespace FormEditorGUI
             node.Remove();
             Dirty = true;
             updateButtons();
+            treeView.Focus(); // see DoEdit
         }
 
         /// <summary>
