@@ -483,8 +483,6 @@ namespace FormEditorGUI
                 if (element is ElementGroup)
                     checkGroups();
             }
-            // Under Mono the tree loses the keyboard after a dialog opened from its own events.
-            treeView.Focus();
         }
 
         private StringWithFields askText(string caption, string text, StringWithFields value)
@@ -648,7 +646,6 @@ namespace FormEditorGUI
             node.Remove();
             Dirty = true;
             updateButtons();
-            treeView.Focus(); // see DoEdit
         }
 
         /// <summary>
@@ -1082,6 +1079,8 @@ namespace FormEditorGUI
         {
             if (e.Node == treeView.SelectedNode)
                 DoEdit();
+            // Under Mono the tree loses the keyboard after a dialog opened from its own events.
+            treeView.Focus();
         }
 
         private void treeView_KeyDown(object sender, KeyEventArgs e)
@@ -1090,6 +1089,7 @@ namespace FormEditorGUI
                 DoDelete();
             else if (e.KeyCode == Keys.Return)
                 DoEdit();
+            treeView.Focus(); // see NodeMouseDoubleClick
         }
 
         private void save_Click(object sender, EventArgs e)
