@@ -367,8 +367,11 @@ namespace FormEditorGUI
             checkGroups(myFormObject.formObject, names);
             TreeViewHelperMethods.updateIndexes(treeView, false);
             if (names.Count > 0)
+            {
                 MessageBox.Show(DialogOwner, Resources.MSG_MAINDIALOG_invalid_group_message.Replace("$1", string.Join(", ", names.ToArray())),
                     Resources.MSG_MAINDIALOG_invalid_group_title, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                treeView.Focus(); // see treeView_NodeMouseDoubleClick
+            }
         }
 
         private static void collectQuestions(ElementBase element, List<ElementQuestion> questions)
