@@ -370,7 +370,7 @@ namespace FormEditorGUI
             {
                 MessageBox.Show(DialogOwner, Resources.MSG_MAINDIALOG_invalid_group_message.Replace("$1", string.Join(", ", names.ToArray())),
                     Resources.MSG_MAINDIALOG_invalid_group_title, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                treeView.Focus(); // see treeView_NodeMouseDoubleClick
+                treeView.Focus(); // see treeView_KeyDown
             }
         }
 
@@ -1082,8 +1082,6 @@ namespace FormEditorGUI
         {
             if (e.Node == treeView.SelectedNode)
                 DoEdit();
-            // Under Mono the tree loses the keyboard after a dialog opened from its own events.
-            treeView.Focus();
         }
 
         private void treeView_KeyDown(object sender, KeyEventArgs e)
@@ -1092,7 +1090,8 @@ namespace FormEditorGUI
                 DoDelete();
             else if (e.KeyCode == Keys.Return)
                 DoEdit();
-            treeView.Focus(); // see NodeMouseDoubleClick
+            // Under Mono the tree loses the keyboard after a message opened from its key events.
+            treeView.Focus();
         }
 
         private void save_Click(object sender, EventArgs e)
