@@ -367,8 +367,11 @@ namespace FormEditorGUI
             checkGroups(myFormObject.formObject, names);
             TreeViewHelperMethods.updateIndexes(treeView, false);
             if (names.Count > 0)
+            {
                 MessageBox.Show(DialogOwner, Resources.MSG_MAINDIALOG_invalid_group_message.Replace("$1", string.Join(", ", names.ToArray())),
                     Resources.MSG_MAINDIALOG_invalid_group_title, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                treeView.Focus(); // see treeView_KeyDown
+            }
         }
 
         private static void collectQuestions(ElementBase element, List<ElementQuestion> questions)
@@ -411,7 +414,7 @@ namespace FormEditorGUI
                 return;
             ElementQuestion question = new ElementQuestion(new StringWithFields());
             question.QuestionType = type;
-            if (showQuestionDialog(question, true))
+            if (showQuestionDialog(question))
                 insertElement(question, parentNode, index);
         }
 
@@ -475,7 +478,7 @@ namespace FormEditorGUI
             else if (element is ElementGroup)
                 changed = showGroupDialog(element as ElementGroup);
             else if (element is ElementQuestion)
-                changed = showQuestionDialog(element as ElementQuestion, false);
+                changed = showQuestionDialog(element as ElementQuestion);
             if (changed)
             {
                 updateNode(node);
@@ -513,17 +516,17 @@ namespace FormEditorGUI
         }
 
         /// <summary>
-        /// Initialize must come before LoadQuestion, and GetResults after the dialog has closed.
+        /// Initialize must come before LoadQuestion, and GetResults after the dialog has closed. New
+        /// questions are loaded too, so that each dialog shows its defaults.
         /// </summary>
-        private bool showQuestionDialog(ElementQuestion question, bool isNew)
+        private bool showQuestionDialog(ElementQuestion question)
         {
             Form form = createQuestionDialog(question.QuestionType);
             using (form)
             {
                 IQuestionDialog dialog = form as IQuestionDialog;
                 dialog.Initialize(myFormObject.FieldSets, myFormObject.Views);
-                if (!isNew)
-                    dialog.LoadQuestion(question);
+                dialog.LoadQuestion(question);
                 if (dialog.ShowDialog(DialogOwner) != DialogResult.OK || amReadOnly)
                     return false;
                 dialog.GetResults(question);
@@ -1083,15 +1086,12 @@ namespace FormEditorGUI
 
         private void treeView_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.Alt && (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down || e.KeyCode == Keys.Left || e.KeyCode == Keys.Right))
-            {
-                e.SuppressKeyPress = true;
-                DoMove(e.KeyCode);
-            }
-            else if (e.KeyCode == Keys.Delete)
+            if (e.KeyCode == Keys.Delete)
                 DoDelete();
             else if (e.KeyCode == Keys.Return)
                 DoEdit();
+            // Under Mono the tree loses the keyboard after a message opened from its key events.
+            treeView.Focus();
         }
 
         private void save_Click(object sender, EventArgs e)
