@@ -115,6 +115,21 @@ namespace MainEditorFormTesting
             timer.Start();
         }
 
+        /// <summary>
+        /// Gives the group a toggle condition on the "married" question, which then counts as referenced.
+        /// </summary>
+        private Condition toggleOnMarried()
+        {
+            Condition toggle = new Condition();
+            toggle.QuestionValue = married;
+            toggle.ToggleId = "married";
+            ElementGroup group = partner;
+            toggle.setGroup(ref group);
+            toggle.addQuestionReference();
+            partner.ToggleConditions.Add(toggle);
+            return toggle;
+        }
+
         private static T find<T>(Form dialog, string name) where T : Control
         {
             return (T)dialog.Controls.Find(name, true)[0];
@@ -203,13 +218,7 @@ namespace MainEditorFormTesting
         [Fact]
         public void Delete_refuses_a_referenced_question_and_asks_before_deleting()
         {
-            Condition toggle = new Condition();
-            toggle.QuestionValue = married;
-            toggle.ToggleId = "married";
-            ElementGroup group = partner;
-            toggle.setGroup(ref group);
-            toggle.addQuestionReference();
-            partner.ToggleConditions.Add(toggle);
+            toggleOnMarried();
             open();
 
             select(married);
@@ -235,15 +244,9 @@ namespace MainEditorFormTesting
         [Fact]
         public void Paste_gives_new_ids_and_joins_toggle_conditions_to_the_forms_questions()
         {
-            Condition toggle = new Condition();
-            toggle.QuestionValue = married;
-            toggle.ToggleId = "married";
+            Condition toggle = toggleOnMarried();
             toggle.GroupToggleOperator = new GroupToggleOperator(GroupToggleOperatorTypes.EQUAL, "");
             toggle.ListValue = new[] { new StringWithFields(EditorConstants.TRUE) };
-            ElementGroup group = partner;
-            toggle.setGroup(ref group);
-            toggle.addQuestionReference();
-            partner.ToggleConditions.Add(toggle);
             partner.GroupDynamicShow = true;
             open();
             select(partner);
@@ -290,13 +293,7 @@ namespace MainEditorFormTesting
         [Fact]
         public void Moving_a_named_question_below_its_group_marks_the_group_and_blocks_saving()
         {
-            Condition toggle = new Condition();
-            toggle.QuestionValue = married;
-            toggle.ToggleId = "married";
-            ElementGroup group = partner;
-            toggle.setGroup(ref group);
-            toggle.addQuestionReference();
-            partner.ToggleConditions.Add(toggle);
+            toggleOnMarried();
             open();
             bool saved = false;
             window.FormSaveEvent += (s, xml, fields, views, tbs, forms, err) => saved = true;
