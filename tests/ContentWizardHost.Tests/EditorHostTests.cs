@@ -39,6 +39,20 @@ namespace ContentWizardHost.Tests
             Directory.Delete(myFolder, true);
         }
 
+        /// <summary>App.xaml starts at "MainPage.xaml": the built resources hold the page at their root.</summary>
+        [Fact]
+        public void StartPageIsAtTheResourcesRoot()
+        {
+            Assembly app = typeof(ContentWizardEditorXBAP.EditorFormFactory).Assembly;
+            var keys = new System.Collections.Generic.List<string>();
+            using (var reader = new System.Resources.ResourceReader(app.GetManifestResourceStream("ContentWizardEditorXBAP.g.resources")))
+            {
+                var entries = reader.GetEnumerator();
+                while (entries.MoveNext()) keys.Add((string)entries.Key);
+            }
+            Assert.Contains("mainpage.baml", keys);
+        }
+
         [Fact]
         public void CreateForm_ShowsTheDefinition_AndSaveWritesTheDataFolder()
         {

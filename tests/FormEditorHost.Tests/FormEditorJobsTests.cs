@@ -52,6 +52,20 @@ namespace FormEditorHost.Tests
             return editor;
         }
 
+        /// <summary>Application.xaml starts at "MainPage.xaml": the built resources hold the page at their root.</summary>
+        [Fact]
+        public void StartPageIsAtTheResourcesRoot()
+        {
+            Assembly app = typeof(FormEditor.EditorFormFactory).Assembly;
+            var keys = new System.Collections.Generic.List<string>();
+            using (var reader = new System.Resources.ResourceReader(app.GetManifestResourceStream("FormEditor.g.resources")))
+            {
+                var entries = reader.GetEnumerator();
+                while (entries.MoveNext()) keys.Add((string)entries.Key);
+            }
+            Assert.Contains("mainpage.baml", keys);
+        }
+
         [Fact]
         public void FactoryOpensTheSampleFormsTree()
         {
