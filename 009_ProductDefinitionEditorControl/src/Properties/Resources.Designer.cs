@@ -57,9 +57,9 @@ namespace ProductDefinitionEditorControl.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Some elements in this Product Definition contain errors (for example, have been deleted or are invalid) and have been removed. These are: %l%.
+        ///   Looks up a localized string similar to Some elements in this Product Definition contain errors (for example, they have been deleted or are invalid). They are kept in the tree and marked in red: Tools &gt; Next error finds them, and Tools &gt; Repair replaces them where a replacement is found.
         ///
-        ///Please review the changes before saving . The next time this product definition is opened only valid elements will be available in the editor..
+        ///Please review them before saving..
         /// </summary>
         internal static string MSG_INVALIDCOMPONENTS {
             get {
