@@ -9,6 +9,33 @@ namespace FormEditorGUI.Tests
     public class GroupDialogTests
     {
         /// <summary>
+        /// A form with the choice question "Colour?" and the group "Extra" that toggles on the
+        /// answer "red", loaded into the group dialog as the main window does.
+        /// </summary>
+        private static DialogGroup LoadGroupWithToggle(Fixture fx, out ElementQuestion colour, out ElementGroup g)
+        {
+            colour = new ElementQuestion(new StringWithFields("Colour?"));
+            colour.QuestionType = ElementQuestion.QuestionTypes.MULTIPLECHOICE;
+            colour.QuestionID = "colour";
+            colour.Answers = new[] { new StringWithFields("red"), new StringWithFields("green") };
+            g = new ElementGroup(new StringWithFields("Extra"));
+            fx.Fo.formObject.appendChild(colour);
+            fx.Fo.formObject.appendChild(g);
+            // As the converter reads it: operator from its XML text, question joined by ID.
+            Condition toggle = new Condition { GroupToggleOperator = new GroupToggleOperator("="), TextValue = "red", ToggleId = "colour", QuestionValue = colour };
+            toggle.setGroup(ref g);
+            toggle.addQuestionReference();
+            g.ToggleConditions.Add(toggle);
+            g.GroupDynamicShow = true;
+
+            DialogGroup dialog = new DialogGroup(false, false, fx.Fo.FieldSets);
+            Dictionary<string, ElementQuestion> questions = new Dictionary<string, ElementQuestion>();
+            fx.Fo.formObject.RetrieveSelectNamedQuestions(ref questions, g);
+            dialog.loadQuestionReferences(ref questions);
+            dialog.loadElementGroup(g);
+            return dialog;
+        }
+        /// <summary>
         /// A group that toggles on an earlier answer gets a field condition added through the
         /// condition dialog; both come back, the toggle one bound to its question.
         /// </summary>
@@ -18,25 +45,9 @@ namespace FormEditorGUI.Tests
             Ui.Run(() =>
             {
                 Fixture fx = new Fixture();
-                ElementQuestion colour = new ElementQuestion(new StringWithFields("Colour?"));
-                colour.QuestionType = ElementQuestion.QuestionTypes.MULTIPLECHOICE;
-                colour.QuestionID = "colour";
-                colour.Answers = new[] { new StringWithFields("red"), new StringWithFields("green") };
-                ElementGroup g = new ElementGroup(new StringWithFields("Extra"));
-                fx.Fo.formObject.appendChild(colour);
-                fx.Fo.formObject.appendChild(g);
-                // As the converter reads it: operator from its XML text, question joined by ID.
-                Condition toggle = new Condition { GroupToggleOperator = new GroupToggleOperator("="), TextValue = "red", ToggleId = "colour", QuestionValue = colour };
-                toggle.setGroup(ref g);
-                toggle.addQuestionReference();
-                g.ToggleConditions.Add(toggle);
-                g.GroupDynamicShow = true;
-
-                DialogGroup dialog = new DialogGroup(false, false, fx.Fo.FieldSets);
-                Dictionary<string, ElementQuestion> questions = new Dictionary<string, ElementQuestion>();
-                fx.Fo.formObject.RetrieveSelectNamedQuestions(ref questions, g);
-                dialog.loadQuestionReferences(ref questions);
-                dialog.loadElementGroup(g);
+                ElementQuestion colour;
+                ElementGroup g;
+                DialogGroup dialog = LoadGroupWithToggle(fx, out colour, out g);
                 List<string> messages = new List<string>();
                 DialogResult result = Ui.OkThrough(dialog, () => dialog.ShowDialog(), () =>
                 {
@@ -68,6 +79,41 @@ namespace FormEditorGUI.Tests
                 Assert.Equal("colour", kept.ToggleId);
                 Assert.Equal("is", kept.GroupToggleOperator.HumanReadableRepresentation);
                 Assert.Equal(new ElementBase[] { g }, colour.ReferencedByArray);
+            });
+        }
+
+        /// <summary>
+        /// OK in a new answer condition before a question is chosen is refused with the project's
+        /// message; the dialog stays open and the group keeps only the condition it had.
+        /// </summary>
+        [Fact]
+        public void ToggleCondition_NoQuestionChosen_RefusesOk()
+        {
+            Ui.Run(() =>
+            {
+                Fixture fx = new Fixture();
+                ElementQuestion colour;
+                ElementGroup g;
+                DialogGroup dialog = LoadGroupWithToggle(fx, out colour, out g);
+                List<string> messages = new List<string>();
+                bool stayedOpen = false;
+                DialogResult result = Ui.OkThrough(dialog, () => dialog.ShowDialog(), () =>
+                {
+                    Control toggle = Ui.Get<Control>(dialog, "toggleCondition1");
+                    Ui.WhenOpen("DialogToggleCondition", t =>
+                    {
+                        Ui.Get<Button>(t, "buttonOk").PerformClick();
+                        stayedOpen = t.Visible && t.DialogResult == DialogResult.None;
+                        t.DialogResult = DialogResult.Cancel;
+                    });
+                    Ui.Get<Button>(toggle, "buttonAdd").PerformClick();
+                }, messages);
+                Assert.Equal(DialogResult.OK, result);
+                Assert.True(stayedOpen);
+                Assert.Equal(new[] { Ui.Text("ERR_GROUPDIALOG_specify_question") }, messages);
+                dialog.getResults(g);
+                Condition kept = Assert.Single(g.ToggleConditions);
+                Assert.Equal(new object[] { colour, "red" }, new object[] { kept.QuestionValue, kept.TextValue });
             });
         }
 

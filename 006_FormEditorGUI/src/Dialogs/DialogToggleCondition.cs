@@ -303,6 +303,11 @@ namespace FormEditorGUI.Dialogs
 
         private bool ValidateCondition()
         {
+            if (!(comboBoxQuestion1.SelectedItem is ElementQuestion))
+            {
+                MessageBox.Show(Properties.Resources.ERR_GROUPDIALOG_specify_question, Properties.Resources.MessageBoxTitle);
+                return false;
+            }
             // In every operator list LoadQuestion builds, index 0 is EQUAL or CONTAINS and never
             // IN, so this check skips no IN selection. A SelectedIndex of -1 skips the check as
             // well.
@@ -445,8 +450,8 @@ namespace FormEditorGUI.Dialogs
         }
 
         /// <summary>
-        /// This requires both a selected question and a selected operator. With an operator index
-        /// of -1 the Items lookup throws, and with no question the QuestionType access throws.
+        /// This requires both a selected question and a selected operator. buttonOk_Click calls it
+        /// only after ValidateCondition has found a question, and LoadQuestion selects an operator.
         /// </summary>
         public void getResults(Condition cond)
         {
