@@ -233,6 +233,24 @@ namespace FormEditorGUI.Tests
             });
         }
 
+        /// <summary>A new question opens with "None" as default answer and the field list and text block tree off.</summary>
+        [Fact]
+        public void AdvancedText_NewQuestion_DefaultAnswerControlsOff()
+        {
+            Ui.Run(() =>
+            {
+                DialogQuestionTypeAdvancedText dialog = new DialogQuestionTypeAdvancedText(false, fx.Fo.formObject, false, fx.Fo, new TreeView().Nodes, "", "en");
+                IQuestionDialog d = dialog;
+                d.Initialize(fx.Fo.FieldSets, fx.Fo.Views);
+                d.LoadQuestion(new ElementQuestion(new StringWithFields()) { QuestionType = QT.TextBlock });
+                Assert.True(Ui.Get<RadioButton>(dialog, "radioButtonDefaultAnswerNone").Checked);
+                Assert.False(Ui.Get<ComboBox>(dialog, "comboBoxDefaultAnswerField").Enabled);
+                Assert.False(Ui.Get<Panel>(dialog, "panelDefaultTextBlockAnswer").Enabled);
+                Ui.Get<RadioButton>(dialog, "radioButtonDefaultAnswerField").Checked = true;
+                Assert.True(Ui.Get<ComboBox>(dialog, "comboBoxDefaultAnswerField").Enabled);
+            });
+        }
+
         /// <summary>
         /// A new answer is typed in the answers dialog with a field picked from the field list;
         /// it comes back after the loaded ones, field included.
