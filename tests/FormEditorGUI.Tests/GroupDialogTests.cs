@@ -35,6 +35,7 @@ namespace FormEditorGUI.Tests
             dialog.loadElementGroup(g);
             return dialog;
         }
+
         /// <summary>
         /// A group that toggles on an earlier answer gets a field condition added through the
         /// condition dialog; both come back, the toggle one bound to its question.
