@@ -43,7 +43,17 @@ namespace ContentWizardEditorXBAP
             }
             else
             {
-                TResult xml = createResult();
+                TResult xml;
+                try
+                {
+                    xml = createResult();
+                }
+                catch (Exception ex)
+                {
+                    Log.Info(CultureInfo.InvariantCulture, m => m("SetException: {0}", ex));
+                    tcs.SetException(ex);
+                    throw;
+                }
                 Log.Debug(CultureInfo.InvariantCulture, m => m("Executing SetResult([{0}])", xml));
                 tcs.SetResult(xml);
                 Log.Info(CultureInfo.InvariantCulture, m => m("SetResult([{0}])", xml));
