@@ -125,7 +125,7 @@ namespace ContentWizardEditorXBAP
         private static void XmlConverterLog(string line)
         {
             // The callback form builds the message only when Info logging is enabled.
-            Log.Info(CultureInfo.InvariantCulture, m => m(line));
+            Log.Info(CultureInfo.InvariantCulture, m => m("{0}", line));
         }
 	}
 }
