@@ -71,8 +71,8 @@ namespace ProductDefinitionObjectClass
         {
             this.myParent = parent;
             // The definition link is taken from the parent, so the parent must already be linked;
-            // the root definition sets its own link in its constructor.
-            this.myProdDef = parent != null ? parent.myProdDef : null;
+            // a root definition links to itself.
+            this.myProdDef = parent != null ? parent.myProdDef : this as ElementProductDefinition;
             foreach (ElementBase tchild in myChildren)
             {
                 tchild.AssignParent(this);
@@ -270,7 +270,7 @@ namespace ProductDefinitionObjectClass
                 }
             }
 
-            int tmaxDepth = 0;
+            int tmaxDepth = pCurrentDepth;
             int ttempDepth;
             foreach (ElementBase telement in myChildren)
             {
@@ -476,9 +476,10 @@ namespace ProductDefinitionObjectClass
                     {
                         ret = false;
                     }
-
-                    // Operand2 is only looked at when Operand1 is marked wrong; without a
-                    // suggestion for Operand2 the result is false even when Operand2 was fine.
+                }
+                if (tc.ErrorField2)
+                {
+                    // only if there is a suggestion
                     if (tc.RepairSuggestion2 != null)
                     {
                         // repair log
