@@ -220,9 +220,42 @@ namespace ProductDefinitionObjectClass
                 }
                 if (currentMin <= 0)
                     return true;
+                foreach (ElementBase telement in Children)
+                {
+                    if (currentMin <= 0)
+                        break;
+                    if (telement is ElementSection)
+                    {
+                        ElementSection tsection = telement as ElementSection;
+                        if (!tsection.Mandatory && !tsection.DefaultSelect)
+                        {
+                            tsection.DefaultSelect = true;
+                            currentMin--;
+                        }
+                    }
+                    if (telement is ElementTBReference)
+                    {
+                        ElementTBReference ttbr = telement as ElementTBReference;
+                        if (!ttbr.Mandatory && !ttbr.DefaultSelect)
+                        {
+                            ttbr.DefaultSelect = true;
+                            currentMin--;
+                        }
+                    }
+                    if (telement is ElementGroup)
+                    {
+                        ElementGroup tgroup = telement as ElementGroup;
+                        if (!tgroup.Mandatory && !tgroup.DefaultSelect)
+                        {
+                            tgroup.DefaultSelect = true;
+                            currentMin--;
+                        }
+                    }
+                }
+                return currentMin <= 0;
             }
-            // SetDefaultSelectedChildren counts from the first child again, so children kept above
-            // are counted a second time.
+            // Without children, SetDefaultSelectedChildren only reports whether a selection was
+            // requested.
             return SetDefaultSelectedChildren(minDefaultSelected);
         }
         /// <summary>
