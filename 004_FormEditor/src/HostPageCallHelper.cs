@@ -37,7 +37,13 @@ namespace FormEditor
 				tcs.SetException(exception);
                 Log.Info(CultureInfo.InvariantCulture, m => m("SetException: {0}", exception));
 			} else {
-                var result = createResult();
+                TResult result;
+                try {
+                    result = createResult();
+                } catch (Exception exception) {
+                    tcs.SetException(exception);
+                    throw;
+                }
 				Log.Debug(CultureInfo.InvariantCulture, m => m("Executing SetResult([{0}])", result));
 				tcs.SetResult(result);
                 Log.Info(CultureInfo.InvariantCulture, m => m("SetResult([{0}])", result));
