@@ -106,15 +106,11 @@ namespace FormEditorControl
                     myNewFormObject.fillUsedFields();
                 }
 
-                // Assigned before field sets and views are set, so if either fails the control
-                // keeps this partly set up form instead of the previous one.
-                myFormObject = myNewFormObject;
-
                 if (pFieldSets != null)
                 {
                     try
                     {
-                        if (!myFormObject.setFieldSets(pFieldSets))
+                        if (!myNewFormObject.setFieldSets(pFieldSets))
                         {
                             Log("FormEditor: Loading fieldsets failed.");
                             return (false);
@@ -130,7 +126,7 @@ namespace FormEditorControl
                 {
                     try
                     {
-                        if (!myFormObject.setViews(pViews))
+                        if (!myNewFormObject.setViews(pViews))
                         {
                             Log("FormEditor: Loading views failed.");
                             return (false);
@@ -150,6 +146,10 @@ namespace FormEditorControl
                     // startEditor.
                     myTBCollection = myXMLConverter.ReadTextblockSelection(pTBXml);
                 }
+
+                // Assigned only once every step has succeeded, so a failed load keeps the
+                // previous form.
+                myFormObject = myNewFormObject;
 
                 return (true);
             }
