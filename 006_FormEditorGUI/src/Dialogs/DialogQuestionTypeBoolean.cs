@@ -110,6 +110,7 @@ namespace FormEditorGUI.Dialogs
                     // changed. Both lists are sorted, so this index is a position in the sorted
                     // list.
                     lastSelectedAnswerIndex = comboBoxAnswerField.SelectedIndex;
+                    loadedAnswerIndex = lastSelectedAnswerIndex;
                 }
                 switch (pElement.DefaultAnswerType)
                 {
@@ -428,6 +429,19 @@ namespace FormEditorGUI.Dialogs
             // are disposed.
             savedQuestionText = textWithFieldsBox_QuestionText.GetContentsAsStringWithFields();
             savedHelpText = textWithFieldsBox_HelpText.GetContentsAsStringWithFields();            
+            // When the dialog closes without OK, the usage count goes back to the loaded field.
+            if (isSmartForm && this.DialogResult != DialogResult.OK && lastSelectedAnswerIndex != loadedAnswerIndex)
+            {
+                if (lastSelectedAnswerIndex >= 0)
+                {
+                    myFormObject.removeUsedField(comboBoxAnswerField.Items[lastSelectedAnswerIndex] as Field);
+                }
+                if (loadedAnswerIndex >= 0)
+                {
+                    myFormObject.addUsedField(comboBoxAnswerField.Items[loadedAnswerIndex] as Field);
+                }
+                lastSelectedAnswerIndex = loadedAnswerIndex;
+            }
         }
 
         private void textBoxQuestionID_TextChanged(object sender, EventArgs e)
@@ -476,6 +490,11 @@ namespace FormEditorGUI.Dialogs
         /// -1 means no answer field was loaded, so no earlier field is released on OK.
         /// </summary>
         int lastSelectedAnswerIndex = -1;
+
+        /// <summary>
+        /// Index of the answer field loaded with the question; -1 when none was loaded.
+        /// </summary>
+        int loadedAnswerIndex = -1;
 
         #endregion
     }
