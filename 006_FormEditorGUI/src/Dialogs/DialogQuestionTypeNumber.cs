@@ -275,8 +275,8 @@ namespace FormEditorGUI.Dialogs {
                     pElement.DefaultAnswerField = comboBoxDefaultAnswerField.SelectedItem as Field;
                 }
 
-                pElement.IntegralDigits = Int32.Parse(maskedTextBoxIntegralDigits.Text.Trim());
-                pElement.DecimalDigits = Int32.Parse(maskedTextBoxDecimalDigits.Text.Trim());
+                pElement.IntegralDigits = maskedTextBoxIntegralDigits.Text.Trim() == "" ? 0 : Int32.Parse(maskedTextBoxIntegralDigits.Text.Trim());
+                pElement.DecimalDigits = maskedTextBoxDecimalDigits.Text.Trim() == "" ? 0 : Int32.Parse(maskedTextBoxDecimalDigits.Text.Trim());
                 pElement.Helptext = savedHelpText;
                 if (radioButtonAnswerValidation_none.Checked) {
                     pElement.ValidationType = ElementQuestion.AnswerValidationTypes.NoValidation;
