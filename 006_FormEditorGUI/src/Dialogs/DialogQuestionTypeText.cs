@@ -45,6 +45,7 @@ namespace FormEditorGUI.Dialogs
 		/// -1 means no answer field is registered as used by this dialog yet.
 		/// </summary>
 		private int lastSelectedAnswerIndex = -1;  // Stores the index of the last answer field
+		private int loadedAnswerIndex = -1;  // Index of the answer field registered when the dialog opened
 
 		private Dictionary<string, ElementQuestion> dict = null;  // holds the questions / sections that has a name
 
@@ -215,6 +216,7 @@ namespace FormEditorGUI.Dialogs
 				// Remembering the loaded answer's index stops OK from registering an unchanged
 				// answer field as newly used in a smart form.
 				lastSelectedAnswerIndex = comboBoxAnswerField.SelectedIndex;
+				loadedAnswerIndex = lastSelectedAnswerIndex;
 			}
 
 			switch (pElement.DefaultAnswerType)
@@ -610,6 +612,16 @@ namespace FormEditorGUI.Dialogs
 			savedHelpText = textWithFieldsBox_HelpText.GetContentsAsStringWithFields();
 			savedDefaultAnswer = textWithFieldsBox_DefaultAnswerText.GetContentsAsStringWithFields();
 			savedAnswerValidation_errorMessage = textWithFieldsBoxAnswerValidation_errorMessage.GetContentsAsStringWithFields();
+
+			// Closing without OK restores the used-field registration made when the dialog opened.
+			if (DialogResult != DialogResult.OK && lastSelectedAnswerIndex != loadedAnswerIndex)
+			{
+				if (lastSelectedAnswerIndex >= 0)
+					myFormObject.removeUsedField(comboBoxAnswerField.Items[lastSelectedAnswerIndex] as Field);
+				if (loadedAnswerIndex >= 0)
+					myFormObject.addUsedField(comboBoxAnswerField.Items[loadedAnswerIndex] as Field);
+				lastSelectedAnswerIndex = loadedAnswerIndex;
+			}
 		}
 
 		private void radioButtonAnswerValidation_none_CheckedChanged(object sender, System.EventArgs e)
