@@ -205,10 +205,10 @@ namespace ExtRichTextBox
                 return (ushort)format.cfFormat == CF_BITMAP && (format.tymed & TYMED.TYMED_GDI) != 0 ? S_OK : DV_E_FORMATETC;
             }
 
-            public uint GetDataHere(ref FORMATETC format, out STGMEDIUM medium) { medium = new STGMEDIUM(); return E_NOTIMPL; }
+            public uint GetDataHere(ref FORMATETC format, ref STGMEDIUM medium) { return E_NOTIMPL; }
             public uint GetCanonicalFormatEtc(ref FORMATETC formatIn, out FORMATETC formatOut) { formatOut = formatIn; return E_NOTIMPL; }
             public uint SetData(ref FORMATETC format, ref STGMEDIUM medium, bool release) { return E_NOTIMPL; }
-            public uint EnumFormatEtc(uint direction, IEnumFORMATETC penum) { return E_NOTIMPL; }
+            public uint EnumFormatEtc(uint direction, out IEnumFORMATETC penum) { penum = null; return E_NOTIMPL; }
             public uint DAdvise(ref FORMATETC format, int advf, IAdviseSink sink, out uint connection) { connection = 0; return E_NOTIMPL; }
             public uint DUnadvise(uint connection) { return E_NOTIMPL; }
             public uint EnumDAdvise(out IEnumSTATDATA enumAdvise) { enumAdvise = null; return E_NOTIMPL; }

@@ -83,7 +83,7 @@ namespace FormEditorGUI
         [PreserveSig]
         uint GetDataHere(
           ref FORMATETC pFormatetc,
-          [Out] out STGMEDIUM pMedium
+          ref STGMEDIUM pMedium
         );
 
         [PreserveSig]
@@ -107,7 +107,7 @@ namespace FormEditorGUI
         [PreserveSig]
         uint EnumFormatEtc(
           uint dwDirection,
-          IEnumFORMATETC penum
+          [MarshalAs(UnmanagedType.Interface)] out IEnumFORMATETC penum
         );
 
         [PreserveSig]
@@ -155,8 +155,8 @@ namespace FormEditorGUI
         int Next(
           [In, MarshalAs(UnmanagedType.U4)]
 				int celt,
-          [Out]
-				FORMATETC rgelt,
+          [Out, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 0)]
+				FORMATETC[] rgelt,
           [In, Out, MarshalAs(UnmanagedType.LPArray)]
 				int[] pceltFetched
         );
@@ -190,9 +190,9 @@ namespace FormEditorGUI
     {
         void OnDataChange(
           [In]
-				FORMATETC pFormatetc,
+				ref FORMATETC pFormatetc,
           [In]
-				STGMEDIUM pStgmed
+				ref STGMEDIUM pStgmed
         );
 
         void OnViewChange(
