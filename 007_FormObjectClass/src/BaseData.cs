@@ -53,6 +53,9 @@ namespace FormObjectClass
             }
             else
             {
+                for (ElementBase ancestor = pTargetElement; ancestor != null; ancestor = ancestor.Parent)
+                    if (ancestor == pSourceElement)
+                        return;
                 // Must come before the insert, since remove clears the parent link that
                 // insertChild then sets anew.
                 pSourceElement.remove();
@@ -516,19 +519,19 @@ namespace FormObjectClass
     
         /// <summary>
         /// Rebuilds parent and form links for the whole subtree; a null parent leaves the subtree
-        /// without a form.
+        /// without a form unless this node is itself a form.
         /// </summary>
         public void AssignParent(ElementBase parent)
         {
             myParent = parent;
-            myForm = parent != null ? parent.myForm : null;
+            myForm = parent != null ? parent.myForm : this as ElementForm;
             foreach(ElementBase child in myChildren)
                 child.AssignParent(this);
         }
     
         /// <summary>
-        /// Old IDs are recorded so references can be remapped. Adding an old ID seen twice throws,
-        /// since the map does not allow duplicate keys.
+        /// Old IDs are recorded so references can be remapped. An old ID seen twice keeps its first
+        /// entry, since the map does not allow duplicate keys.
         /// </summary>
         public void RestoreIDUniqueness(Dictionary<string, ElementQuestion> listOfChangedIDs)
         {
@@ -537,7 +540,8 @@ namespace FormObjectClass
                 string newUniqueID = generateNewUniqueIDIfNotUnique();
                 if (((ElementQuestion)this).QuestionID != newUniqueID)
                 {
-                    listOfChangedIDs.Add(((ElementQuestion)this).QuestionID, this as ElementQuestion);
+                    if (!listOfChangedIDs.ContainsKey(((ElementQuestion)this).QuestionID))
+                        listOfChangedIDs.Add(((ElementQuestion)this).QuestionID, this as ElementQuestion);
                     ((ElementQuestion)this).QuestionID = newUniqueID;
                     ((ElementQuestion)this).GeneratedID = true;
                 }
