@@ -1266,8 +1266,11 @@ namespace FormObjectConverter
 
                 return result;
             }
-            catch (System.Exception)
+            catch (System.Exception e)
             {
+                // A failure while writing any element is shown once, here, and nothing is
+                // returned.
+                MessageBox.Show(e.Message, MessageBoxTitle);
                 return null;
             }
         }
@@ -1367,9 +1370,9 @@ namespace FormObjectConverter
                         writeGroup(pChild as ElementGroup, pWriter, pInfo, usePostProcessing, isSmartForm);
                     }
                 }
-                catch (System.Exception e)
+                catch (System.Exception)
                 {
-                    MessageBox.Show(e.Message, MessageBoxTitle);
+                    throw;
                 }
             }
         }
