@@ -40,7 +40,9 @@ namespace ProductDefinitionEditorGui {
         }
       }
       else {
-        callback(currentMainForm, dialog.ShowDialog());
+        DialogPostProc postProc = callback(currentMainForm, dialog.ShowDialog());
+        if (postProc != null)
+          postProc();
       }
     }
 
