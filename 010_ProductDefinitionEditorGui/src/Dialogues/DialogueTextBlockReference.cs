@@ -267,9 +267,9 @@ namespace ProductDefinitionEditorGui.Dialogues
                 if (matchtofind != null && so.Name.Equals(matchtofind.Name) && so.Path.Equals(matchtofind.Path))
                 {
                     // A node must already match by Name and Path. It then becomes the selection
-                    // when the sought Id is empty, when its Id equals the sought Id, or when its
-                    // Id differs from the node selected at that moment.
-                    if (matchtofind.Id.Equals("") || so.Id.Equals(matchtofind.Id) || !so.Id.Equals(selectedSo.Id))
+                    // when the sought Id is empty, when its Id equals the sought Id, or when the
+                    // node selected at that moment does not have the sought Id.
+                    if (matchtofind.Id.Equals("") || so.Id.Equals(matchtofind.Id) || !selectedSo.Id.Equals(matchtofind.Id))
                     { 
                         treeViewSelect.SelectedNode = tn;
                     }
@@ -514,9 +514,8 @@ namespace ProductDefinitionEditorGui.Dialogues
                     dirty = true;
                 }
 
-                // This runs before Rich is assigned, so it tests the Rich value the element had on
-                // entry, not tbrich.
-                if (pElement.Rich && !mainForm.canRichTextBlocksBeEditable())
+                // This tests tbrich, the Rich value about to be assigned to the element.
+                if (tbrich && !mainForm.canRichTextBlocksBeEditable())
                 {
                     pElement.Editable = false;
                 }
