@@ -231,10 +231,10 @@ namespace ProductDefinitionEditorGui.Dialogues
 					treeNode.NodeFont = font2;
 				}
 				// A node matches on name and path. Its id must also match, unless the stored id is
-				// empty or the node's id differs from the currently selected node's id. The tree
+				// empty or the currently selected node's id is not the stored id. The tree
 				// is walked depth-first and each match overwrites the previous one, so the last
 				// match wins.
-				if (matchtofind != null && selectionObject.Name.Equals(matchtofind.Name) && selectionObject.Path.Equals(matchtofind.Path) && (matchtofind.Id.Equals("") || selectionObject.Id.Equals(matchtofind.Id) || !selectionObject.Id.Equals(selectionObject2.Id)))
+				if (matchtofind != null && selectionObject.Name.Equals(matchtofind.Name) && selectionObject.Path.Equals(matchtofind.Path) && (matchtofind.Id.Equals("") || selectionObject.Id.Equals(matchtofind.Id) || !selectionObject2.Id.Equals(matchtofind.Id)))
 				{
 					this.treeViewSelect.SelectedNode = treeNode;
 				}
