@@ -171,7 +171,11 @@ namespace ProductDefinitionEditorGui.Dialogues
         {
             // The search runs in the source collection rather than treeViewTB, because the
             // dialog's tree leaves out text blocks and the list needs them.
-            TreeNode tmpNode = findSelectedTBFolderNode(treeViewTB.SelectedNode, mainForm.myTBCollection[0]);
+            TreeNode tmpNode = null;
+            if (treeViewTB.SelectedNode != null && mainForm.myTBCollection.Count > 0)
+            {
+                tmpNode = findSelectedTBFolderNode(treeViewTB.SelectedNode, mainForm.myTBCollection[0]);
+            }
             if (tmpNode != null && tmpNode.Nodes != null)
             {
                 foreach (TreeNode subNode in tmpNode.Nodes)
@@ -516,7 +520,7 @@ namespace ProductDefinitionEditorGui.Dialogues
                     }
                     if (!splitContainerSelectedTB.Panel2Collapsed && tmpID != 0)
                     {
-                        String noUse1 = mySelHtmlDir;
+                        String noUse1 = mySelHtmlFile;
                         webBrowserSel.Visible = true;
                         mainForm.showTBPreview(tmpID, ref noUse1, mySelHtmlDir);
                         webBrowserSel.Navigate(noUse1);
