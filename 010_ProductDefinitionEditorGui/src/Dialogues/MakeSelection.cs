@@ -96,7 +96,7 @@ namespace ProductDefinitionEditorGui.Dialogues
                 boldfont = new System.Drawing.Font(treeViewSelect.Font, FontStyle.Bold);
                 regularfont = new System.Drawing.Font(treeViewSelect.Font, FontStyle.Regular);
 
-                if (treeViewSelect.Nodes != null)
+                if (treeViewSelect.Nodes.Count > 0)
                 {
                     // The first node is selected before setNodeFont runs, because that method
                     // reads the selected node's Tag.
@@ -143,11 +143,11 @@ namespace ProductDefinitionEditorGui.Dialogues
                    so.Path.Equals(matchtofind.Path))
                 {
                     // A node matching on name and path is selected when no Id is sought, when its
-                    // Id matches, or when the current selection has another Id. A later match in
-                    // the walk overrides an earlier one.
+                    // Id matches, or when the current selection lacks the sought Id. A later match in
+                    // the walk overrides an earlier one unless that one has the sought Id.
                     if(matchtofind.Id.Equals("") || 
                        so.Id.Equals(matchtofind.Id) || 
-                       !so.Id.Equals(soSelected.Id))
+                       !soSelected.Id.Equals(matchtofind.Id))
                     {
                         treeViewSelect.SelectedNode = tNode;
                     }
