@@ -526,7 +526,7 @@ namespace ProductDefinitionEditorGui {
                     TreeNode oldNode = mySelectedTreeNode;
                     // The selected node's colours are reset before the paste moves the selection
                     // to the new node.
-                    DoActualPaste(copiedElement, ((ElementBase)(myLastValidTargetNode.Tag)).Parent, myLastValidTargetNode, myLastValidTargetIndex);
+                    DoActualPaste(copiedElement, (ElementBase)(myLastValidTargetNode.Tag), myLastValidTargetNode, myLastValidTargetIndex);
                     // remove active showing on the original node
                     if (oldNode != mySelectedTreeNode) {
                         oldNode.BackColor = treeView1.BackColor;
@@ -544,7 +544,7 @@ namespace ProductDefinitionEditorGui {
                     stream.Position = 0;
                     ElementBase copiedElement = (ElementBase)bFormatter.Deserialize(stream);
                     Cursor = Cursors.WaitCursor;
-                    DoActualPaste(copiedElement, ((ElementBase)(myLastValidTargetNode.Tag)).Parent, myLastValidTargetNode, myLastValidTargetIndex);
+                    DoActualPaste(copiedElement, (ElementBase)(myLastValidTargetNode.Tag), myLastValidTargetNode, myLastValidTargetIndex);
                     Cursor = Cursors.Default;
                 }
             } else {
@@ -647,7 +647,7 @@ namespace ProductDefinitionEditorGui {
                 // target is a repeating group. The new node can be sibling above or below or child to this repeating grp.
                 if (deltaY < (hotTargetNode.Bounds.Height / 3)) {
                     // possible target in the upper third of the node, make hot target sibling of current
-                    if (isValidMoveTarget(draggedNode, hotTargetNode.Parent) == false) {
+                    if ((hotTargetNode.Parent == null) || (isValidMoveTarget(draggedNode, hotTargetNode.Parent) == false)) {
                         e.Effect = DragDropEffects.None;
                         updatePlaceHolders(treeView1, null, PlaceholderPosition.None, e);
                         return;
@@ -667,7 +667,7 @@ namespace ProductDefinitionEditorGui {
                     // if there are no children or children not shwon
                     if ((hotTargetNode.Nodes.Count == 0) || !hotTargetNode.IsExpanded) {
                         // make the last valid target node the parent, but position it below target
-                        if (isValidMoveTarget(draggedNode, hotTargetNode.Parent) == false) {
+                        if ((hotTargetNode.Parent == null) || (isValidMoveTarget(draggedNode, hotTargetNode.Parent) == false)) {
                             e.Effect = DragDropEffects.None;
                             updatePlaceHolders(treeView1, null, PlaceholderPosition.None, e);
                             return;
