@@ -119,10 +119,10 @@ namespace ProductDefintionEditorGUI.Dialogs.Component
       if (amValid) {
         string sDecimal = System.Globalization.CultureInfo.GetCultureInfo("en-GB").NumberFormat.NumberDecimalSeparator;
         // The appended "." guarantees at least two parts. 7 becomes "7." and splits to "7" and "".
-        // 3.25 splits to "3", "25" and "". The decimal part is not padded or cut to DecimalDigits.
+        // 3.25 splits to "3", "25" and "". The decimal part is cut to DecimalDigits but not padded.
         string[] mycontent = (myValue.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-GB")) + ".").Split(sDecimal.ToCharArray()); 
         myIntegralPartTextBox.Text = mycontent[0];
-        myDecimalPartTextBox.Text = mycontent[1];
+        myDecimalPartTextBox.Text = mycontent[1].Substring(0, Math.Min(mycontent[1].Length, Math.Max(0, myDecimalDigits)));
       }
     }
 
