@@ -107,6 +107,8 @@ public class TreeViewEx : TreeView
 				internalGraphics = Graphics.FromImage(internalBitmap);
 			}
 		}
+
+		base.OnResize(e);
 	}
 
 	protected override void WndProc(ref Message message)
