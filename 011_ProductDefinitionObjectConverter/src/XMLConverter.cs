@@ -2024,8 +2024,8 @@ namespace ProductDefinitionObjectConverter
             {
                 try
                 {
-                    // A failure while writing one child is swallowed, so the element is left out
-                    // of the file, possibly leaving the writer in an open element.
+                    // A failure while writing one child is passed on to the caller, so no
+                    // incomplete file is produced.
                     if (pChild is ElementProductDefinition)
                     {
                         writeProductDefinition(pChild as ElementProductDefinition, pWriter, pInfo, DataInputXml);
@@ -2058,6 +2058,7 @@ namespace ProductDefinitionObjectConverter
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
             }
         }
@@ -2388,8 +2389,8 @@ namespace ProductDefinitionObjectConverter
             {
                 string sMsg = ProductDefinitionObjectConverter.Properties.Resources.MSG_UNEXPECTED_ERROR_WRITING_CONDITION + ": " + e.Message;
                 MessageBox.Show(sMsg, C_PRODUCTDEFINITION_EDITOR);
-                // After the user is told, the exception goes on to writeChild, which drops the
-                // element.
+                // After the user is told, the exception goes on through writeChild to the
+                // caller.
                 throw;
             }
         }
@@ -4890,7 +4891,7 @@ namespace ProductDefinitionObjectConverter
                         case EQUALPATH:
                             break;
                         default:
-                            if (found > foundresult)
+                            if (found > result)
                             {
                                 result = found;
                                 if ((node.Tag != null) && (node.Tag is SelectionObject))
