@@ -51,6 +51,8 @@ namespace FormEditorGUI.Dialogs
         private StringWithFields savedHelpText;
         private TreeNode savedTextblockNode;
         private int lastSelectedAnswerIndex = -1;
+        // Index of the answer field loaded with the question; -1 when none was loaded.
+        private int loadedAnswerIndex = -1;
 
         private System.ComponentModel.IContainer components;
         private Button buttonCancel;
@@ -167,6 +169,7 @@ namespace FormEditorGUI.Dialogs
                 // Remembers where the loaded answer sits, so buttonOK_Click can tell whether the
                 // user picked another field.
                 lastSelectedAnswerIndex = comboBoxAnswerField.SelectedIndex;
+                loadedAnswerIndex = lastSelectedAnswerIndex;
             }
            switch ((pElement).DefaultAnswerType) {
                 case ElementQuestion.DefaultAnswerTypes.None:
@@ -350,8 +353,8 @@ namespace FormEditorGUI.Dialogs
                 Field field = comboBoxAnswerField.SelectedItem as Field;
                 // Moves the used-field count from the previous answer field to the new one.
                 // lastSelectedAnswerIndex is updated at once, so a second OK click after a failed
-                // validation does not count the same field twice. The bookkeeping is kept even if
-                // validation then fails.
+                // validation does not count the same field twice. The bookkeeping is kept if
+                // validation then fails, until the dialog closes without OK.
                 if(lastSelectedAnswerIndex != index)
                 {
                     if (lastSelectedAnswerIndex >= 0)
@@ -446,6 +449,15 @@ namespace FormEditorGUI.Dialogs
             savedHelpText = textWithFieldsBox_HelpText.GetContentsAsStringWithFields();
             // Keeps the preview choice for the next time the dialog opens.
             RegistrySettings.Write("FormTextBlockSelectionPreview", checkBoxPreview.Checked);
+            // Closing without OK gives the usage count back to the loaded field.
+            if (DialogResult != DialogResult.OK && lastSelectedAnswerIndex != loadedAnswerIndex)
+            {
+                if (lastSelectedAnswerIndex >= 0)
+                    myFormObject.removeUsedField(comboBoxAnswerField.Items[lastSelectedAnswerIndex] as Field);
+                if (loadedAnswerIndex >= 0)
+                    myFormObject.addUsedField(comboBoxAnswerField.Items[loadedAnswerIndex] as Field);
+                lastSelectedAnswerIndex = loadedAnswerIndex;
+            }
         }        
         
         private void showTBPreview(uint textblock, ref string htmlFile, string htmlDir)

@@ -48,6 +48,10 @@ namespace FormEditorGUI.Dialogs
         /// -1 means no answer field has been counted as used.
         /// </summary>
         private int lastSelectedAnswerIndex = -1;
+        /// <summary>
+        /// Index of the answer field loaded with the question; -1 when none was loaded.
+        /// </summary>
+        private int loadedAnswerIndex = -1;
         #endregion
 
         #region Event handlers
@@ -284,6 +288,7 @@ namespace FormEditorGUI.Dialogs
                 // changed. With no answer it stays -1, meaning no field has been counted yet.
                 comboBoxAnswerField.SelectedItem = pElement.Answer;
                 lastSelectedAnswerIndex = comboBoxAnswerField.SelectedIndex;
+                loadedAnswerIndex = lastSelectedAnswerIndex;
             }
 
             switch ( pElement.DefaultAnswerType )
@@ -576,8 +581,8 @@ namespace FormEditorGUI.Dialogs
             // In a smart form this keeps the used-field counts on myFormObject in step with the
             // chosen answer field. lastSelectedAnswerIndex holds the index already counted, so
             // pressing OK again without changing the answer counts nothing twice. The counts are
-            // changed before validateValues runs, so they stay changed even if validation then
-            // fails.
+            // changed before validateValues runs, so they stay changed if validation then fails,
+            // until the dialog closes without OK.
             if ( isSmartForm && comboBoxAnswerField.Text != "" )
             {
                 int index = comboBoxAnswerField.SelectedIndex;
@@ -670,6 +675,15 @@ namespace FormEditorGUI.Dialogs
             savedQuestionText = textWithFieldsBox_QuestionText.GetContentsAsStringWithFields();
             savedHelpText = textWithFieldsBox_HelpText.GetContentsAsStringWithFields(); ;
             savedAnswerValidation_errorMessage = textWithFieldsBoxAnswerValidation_errorMessage.GetContentsAsStringWithFields();
+            // Closing without OK gives the usage count back to the loaded field.
+            if ( DialogResult != DialogResult.OK && lastSelectedAnswerIndex != loadedAnswerIndex )
+            {
+                if ( lastSelectedAnswerIndex >= 0 )
+                    myFormObject.removeUsedField( comboBoxAnswerField.Items[lastSelectedAnswerIndex] as Field );
+                if ( loadedAnswerIndex >= 0 )
+                    myFormObject.addUsedField( comboBoxAnswerField.Items[loadedAnswerIndex] as Field );
+                lastSelectedAnswerIndex = loadedAnswerIndex;
+            }
         }
 
         private void ButtonInsertFieldAnswerValidation_errorMessage_Click( object sender, EventArgs e )

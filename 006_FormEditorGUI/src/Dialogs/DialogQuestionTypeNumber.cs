@@ -73,6 +73,10 @@ namespace FormEditorGUI.Dialogs {
         /// It lets buttonOK_Click tell a changed answer field from an unchanged one.
         /// </summary>
         private int lastSelectedAnswerIndex = -1;
+        /// <summary>
+        /// Index of the answer field loaded with the question; -1 when none was loaded.
+        /// </summary>
+        private int loadedAnswerIndex = -1;
 
         /// <summary>
         /// The values follow the item order of both field-or-value combo boxes: item 0 is a typed
@@ -219,6 +223,7 @@ namespace FormEditorGUI.Dialogs {
                 // Records where the loaded answer sits, so OK can tell whether the author picked a
                 // different field.
                 lastSelectedAnswerIndex = comboBoxAnswerField.SelectedIndex;
+                loadedAnswerIndex = lastSelectedAnswerIndex;
             }
             switch (pElement.DefaultAnswerType) {
                 case ElementQuestion.DefaultAnswerTypes.None: radioButtonDefaultAnswerNone.Checked = true;
@@ -541,6 +546,14 @@ namespace FormEditorGUI.Dialogs {
             savedQuestionText = textWithFieldsBox_QuestionText.GetContentsAsStringWithFields();
             savedHelpText = textWithFieldsBox_HelpText.GetContentsAsStringWithFields();
             savedAnswerValidation_errorMessage = textWithFieldsBoxAnswerValidation_errorMessage.GetContentsAsStringWithFields();
+            // Closing without OK gives the usage count back to the loaded field.
+            if (DialogResult != DialogResult.OK && lastSelectedAnswerIndex != loadedAnswerIndex) {
+                if (lastSelectedAnswerIndex >= 0)
+                    myFormObject.removeUsedField(comboBoxAnswerField.Items[lastSelectedAnswerIndex] as Field);
+                if (loadedAnswerIndex >= 0)
+                    myFormObject.addUsedField(comboBoxAnswerField.Items[loadedAnswerIndex] as Field);
+                lastSelectedAnswerIndex = loadedAnswerIndex;
+            }
         }
         private void ButtonInsertFieldAnswerValidation_errorMessage_Click(object sender, EventArgs e) {
             this.textWithFieldsBoxAnswerValidation_errorMessage.InsertFieldFromDialog(sender as Button);

@@ -60,6 +60,11 @@ namespace FormEditorGUI.Dialogs
 		/// </summary>
 		int lastSelectedAnswerIndex = -1;
 
+		/// <summary>
+		/// Index of the answer field loaded with the question; -1 when none was loaded.
+		/// </summary>
+		int loadedAnswerIndex = -1;
+
 		public DialogQuestionTypeTime(bool readOnly, ElementForm targetForm, bool smart, FormObject theFormObject)
 		{
 			InitializeComponent();
@@ -240,6 +245,7 @@ namespace FormEditorGUI.Dialogs
 				// Records the loaded answer field as already counted, so OK with an unchanged
 				// selection does not mark it as used again.
 				lastSelectedAnswerIndex = comboBoxAnswerField.SelectedIndex;
+				loadedAnswerIndex = lastSelectedAnswerIndex;
 			}
 
 			switch (pElement.DefaultAnswerType)
@@ -619,6 +625,15 @@ namespace FormEditorGUI.Dialogs
 			savedQuestionText = textWithFieldsBox_QuestionText.GetContentsAsStringWithFields();
 			savedHelpText = textWithFieldsBox_HelpText.GetContentsAsStringWithFields();
 			savedAnswerValidation_errorMessage = textWithFieldsBoxAnswerValidation_errorMessage.GetContentsAsStringWithFields();
+			// Closing without OK gives the usage count back to the loaded field.
+			if (DialogResult != DialogResult.OK && lastSelectedAnswerIndex != loadedAnswerIndex)
+			{
+				if (lastSelectedAnswerIndex >= 0)
+					myFormObject.removeUsedField(comboBoxAnswerField.Items[lastSelectedAnswerIndex] as Field);
+				if (loadedAnswerIndex >= 0)
+					myFormObject.addUsedField(comboBoxAnswerField.Items[loadedAnswerIndex] as Field);
+				lastSelectedAnswerIndex = loadedAnswerIndex;
+			}
 		}
 
 		private void ButtonInsertFieldAnswerValidation_errorMessage_Click(object sender, EventArgs e)
