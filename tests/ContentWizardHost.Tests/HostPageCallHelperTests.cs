@@ -28,5 +28,19 @@ namespace ContentWizardHost.Tests
             var e = Assert.Throws<AggregateException>(() => helper.Execute(() => helper.Invoke(true, () => "ignored")));
             Assert.IsType<InvalidOperationException>(e.InnerException);
         }
+
+        [Fact]
+        public void ReplyThatCannotBeRead_FailsTheWaitingCall()
+        {
+            var helper = new HostPageCallHelper<byte[]>();
+            // The page's data is not Base64, and its reply comes from another thread.
+            Task<byte[]> call = Task.Run(() => helper.Execute(() => Task.Run(() =>
+            {
+                try { helper.Invoke(false, () => Convert.FromBase64String("not base64")); }
+                catch (FormatException) { }
+            })));
+            var e = Assert.Throws<AggregateException>(() => call.Wait(5000));
+            Assert.IsType<FormatException>(e.GetBaseException());
+        }
     }
 }

@@ -88,6 +88,8 @@ namespace FormEditorGUI.Tests
                 string warning = Assert.Single(messages);
                 Assert.Contains("City", warning);
                 Assert.Contains("Town?", warning);
+                // Closed without OK, the dialog gives the field's use back.
+                Assert.Equal(1u, fx.Fo.findNumberUsedField(fx.City));
 
                 messages.Clear();
                 dialog = new DialogQuestionTypeText(false, fx.Fo.formObject, true, fx.Fo);

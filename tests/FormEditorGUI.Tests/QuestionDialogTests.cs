@@ -182,6 +182,13 @@ namespace FormEditorGUI.Tests
                 Assert.Equal(ElementQuestion.AnswerValidationTypes.ValueRangeValidation, r.ValidationType);
                 Assert.True(r.UpperBoundPresent && r.UpperBoundInclusive);
                 Assert.Equal(100.25m, r.UpperBoundOperandNumber);
+
+                // An empty integral-digits box counts as 0, and the settings read after it are kept.
+                q.DefaultAnswerType = DA.None;
+                r = RoundTrip(new DialogQuestionTypeNumber(false, fx.Fo.formObject, false, fx.Fo), q,
+                    d => Ui.Get<MaskedTextBox>(d, "maskedTextBoxIntegralDigits").Text = "");
+                Assert.Equal(0, r.IntegralDigits);
+                Assert.Equal("Some help", r.Helptext?.ToString());
             });
         }
 

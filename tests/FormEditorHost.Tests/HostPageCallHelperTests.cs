@@ -18,5 +18,19 @@ namespace FormEditorHost.Tests
             var error = Assert.Throws<AggregateException>(() => helper.Execute(() => helper.Invoke(true, () => null)));
             Assert.IsType<InvalidOperationException>(error.InnerException);
         }
+
+        [Fact]
+        public void AnswerThatCannotBeRead_FailsTheWaitingCall()
+        {
+            var helper = new HostPageCallHelper<byte[]>();
+            // The page's data is not Base64, and its answer comes from another thread.
+            var call = System.Threading.Tasks.Task.Run(() => helper.Execute(() => System.Threading.Tasks.Task.Run(() =>
+            {
+                try { helper.Invoke(false, () => Convert.FromBase64String("not base64")); }
+                catch (FormatException) { }
+            })));
+            var error = Assert.Throws<AggregateException>(() => call.Wait(5000));
+            Assert.IsType<FormatException>(error.GetBaseException());
+        }
     }
 }

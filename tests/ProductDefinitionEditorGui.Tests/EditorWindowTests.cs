@@ -288,6 +288,17 @@ namespace ProductDefinitionEditorGui.Tests
         }
 
         [Fact]
+        public void SelectionDialogs_OpenWithNothingToChoose()
+        {
+            Open(Root());
+            // The host's lists are empty, as for a project without question forms or text blocks.
+            using (var dialog = new Dialogues.MakeSelection(SelectionObject.SelectionTypes.QFORM, null, form))
+                Assert.Empty(((TreeView)dialog.Controls.Find("treeViewSelect", true)[0]).Nodes);
+            using (var dialog = new Dialogues.EditTB(form))
+                Assert.Empty(((TreeView)dialog.Controls.Find("treeViewTB", true)[0]).Nodes);
+        }
+
+        [Fact]
         public void Save_RaisesFormSaveEventWithTheDefinitionAndTheUsedLists()
         {
             var section = new ElementSection("Intro") { QForm = "F1", QFormId = "q1" };

@@ -65,6 +65,9 @@ namespace ProductDefinitionObjectClass.Tests
             Assert.Equal(new ElementBase[] { s2, group }, root.Children);
             s2.appendChild(new ElementGroup("i") { grpType = ElementGroup.GroupType.SECTIONS });
             Assert.Equal(2, root.SectionDepth);      // a section-type group in a section counts a level
+            var textSection = new ElementSection("t");
+            textSection.appendChild(new ElementTBReference("tb"));
+            Assert.Equal(1, textSection.SectionDepth); // a section of text blocks counts its own level
 
             root.remove();                           // removing the root changes nothing
             Assert.Equal(-1, root.Index);
@@ -84,6 +87,23 @@ namespace ProductDefinitionObjectClass.Tests
             Assert.Equal("<=", new GroupToggleOperator(GroupToggleOperatorTypes.LESS_EQUAL, "").XmlRepresentation);
             Assert.Equal("CONTAINS", new GroupToggleOperator(GroupToggleOperatorTypes.CONTAINS, "").XmlRepresentation);
             Assert.Equal(GroupToggleOperatorTypes.MAX, new GroupToggleOperator("in").OpType);
+        }
+
+        [Fact]
+        public void RepairConditions_RepairsEitherOperand_AndFailsWithoutASuggestion()
+        {
+            var oldField = new SelectionObject(SelectionObject.SelectionTypes.FIELD, "", "f1", "Code", "Case");
+            var newField = new SelectionObject(SelectionObject.SelectionTypes.FIELD, "", "f2", "Code", "Case");
+            var condition = new Condition { Operand1 = oldField, Operand2 = oldField, ErrorField2 = true, RepairSuggestion2 = newField };
+            var section = new ElementSection("s");
+            section.ConditionList.Add(condition);
+            string log = "";
+            Assert.True(section.RepairConditions(ref log, "$1 -> $3"));
+            Assert.Same(newField, condition.Operand2);
+            Assert.False(condition.ErrorField2);
+
+            condition.ErrorField1 = true;            // wrong, and nothing to replace it with
+            Assert.False(section.RepairConditions(ref log, "$1 -> $3"));
         }
     }
 }
