@@ -280,12 +280,12 @@ namespace ProductDefinitionEditorGui.Dialogues
 
                     if (tmpID != 0)
                     {
-                        String noUse1 = mySFHtmlFile;
+                        String htmlFile = mySFHtmlFile;
                         webBrowserSF.Visible = true;
                         // showTBPreview may replace the path through ref. The browser navigates to
                         // whatever path comes back.
-                        mainForm.showTBPreview(tmpID, ref noUse1, mySFHtmlDir);
-                        webBrowserSF.Navigate(noUse1);
+                        mainForm.showTBPreview(tmpID, ref htmlFile, mySFHtmlDir);
+                        webBrowserSF.Navigate(htmlFile);
                     }
                 }
             }
@@ -311,10 +311,10 @@ namespace ProductDefinitionEditorGui.Dialogues
 
                     if (tmpID != 0)
                     {
-                        String noUse1 = mySelHtmlFile;
+                        String htmlFile = mySelHtmlFile;
                         webBrowserSel.Visible = true;
-                        mainForm.showTBPreview(tmpID, ref noUse1,mySelHtmlDir);
-                        webBrowserSel.Navigate(noUse1);
+                        mainForm.showTBPreview(tmpID, ref htmlFile,mySelHtmlDir);
+                        webBrowserSel.Navigate(htmlFile);
                     }
                 }
             }
@@ -449,10 +449,10 @@ namespace ProductDefinitionEditorGui.Dialogues
                 }
                 if (tmpID != 0)
                 {
-                    String noUse1 = mySFHtmlFile;
+                    String htmlFile = mySFHtmlFile;
                     webBrowserSF.Visible = true;
-                    mainForm.showTBPreview(tmpID, ref noUse1, mySFHtmlDir);
-                    webBrowserSF.Navigate(noUse1);
+                    mainForm.showTBPreview(tmpID, ref htmlFile, mySFHtmlDir);
+                    webBrowserSF.Navigate(htmlFile);
                 }
             }
             else
@@ -520,10 +520,10 @@ namespace ProductDefinitionEditorGui.Dialogues
                     }
                     if (!splitContainerSelectedTB.Panel2Collapsed && tmpID != 0)
                     {
-                        String noUse1 = mySelHtmlFile;
+                        String htmlFile = mySelHtmlFile;
                         webBrowserSel.Visible = true;
-                        mainForm.showTBPreview(tmpID, ref noUse1, mySelHtmlDir);
-                        webBrowserSel.Navigate(noUse1);
+                        mainForm.showTBPreview(tmpID, ref htmlFile, mySelHtmlDir);
+                        webBrowserSel.Navigate(htmlFile);
                     }
                 }
                 else
