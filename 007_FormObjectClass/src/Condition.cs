@@ -272,9 +272,7 @@ namespace FormObjectClass
                 {
                     displaytext += " " + numberValue.ToString();
                 }
-                // A number question also falls through to the IN or quoted text branch below,
-                // since only the checkbox test is chained with else.
-                if ((questionValue as ElementQuestion).QuestionType == ElementQuestion.QuestionTypes.YesNoQuestion)
+                else if ((questionValue as ElementQuestion).QuestionType == ElementQuestion.QuestionTypes.YesNoQuestion)
                 {
                     string bstr=null;
                     // Checkbox values are stored as the strings "true" and "false" and shown with

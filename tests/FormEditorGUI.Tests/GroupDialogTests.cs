@@ -153,5 +153,40 @@ namespace FormEditorGUI.Tests
                 Assert.Equal(new[] { "green" }, System.Array.ConvertAll(cond.ListValue, v => v.ToString()));
             });
         }
+
+        /// <summary>
+        /// An answer condition on a number question is listed with its number alone; one on a
+        /// question of another type, such as a date, keeps its value box for "is".
+        /// </summary>
+        [Fact]
+        public void ToggleCondition_NumberAndDateQuestions_ShowTheirValue()
+        {
+            Ui.Run(() =>
+            {
+                ElementQuestion age = new ElementQuestion(new StringWithFields("Age"));
+                age.QuestionType = ElementQuestion.QuestionTypes.Number;
+                ElementQuestion born = new ElementQuestion(new StringWithFields("Born"));
+                born.QuestionType = ElementQuestion.QuestionTypes.Date;
+                Dictionary<string, ElementQuestion> questions = new Dictionary<string, ElementQuestion> { { "age", age }, { "born", born } };
+                List<string> messages = new List<string>();
+                List<string> shown = new List<string>();
+                foreach (ElementQuestion question in new[] { age, born })
+                {
+                    DialogToggleCondition dialog = new DialogToggleCondition();
+                    dialog.InitializeQuestions(ref questions);
+                    Assert.Equal(DialogResult.OK, Ui.OkThrough(dialog, () => dialog.ShowDialog(), () =>
+                    {
+                        Ui.Get<ComboBox>(dialog, "comboBoxQuestion1").SelectedItem = question;
+                        TextBox box = Ui.Get<TextBox>(dialog, "textBoxShowValue");
+                        if (box.Visible) box.Text = "2000-01-01";
+                    }, messages));
+                    Condition cond = new Condition();
+                    dialog.getResults(cond);
+                    shown.Add(cond.DisplayText("Error", "yes", "no"));
+                }
+                Assert.Empty(messages);
+                Assert.Equal(new[] { "Age is 0", "Born is '2000-01-01'" }, shown);
+            });
+        }
     }
 }

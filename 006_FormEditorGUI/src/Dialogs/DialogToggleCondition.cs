@@ -580,8 +580,8 @@ namespace FormEditorGUI.Dialogs
                         {
                             listViewAnswer.Enabled = false;
                             listViewAnswer.Visible = false;
-                            textBoxShowValue.Enabled = false;
-                            textBoxShowValue.Visible = false;
+                            textBoxShowValue.Enabled = true;
+                            textBoxShowValue.Visible = true;
                             buttonAddAnswer.Enabled = false;
                             buttonAddAnswer.Visible = false;
                             buttonChangeAnswer.Enabled = false;
